@@ -1,0 +1,17 @@
+using UnityEngine.EventSystems;
+
+public class MyEventSystem : EventSystem
+{
+    protected override void OnEnable()
+    {
+        if (EventSystem.current == null)
+        {
+            EventSystem.current = this;
+            transform.parent = null;
+        }
+        else
+        {
+            Destroy(gameObject);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Values are implicit, with LOGIN 0 and UPLOAD 9.
+/// </summary>
+public enum NETWORK_OPERATIONS
+{
+    LOGIN,
+    ACCESS_ONLINE_CONTENT,
+    DOWNLOAD_ALL_LEVELS,
+    DOWNLOAD_MY_LEVELS,
+    DOWNLOAD_SEARCH_LEVEL_NAMES,
+    DOWNLOAD_SEARCH_CREATOR_NAMES,
+    DOWNLOAD_LEVEL,
+    CHECK_FRIEND,
+    FIND_REPORTED_LEVELS,
+    UPLOAD
+}
