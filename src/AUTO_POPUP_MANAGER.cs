@@ -167,14 +167,14 @@ public class AUTO_POPUP_MANAGER : SceneSingleton<AUTO_POPUP_MANAGER>
     private bool check_to_show_view_FREE_solution_popup()
     {
             bool btaps_solution_seen = false;
-            if (GameManager.GAME_MODE == GameManager.GAMEMODE.NORMAL) btaps_solution_seen = ResourcesSingleton<SaveDataManager>.Instance.GetEntryFromWorldAndLevel(ResourcesSingleton<SaveDataManager>.Instance.currentWorldIndex, ResourcesSingleton<SaveDataManager>.Instance.currentLvlIndex).tapsSolution;
+            if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE) btaps_solution_seen = ResourcesSingleton<SaveDataManager>.Instance.GetEntryFromWorldAndLevel(ResourcesSingleton<SaveDataManager>.Instance.currentWorldIndex, ResourcesSingleton<SaveDataManager>.Instance.currentLvlIndex).tapsSolution;
 
             IndividualSaveDataEntry level_data = ResourcesSingleton<SaveDataManager>.Instance.GetDataForCurrentLevel();
             
 
             // Only offered before the player has ever unlocked a solution, in normal mode, and
             // while the taps goal is unmet and its solution unseen.
-            if (Solution_Manager.solution_available && GameManager.GAME_MODE == GameManager.GAMEMODE.NORMAL && SaveDataManager.STATS_num_solutions_unlocked == 0 && !level_data.tapsComplete && !btaps_solution_seen)
+            if (Solution_Manager.solution_available && GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE && SaveDataManager.STATS_num_solutions_unlocked == 0 && !level_data.tapsComplete && !btaps_solution_seen)
             {
                 // Each rejection removes the earlier offers: with 0 rejections the prompt shows at
                 // 3, 9 and 20 starts, with 1 at 9 and 20, with 2 only at 20.
@@ -197,15 +197,15 @@ public class AUTO_POPUP_MANAGER : SceneSingleton<AUTO_POPUP_MANAGER>
     {
         bool btaps_solution_seen = false;
         bool btime_solution_seen = false;
-        if (GameManager.GAME_MODE == GameManager.GAMEMODE.NORMAL) btaps_solution_seen = ResourcesSingleton<SaveDataManager>.Instance.GetEntryFromWorldAndLevel(ResourcesSingleton<SaveDataManager>.Instance.currentWorldIndex, ResourcesSingleton<SaveDataManager>.Instance.currentLvlIndex).tapsSolution;
+        if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE) btaps_solution_seen = ResourcesSingleton<SaveDataManager>.Instance.GetEntryFromWorldAndLevel(ResourcesSingleton<SaveDataManager>.Instance.currentWorldIndex, ResourcesSingleton<SaveDataManager>.Instance.currentLvlIndex).tapsSolution;
         if (GameManager.GAME_MODE == GameManager.GAMEMODE.ONLINE) btaps_solution_seen = ResourcesSingleton<SaveDataManager>.Instance.check_tap_solution_list();
-        if (GameManager.GAME_MODE == GameManager.GAMEMODE.NORMAL) btime_solution_seen = ResourcesSingleton<SaveDataManager>.Instance.GetEntryFromWorldAndLevel(ResourcesSingleton<SaveDataManager>.Instance.currentWorldIndex, ResourcesSingleton<SaveDataManager>.Instance.currentLvlIndex).timeSolution;
+        if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE) btime_solution_seen = ResourcesSingleton<SaveDataManager>.Instance.GetEntryFromWorldAndLevel(ResourcesSingleton<SaveDataManager>.Instance.currentWorldIndex, ResourcesSingleton<SaveDataManager>.Instance.currentLvlIndex).timeSolution;
         if (GameManager.GAME_MODE == GameManager.GAMEMODE.ONLINE) btime_solution_seen = ResourcesSingleton<SaveDataManager>.Instance.check_time_solution_list();
 
         int num_tries = 0;
         bool taps_complete = false;
         bool time_complete = false;
-        if (GameManager.GAME_MODE == GameManager.GAMEMODE.NORMAL)
+        if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE)
         {
             IndividualSaveDataEntry level_data = ResourcesSingleton<SaveDataManager>.Instance.GetDataForCurrentLevel();
             num_tries = level_data.times_started;
@@ -244,7 +244,7 @@ public class AUTO_POPUP_MANAGER : SceneSingleton<AUTO_POPUP_MANAGER>
     private bool check_to_show_skip_level_popup()
     {
         int num_tries = 0;
-        if (GameManager.GAME_MODE == GameManager.GAMEMODE.NORMAL && !DAILY_challenges.daily_challenge_gamemode)
+        if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE && !DAILY_challenges.daily_challenge_gamemode)
         {
             IndividualSaveDataEntry level_data = ResourcesSingleton<SaveDataManager>.Instance.GetDataForCurrentLevel();
             num_tries = level_data.times_started;
@@ -285,7 +285,7 @@ public class AUTO_POPUP_MANAGER : SceneSingleton<AUTO_POPUP_MANAGER>
                 // next win.
                 ResourcesSingleton<SaveDataManager>.Instance.update_number_levels_until_perfect_prompt();
                 int coins_reward = 50;
-                if (GameManager.GAME_MODE == GameManager.GAMEMODE.NORMAL) coins_reward = RemoteVariables.FIRST_WIN_COIN_REWARD;
+                if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE) coins_reward = RemoteVariables.FIRST_WIN_COIN_REWARD;
                 if (GameManager.GAME_MODE == GameManager.GAMEMODE.ONLINE) coins_reward = RemoteVariables.FIRST_WIN_COIN_REWARD_ONLINE;
                 string details = string.Format(Text_Data.NOTIFICATIONS_complete_taps_or_time_for, coins_reward);
                 POP_UP_generic.Instance.notifications(string.Empty, details, 3, 1, 0);

@@ -577,7 +577,7 @@ public class BUTTONS : SceneSingleton<BUTTONS>
         // override below can apply.
         if (type_colour == 7)
         {
-            if (GameManager.GAME_MODE == GameManager.GAMEMODE.PLAY)
+            if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE)
             {
                 // currentWorldIndex must be a valid index into PLAY_menu_colour_.
                 destroy_button.GetComponent<Image>().color = Colours.PLAY_menu_colour_[ResourcesSingleton<SaveDataManager>.Instance.currentWorldIndex];

@@ -211,7 +211,7 @@ public class BassTrackManager : MonoBehaviour
     public void AnalyseLevelForMelodies(int[] levelData) 
     {
         int levelIndex = 0;
-        for (int i = 0; i < GlobalSettings.NUMBER_OF_DIFFERENT_LAYERS; i++) 
+        for (int i = 0; i < GlobalSettings.MAX_LAYERS_IN_DATA; i++) 
         {
             //Find the number of cells present on this layer - and where it starts
             int numberOfCellsInThisLayer = Utilities.GetNumberOfSegmentsInLayer(i);
@@ -223,7 +223,7 @@ public class BassTrackManager : MonoBehaviour
                 for (int j = 0; j < numberOfCellsInThisLayer; j++)
                 {
                     CELL_ID cellID = (CELL_ID)levelData[levelIndex + j];
-                    if (cellID == CELL_ID.COIN || cellID == CELL_ID.NOTHING || cellID == CELL_ID.NORMAL)
+                    if (cellID == CELL_ID.COIN || cellID == CELL_ID.NONE || cellID == CELL_ID.NORMAL)
                     {
                         cellIndexWithCoinOrNormalCell = j;
                         break;
@@ -235,7 +235,7 @@ public class BassTrackManager : MonoBehaviour
                     int playableCellsInLevel = levelIndex + ((j + cellIndexWithCoinOrNormalCell) % numberOfCellsInThisLayer);
                     CELL_ID cellID = (CELL_ID)levelData[playableCellsInLevel];
 
-                    if (cellID != CELL_ID.COIN && cellID != CELL_ID.NOTHING && cellID != CELL_ID.NORMAL)
+                    if (cellID != CELL_ID.COIN && cellID != CELL_ID.NONE && cellID != CELL_ID.NORMAL)
                     {
                         bool createNewPlatform = true;
 

@@ -13,7 +13,7 @@ public class CoinTrackAnalysis : MonoBehaviour
     {
         int levelIndex = 0;
         int numberOfCellsInThisLayer = 0;
-        for (int i = 0; i < GlobalSettings.NUMBER_OF_DIFFERENT_LAYERS; i++)
+        for (int i = 0; i < GlobalSettings.MAX_LAYERS_IN_DATA; i++)
         {
             //Find the number of cells present on this layer - and where it starts
             numberOfCellsInThisLayer = Utilities.GetNumberOfSegmentsInLayer(i);

@@ -76,7 +76,7 @@ public class DEBUG_SCRIPT : SceneSingleton<DEBUG_SCRIPT> {
 
     // 50 stays the reward only when the game mode is neither normal nor online.
     int daily_reward = 50;
-    if(GameManager.GAME_MODE == GameManager.GAMEMODE.normal){
+    if(GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE){
       daily_reward = RemoteVariables.FIRST_WIN_COIN_REWARD;
     }
     if(GameManager.GAME_MODE == GameManager.GAMEMODE.ONLINE){

@@ -894,7 +894,7 @@ public class GameSparksManager : Singleton<GameSparksManager> {
     public void confirm_delete_pop_up()
     {
         // The popup return values 12 and 14 select which action runs when the answer is confirmed.
-        SceneSingleton<POP_UP_generic>.Instance.questions(string.Empty, "DELETE? \n" + PlayerPrefs.GetString("ONLINE_LEVEL_NAME",string.Empty) + " \n" + PlayerPrefs.GetString("ONLINE_LEVEL_PLAYER_NAME",string.Empty), if_value: 12,else_value: 1);
+        SceneSingleton<POP_UP_generic>.Instance.questions(string.Empty, "DELETE? \n" + PlayerPrefs.GetString("ONLINE_LEVEL_NAME",string.Empty) + " \n" + PlayerPrefs.GetString("ONLINE_LEVEL_PLAYER_NAME",string.Empty), 12, 1);
     }
 
     private const string DELETE = "DELETE_LEVEL";
@@ -927,7 +927,7 @@ public class GameSparksManager : Singleton<GameSparksManager> {
 
     public void confirm_level_not_offensive_popup()
     {
-        SceneSingleton<POP_UP_generic>.Instance.questions(string.Empty, "level OK? \n" + PlayerPrefs.GetString("ONLINE_LEVEL_NAME",string.Empty) + " \n" + PlayerPrefs.GetString("ONLINE_LEVEL_PLAYER_NAME",string.Empty), if_value: 14, else_value: 1);
+        SceneSingleton<POP_UP_generic>.Instance.questions(string.Empty, "level OK? \n" + PlayerPrefs.GetString("ONLINE_LEVEL_NAME",string.Empty) + " \n" + PlayerPrefs.GetString("ONLINE_LEVEL_PLAYER_NAME",string.Empty), 14, 1);
     }
 
     private const string LEVEL_OK = "LEVEL_NOT_OFFENSIVE";

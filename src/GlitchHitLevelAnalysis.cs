@@ -137,6 +137,6 @@ public class GlitchHitLevelAnalysis : MonoBehaviour {
 
     private bool CheckSegment(int[] levelData, int index)
     {
-        return (levelData[index] != (int)CELL_ID.COIN && levelData[index] != (int)CELL_ID.NOTHING);
+        return (levelData[index] != (int)CELL_ID.COIN && levelData[index] != (int)CELL_ID.NONE);
     }
 }

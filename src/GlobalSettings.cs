@@ -43,6 +43,12 @@ public class GlobalSettings : MonoBehaviour
     public const int SEGMENTS_IN_HIGHER_LAYER = 64;
 
     /// <summary>
+    /// Higher layer cells per lower layer cell, and the angle of one higher layer cell
+    /// </summary>
+    public const int high_res_multiplier = SEGMENTS_IN_HIGHER_LAYER / SEGMENTS_IN_LOWER_LAYER;
+    public const float rotation_per_segment = 360.0f / SEGMENTS_IN_HIGHER_LAYER;
+
+    /// <summary>
     /// Controls how far a layer is away from each other, smaller the number then closer the layers
     /// </summary>
     public const float LAYER_THICKNESS = 0.75f;
@@ -96,6 +102,11 @@ public class GlobalSettings : MonoBehaviour
     /// How many segments form a single loop
     /// </summary>
     public const int PAD_PULSE_LOOP_SEGMENTS = 16;
+
+    /// <summary>
+    /// How many segments the music track has, one per 11.25 degrees of the ring
+    /// </summary>
+    public const int NUMBER_OF_SEGMENTS_IN_TRACK = 32;
 
     #endregion
     #endregion

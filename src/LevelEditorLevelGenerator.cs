@@ -406,7 +406,7 @@ public class LevelEditorLevelGenerator : SceneSingleton<LevelEditorLevelGenerato
             }
 
             // Non-admins have a coin budget; when it is used up, the cell is left as it is.
-            if (materialIndex == (int)CELL_ID.GOLD_MINE && !GlobalSettings.IS_ADMIN)
+            if (materialIndex == (int)CELL_ID.COIN && !GlobalSettings.IS_ADMIN)
             {
                 if (coinCount > 0)
                 {
@@ -420,7 +420,7 @@ public class LevelEditorLevelGenerator : SceneSingleton<LevelEditorLevelGenerato
             else
             {
                 // Overwriting a gold mine gives its coin back.
-                if (!GlobalSettings.IS_ADMIN && levelArray[arrayIndex] == (int)CELL_ID.GOLD_MINE)
+                if (!GlobalSettings.IS_ADMIN && levelArray[arrayIndex] == (int)CELL_ID.COIN)
                     coinCount++;
                 Renderer wedgeRenderer = wedgeArray[arrayIndex].GetComponent<Renderer>();
                 wedgeRenderer.sharedMaterial = blockMats[materialIndex];

@@ -55,7 +55,7 @@ public class PARTICLES_behaviour : MonoBehaviour {
         }
         if (type ==  2)
         {
-            if (GameManager.GAME_MODE == GameManager.GAMEMODE.CAMPAIGN)
+            if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE)
             {
                 GetComponent<SpriteRenderer>().color = Colours.PLAY_menu_colour_[ResourcesSingleton<SaveDataManager>.Instance.currentWorldIndex];
             }

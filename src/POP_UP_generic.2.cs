@@ -14,6 +14,27 @@ using UnityEngine.SceneManagement;
 
 public partial class POP_UP_generic : SceneSingleton<POP_UP_generic>
 {
+    /// <summary>
+    /// Steps through an upload by level_upload_step: 1 needs a named login (UploadManager), 2 needs
+    /// a level name, 3 opens the confirm pop-up. The login and naming steps move the step on and
+    /// call back here.
+    /// </summary>
+    public void start_confirm_level_upload()
+    {
+        if (level_upload_step == 1)
+        {
+            SceneSingleton<UploadManager>.Instance.AttemptUpload();
+        }
+        else if (level_upload_step == 2)
+        {
+            SceneSingleton<UploadManager>.Instance.check_if_level_name_added();
+        }
+        else if (level_upload_step == 3)
+        {
+            create_confirm_level_upload();
+        }
+    }
+
     public void create_confirm_level_upload()
     {
 
@@ -194,6 +215,24 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic>
         create_user_name_success_fail("level failed to upload", string.Empty, false, 1);
     }
 
+    /// <summary>
+    /// Result notice: the notifications frame with a tick on success or the fail image otherwise.
+    /// </summary>
+    public void create_user_name_success_fail(string the_title, string details, bool success, int close_type)
+    {
+        notifications(the_title, details, 0, close_type, 0);
+        new_background_success_fail = new_background_notifications;
+
+        Image result_image = Instantiate(success ? image_trans : image_fail, new Vector3(0, 100, 0), Quaternion.Euler(0f, 0f, 0f));
+        result_image.transform.SetParent(new_background_success_fail.transform, false);
+        result_image.transform.localScale = new Vector3(0.6f, 0.6f, 1);
+        if (success)
+        {
+            result_image.sprite = image_tick;
+            result_image.color = Colours.UI_explore;
+        }
+    }
+
 
 
     /// <summary>
@@ -368,6 +407,128 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic>
         }
 
 
+    }
+
+    /// <summary>
+    /// Registration pop-up: the name typed goes to LogInScreen, confirm registers it (NetworkPrompt
+    /// shows the busy pop-up first) and X cancels the login. name_taken asks for another name.
+    /// </summary>
+    public void create_add_user_popup(bool name_taken)
+    {
+        user_name = string.Empty;
+        TextMeshProUGUI title = create_name_input_popup(name_taken ? Text_Data.EDITOR_add_different_user_name : Text_Data.EDITOR_add_user_name, delegate (string new_name)
+        {
+            user_name = new_name;
+            SceneSingleton<LogInScreen>.Instance.OnTextEntryUpdated(new_name);
+        }, () =>
+        {
+            if (string.IsNullOrEmpty(user_name))
+            {
+                return;
+            }
+            new_background_add_user_name.GetComponent<Scroll_pop_ups>().start_close_transition(1);
+            SceneSingleton<NetworkPrompt>.Instance.OnUserSubmitRegistration();
+            SceneSingleton<LogInScreen>.Instance.OnConfirmPressed();
+        }, () => SceneSingleton<NetworkPrompt>.Instance.OnUserCancellRegistration());
+        new_background_add_user_name = title.transform.parent.gameObject;
+
+        TextMeshProUGUI details = Instantiate(GenericText, new Vector3(0, -60, 0), Quaternion.Euler(0f, 0f, 0f));
+        details.transform.SetParent(new_background_add_user_name.transform, false);
+        details.fontSize = UI_layout.fontsize_medium_canvas;
+        details.characterSpacing = UI_layout.main_font_kerning;
+        details.color = Colours.white;
+        details.text = Text_Data.EDITOR_add_user_name_details;
+    }
+
+    /// <summary>
+    /// No-connection notice on the notifications frame. Refresh retries the stored network step once
+    /// the device is connected again, as NetworkIssueScreen does; X gives the attempt up.
+    /// </summary>
+    public void create_network_refesh_popup()
+    {
+        notifications(Text_Data.POPUPS_no_internet, Text_Data.POPUPS_no_internet_details, 0, 1, 0);
+        new_background_refesh_network = new_background_notifications;
+        Scroll_pop_ups thisBackground = new_background_refesh_network.GetComponent<Scroll_pop_ups>();
+
+        GameObject close = SceneSingleton<BUTTONS>.Instance.make_dynamic_button(5, 1, 1, 1, 1, false, new_background_refesh_network);
+        close.GetComponentInChildren<Button>().onClick.AddListener(delegate
+        {
+            thisBackground.start_close_transition(1);
+            SceneSingleton<NetworkPrompt>.Instance.OnNetworkIssueUnresolved();
+        });
+
+        GameObject refresh = SceneSingleton<BUTTONS>.Instance.make_dynamic_button(5, 7, 3, 2, 1, false, new_background_refesh_network);
+        refresh.GetComponentInChildren<Button>().onClick.AddListener(delegate
+        {
+            if (Singleton<GameSparksManager>.Instance.CheckLocalConnection())
+            {
+                thisBackground.start_close_transition(1);
+                SceneSingleton<NetworkPrompt>.Instance.OnNetworkIssueResolved();
+            }
+        });
+    }
+
+    /// <summary>
+    /// The friend's name is typed into the name-entry pop-up (currentName), so that is the one closed.
+    /// </summary>
+    public void close_friend_pop_up()
+    {
+        if (new_background_add_lv_name != null)
+        {
+            new_background_add_lv_name.GetComponent<Scroll_pop_ups>().start_close_transition(1);
+        }
+    }
+
+    /// <summary>
+    /// Shared frame of the name-entry pop-ups, laid out like the live event code pop-up: fade,
+    /// background, X and confirm buttons, a title and an input field reporting each edit. Returns
+    /// the title; its parent is the pop-up background.
+    /// </summary>
+    TextMeshProUGUI create_name_input_popup(string the_title, UnityAction<string> on_edit, UnityAction on_confirm, UnityAction on_close)
+    {
+        open_pop_up();
+
+        new_back_fade = Instantiate(pop_up_back_fade, new Vector3(0, 0, 0), Quaternion.Euler(0f, 0f, 0f));
+        new_back_fade.transform.SetParent(parentCanvas.transform, false);
+
+        GameObject background = Instantiate(popup_background_notifications, new Vector3(0, 50, 0), Quaternion.Euler(0f, 0f, 0f));
+        background.transform.SetParent(new_back_fade.transform, false);
+
+        Scroll_pop_ups thisBackground = background.GetComponent<Scroll_pop_ups>();
+        thisBackground.set_up_OPEN(first_pop_up_onscreen, false);
+
+        GameObject close = SceneSingleton<BUTTONS>.Instance.make_dynamic_button(5, 1, 1, 1, 1, false, background);
+        close.GetComponentInChildren<Button>().onClick.AddListener(delegate
+        {
+            thisBackground.start_close_transition(1);
+            if (on_close != null)
+            {
+                on_close();
+            }
+        });
+
+        GameObject confirm = SceneSingleton<BUTTONS>.Instance.make_dynamic_button(5, 3, 3, 2, 1, false, background);
+        confirm.GetComponentInChildren<Button>().onClick.AddListener(on_confirm);
+
+        TextMeshProUGUI title = Instantiate(GenericText, new Vector3(0, 120, 0), Quaternion.Euler(0f, 0f, 0f));
+        title.transform.SetParent(background.transform, false);
+        title.color = Colours.white;
+        title.fontSize = UI_layout.fontsize_medium_large_canvas;
+        title.characterSpacing = UI_layout.main_font_kerning;
+        title.text = the_title;
+
+        text_add = Instantiate(text_input, new Vector3(0, 20, 0), Quaternion.Euler(0f, 0f, 0f));
+        text_add.transform.SetParent(background.transform, false);
+        text_add.GetComponent<RectTransform>().sizeDelta = new Vector2(440, 80);
+        text_add.GetComponent<Image>().color = Colours.background_dark;
+        text_add.onValueChanged.AddListener(on_edit);
+        for (int i = 0; i < 2; i++)
+        {
+            text_add.transform.GetChild(i).GetComponent<Text>().fontSize = UI_layout.inputfield_font_size;
+            text_add.transform.GetChild(i).GetComponent<Text>().color = Colours.menu_green;
+        }
+
+        return title;
     }
 
 }

@@ -184,7 +184,7 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic>
 			// Stays 0 for any game mode other than SOLO or ONLINE, so the panel shows +0.
 			int coin_reward=0;
 
-			if (GameManager.GAME_MODE ==GameManager.GAMEMODE.SOLO) {
+			if (GameManager.GAME_MODE ==GameManager.GAMEMODE.OFFLINE) {
 
 				coin_reward = RemoteVariables.TAPS_WIN_COIN_REWARD;
 

@@ -8,57 +8,6 @@ using UnityEngine.Events;
 
 public partial class POP_UP_generic : SceneSingleton<POP_UP_generic>  {
 
-    public GameObject parentCanvas;
-    public GameObject popup_background_notifications;
-    public GameObject popup_background_medium;
-    public GameObject pop_up_back_fade;
-    public GameObject pop_up_back_fade_empty;
-
-    public static int pop_up_type;
-    
-    
-    public GameObject COINS;
-
-    private GameObject new_background_load_save;
-    private GameObject new_background_add_lv_name;
-    private GameObject new_background_confirm_upload;
-    private GameObject new_background_music;
-    private GameObject new_background_confirm_purchase;
-    private GameObject new_background_choose_colour;
-    private GameObject new_background_not_enough_coins;
-    private GameObject new_background_select_canvas_size;
-    private GameObject new_popup_background_questions;
-    private GameObject new_background_accept_privacy;
-    private GameObject new_background_add_live_event_code;
-
-    private GameObject new_back_fade;
-
-    private GameObject this_toggle_group_left;
-
-  
-    public static int palette_colour_selected;
-    int button_colour_index;
-
-    float pop_up_start_y;
-
-    public static int first_pop_up_onscreen;
-
-    //ONLINE 
-    public InputField text_input;
-    private InputField text_add;
-    public TextMeshProUGUI GenericText;
-    int current_menu_index = 0;
-
-    //new background
-
-    public static int background_colour_selected;
-    public static int canvas_size_selected;
-
-    string event_upload_code;
-
-    //selected unlock
-    public static int unlock_index_selected;
-
     /// <summary>
     /// Applies the effect of a confirmed pop-up and then reports it to analytics. The purchase_type
     /// values are 1, 2, 3, 4, 5, 6, 7, 8, 10, 11 and 12; no other values are handled. Types 6 and 7

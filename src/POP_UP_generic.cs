@@ -745,4 +745,98 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic> {
         create_buttons_load_save();
     }
 
+    /// <summary>
+    /// Fills the load/save pop-up with the twelve level slots, numbered as in LevelEditorSaveLoad.
+    /// Load opens a saved slot; save asks for the level name and then stores the level in the
+    /// chosen slot.
+    /// </summary>
+    public void create_buttons_load_save()
+    {
+        save_menu_open = true;
+        for (int i = 0; i < 12; i++)
+        {
+            int index = i;
+            levelEntries[index] = ResourcesSingleton<SaveDataManager>.Instance.LoadUserLevelFromSlot(index);
+
+            GameObject newButton = Instantiate(button_CREATE);
+            newButton.transform.SetParent(newContent.transform, false);
+            TextMeshProUGUI slot_text = newButton.GetComponentInChildren<TextMeshProUGUI>();
+            slot_text.fontSize = UI_layout.button_generic_number_font_size;
+            slot_text.characterSpacing = UI_layout.main_font_kerning;
+            slot_text.text = (index + 1).ToString();
+            if (levelEntries[index] == null)
+            {
+                newButton.GetComponent<Image>().sprite = button_load_save_empty;
+                slot_text.text = string.Empty;
+            }
+
+            newButton.GetComponentInChildren<Button>().onClick.AddListener(() => {
+                if (is_load_on)
+                {
+                    if (!TUTORIALS.tutorial_active && levelEntries[index] != null)
+                    {
+                        SceneSingleton<LevelEditorLevelGenerator>.Instance.LoadLevelPlayer(index);
+                        save_menu_closed();
+                        new_background_load_save.GetComponent<Scroll_pop_ups>().start_close_transition(1);
+                    }
+                }
+                // In the create tutorial, picking the slot is step 13; naming it is step 14.
+                else if (!TUTORIALS.tutorial_active || TUTORIALS.tutorial_create_index == 13)
+                {
+                    selectedIndex = index;
+                    if (TUTORIALS.tutorial_active)
+                    {
+                        TUTORIALS.Instance.TUTORIAL_CREATE(13);
+                    }
+                    create_add_lv_name_popup(1);
+                }
+            });
+        }
+    }
+
+    public void save_menu_closed()
+    {
+        save_menu_open = false;
+    }
+
+    /// <summary>
+    /// Asks for a level name. Type 0 renames the level in the editor, type 1 names it and saves it
+    /// in the slot picked in the save pop-up (confirm_purchase 7 then rebuilds the slot list), and
+    /// type 2 names it before an upload, where a name already uploaded is refused. An empty name
+    /// is refused too.
+    /// </summary>
+    public void create_add_lv_name_popup(int type)
+    {
+        currentName = string.Empty;
+        TextMeshProUGUI title = null;
+        title = create_name_input_popup(Text_Data.EDITOR_add_level_name, delegate (string new_name) { currentName = new_name; }, () => {
+            name_exists = type == 2 && SaveDataManager.level_names_uploaded.Contains(currentName);
+            if (string.IsNullOrEmpty(currentName) || name_exists)
+            {
+                title.text = Text_Data.EDITOR_add_different_level_name;
+                return;
+            }
+            SceneSingleton<LevelEditorLevelGenerator>.Instance.SetCurrentLevelName(currentName);
+            level_name_added = true;
+            if (type == 1)
+            {
+                SceneSingleton<LevelEditorLevelGenerator>.Instance.SaveLevelPlayer(selectedIndex);
+                if (TUTORIALS.tutorial_active && TUTORIALS.tutorial_create_index == 14)
+                {
+                    TUTORIALS.Instance.TUTORIAL_CREATE(14);
+                }
+                confirm_purchase(7, selectedIndex, 0, false);
+            }
+            else
+            {
+                new_background_add_lv_name.GetComponent<Scroll_pop_ups>().start_close_transition(1);
+                if (type == 2)
+                {
+                    SceneSingleton<UploadManager>.Instance.check_if_level_name_added();
+                }
+            }
+        }, null);
+        new_background_add_lv_name = title.transform.parent.gameObject;
+    }
+
 }

@@ -17,7 +17,7 @@ public class PadPulseLevelAnalysis : MonoBehaviour
         int sideAvsideB = 0;
         int levelIndex = 0;
 
-        for (int i = 0; i < GlobalSettings.NUMBER_OF_DIFFERENT_LAYERS; i++)
+        for (int i = 0; i < GlobalSettings.MAX_LAYERS_IN_DATA; i++)
         {
             //Split between each side of the pulse
             sideAvsideB = (i - 2) / LAYERS_IN_SEGMENTS;
@@ -31,7 +31,7 @@ public class PadPulseLevelAnalysis : MonoBehaviour
                 if (i < 20)
                 {
                     CELL_ID cellType = (CELL_ID)levelData[levelIndex];
-                    if (cellType != CELL_ID.NOTHING && cellType != CELL_ID.COIN)
+                    if (cellType != CELL_ID.NONE && cellType != CELL_ID.COIN)
                     {
                         // The second half of the 32 segments counts toward chord B, and the first
                         // half toward chord A.
@@ -53,7 +53,7 @@ public class PadPulseLevelAnalysis : MonoBehaviour
                     CELL_ID cellType_A = (CELL_ID)levelData[levelIndex];
                     CELL_ID cellType_B = (CELL_ID)levelData[levelIndex + 1];
 
-                    if ((cellType_A != CELL_ID.NOTHING && cellType_A != CELL_ID.COIN) || (cellType_B != CELL_ID.NOTHING && cellType_B != CELL_ID.COIN))
+                    if ((cellType_A != CELL_ID.NONE && cellType_A != CELL_ID.COIN) || (cellType_B != CELL_ID.NONE && cellType_B != CELL_ID.COIN))
                     {
                         if (j >= numberOfCellsInThisLayer / 2)
                         {

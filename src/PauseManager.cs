@@ -170,7 +170,7 @@ public class PauseManager : SceneSingleton<PauseManager>
         { 
             // In modes other than NORMAL and ONLINE both flags keep their default false, so the
             // locked purchase buttons are shown.
-            if ((GameManager.GAME_MODE == GameManager.GAMEMODE.NORMAL))
+            if ((GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE))
             {
                 this_solution_taps = SaveDataManager.Instance.GetEntryFromWorldAndLevel(SaveDataManager.Instance.currentWorldIndex, SaveDataManager.Instance.currentLvlIndex).tapsSolution;
             }
@@ -181,7 +181,7 @@ public class PauseManager : SceneSingleton<PauseManager>
             }
 
 
-            if ((GameManager.GAME_MODE == GameManager.GAMEMODE.NORMAL))
+            if ((GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE))
             {
                 this_solution_time = SaveDataManager.Instance.GetEntryFromWorldAndLevel(SaveDataManager.Instance.currentWorldIndex, SaveDataManager.Instance.currentLvlIndex).timeSolution;
             }
@@ -221,7 +221,7 @@ public class PauseManager : SceneSingleton<PauseManager>
 
         if (DAILY_challenges.daily_challenge_gamemode == false)
         {
-            if ((GameManager.GAME_MODE == GameManager.GAMEMODE.NORMAL))
+            if ((GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE))
             {
                 IndividualSaveDataEntry data = SaveDataManager.Instance.GetDataForCurrentLevel();
 
@@ -314,7 +314,7 @@ public class PauseManager : SceneSingleton<PauseManager>
         {
             pop_back.GetComponent<Scroll_pop_ups>().open_with_fade_in();
 
-            if (((GameManager.GAME_MODE == GameManager.GAMEMODE.NORMAL)) && DAILY_challenges.daily_challenge_gamemode == false)
+            if (((GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE)) && DAILY_challenges.daily_challenge_gamemode == false)
             {
                 text_time_target.color = Colours.PLAY_menu_colour_[SaveDataManager.Instance.currentWorldIndex];
                 text_taps_target.color = Colours.PLAY_menu_colour_[SaveDataManager.Instance.currentWorldIndex];
@@ -545,7 +545,7 @@ public class PauseManager : SceneSingleton<PauseManager>
             GameManager.reset_platforms = true;
             SceneSingleton<TUTORIALS>.Instance.TUTORIAL_show_tap_screen();
 
-            if (GameManager.GAME_MODE == GameManager.GAMEMODE.NORMAL)
+            if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE)
             {
                 Dictionary<string, string> event_dic_02 = new Dictionary<string, string>();
                 // Indices are zero-based and are reported one-based. For example, world 0 level 4
@@ -617,9 +617,9 @@ public class PauseManager : SceneSingleton<PauseManager>
 
             SceneSingleton<AUDIO_master_volume_controller>.Instance.change_background_vol(AUDIO_master_volume_controller.background_drone_volume_menu);
             // Game audio is dropped to -80 while the background drone switches to the menu level.
-            SceneSingleton<AUDIO_master_volume_controller>.Instance.change_game_vol(-80.0f);
+            SceneSingleton<AUDIO_master_volume_controller>.Instance.change_game_vol(-80);
 
-            if ((GameManager.GAME_MODE == GameManager.GAMEMODE.NORMAL) || (GameManager.GAME_MODE == GameManager.GAMEMODE.ONLINE))
+            if ((GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE) || (GameManager.GAME_MODE == GameManager.GAMEMODE.ONLINE))
             {
                 // Menu type 1 keeps the current paddle. Other menus get it replaced before the
                 // menu opens.
@@ -634,7 +634,7 @@ public class PauseManager : SceneSingleton<PauseManager>
             SceneSingleton<Screen_capture>.Instance.clear_data_when_leaving_level();
             SceneSingleton<TUTORIALS>.Instance.TUTORIAL_hide_tap_screen();
 
-            if (GameManager.GAME_MODE == GameManager.GAMEMODE.NORMAL)
+            if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE)
             {
                 Dictionary<string, string> event_dic_01 = new Dictionary<string, string>();
                 event_dic_01.Add("level_number", ((SaveDataManager.Instance.currentWorldIndex + 1).ToString() + " - " + (SaveDataManager.Instance.currentLvlIndex + 1).ToString()));

@@ -1600,8 +1600,8 @@ public class SaveDataManager : ResourcesSingleton<SaveDataManager>
         bool tapsComplete = worldData[currentWorldIndex].levelDefinitions[currentLvlIndex].GetTapsComplete(taps);
         bool timeComplete = worldData[currentWorldIndex].levelDefinitions[currentLvlIndex].GetTimeComplete(time);
 
-        taps_target_current = worldData[currentWorldIndex].levelDefinitions[currentLvlIndex].get_taps_target();
-        time_target_current = worldData[currentWorldIndex].levelDefinitions[currentLvlIndex].get_time_target();
+        taps_target_current = worldData[currentWorldIndex].levelDefinitions[currentLvlIndex].taps_target;
+        time_target_current = worldData[currentWorldIndex].levelDefinitions[currentLvlIndex].time_target;
 
         // Records only improve on a repeat clear. The first clear sets both records outright and
         // pays the first-win reward exactly once per level.
@@ -1657,7 +1657,7 @@ public class SaveDataManager : ResourcesSingleton<SaveDataManager>
     public void num_times_levels_started_add_one()
     {
         // The start count applies only to normal mode, but Save runs in every mode.
-        if (GameManager.GAME_MODE == GameManager.play_modes.normal_mode)
+        if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE)
         {
             IndividualSaveDataEntry worldAndLevel = worldSaveData.offlineSaveData[currentWorldIndex].individuals[currentLvlIndex];
             worldAndLevel.times_started += 1;
@@ -2415,7 +2415,7 @@ public class SaveDataManager : ResourcesSingleton<SaveDataManager>
         // A world counts as completed only in normal mode, on its last level, when that level is
         // complete and the world has not been flagged before. This makes the stat and the
         // notification happen once per world.
-        if (GameManager.GAME_MODE == GameManager.play_modes.normal_mode &&
+        if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE &&
             ResourcesSingleton<SaveDataManager>.Instance.currentLvlIndex == GlobalSettings.NUMBER_LEVELS_PER_PLAY_WORLD - 1 &&
            PlayerPrefs.GetInt(worlds_completed[world]) == 0 && worldAndLevel.completed)
         {

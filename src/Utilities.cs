@@ -21,13 +21,13 @@ public static class Utilities
     /// </summary>
     public static int GetNumberOfSegmentsInLayer(int layerNumber)
     {
-        if(Mathf.Abs(layerNumber) >= GlobalSettings.starting_layer_of_extra_resolution)
+        if(Mathf.Abs(layerNumber) >= GlobalSettings.LAYER_RESOLUTION_CUTOFF)
         {
-            return GlobalSettings.wrap_around_target;
+            return GlobalSettings.SEGMENTS_IN_HIGHER_LAYER;
         }
         else
         {
-            return GlobalSettings.starting_wrap_around_target;
+            return GlobalSettings.SEGMENTS_IN_LOWER_LAYER;
         }
     }
 
@@ -37,13 +37,13 @@ public static class Utilities
     /// </summary>
     public static int GetNumberOfSegmentsFromIndex(int index)
     {
-        if (index <= GlobalSettings.starting_layer_of_extra_resolution * GlobalSettings.starting_wrap_around_target)
+        if (index <= GlobalSettings.LAYER_RESOLUTION_CUTOFF * GlobalSettings.SEGMENTS_IN_LOWER_LAYER)
         {
-            return GlobalSettings.starting_wrap_around_target;
+            return GlobalSettings.SEGMENTS_IN_LOWER_LAYER;
         }
         else
         {
-            return GlobalSettings.wrap_around_target;
+            return GlobalSettings.SEGMENTS_IN_HIGHER_LAYER;
         }
     }
 
@@ -53,7 +53,7 @@ public static class Utilities
     /// </summary>
     public static float GetRotationOfSegmentInLayer(int layerNumber)
     {
-        if (Mathf.Abs(layerNumber) >= GlobalSettings.starting_layer_of_extra_resolution)
+        if (Mathf.Abs(layerNumber) >= GlobalSettings.LAYER_RESOLUTION_CUTOFF)
         {
             return GlobalSettings.rotation_per_segment;
         }
@@ -69,7 +69,7 @@ public static class Utilities
     /// </summary>
     public static float GetRotationPerSegmentWithIndex(int index)
     {
-        if(index > GlobalSettings.starting_wrap_around_target * GlobalSettings.starting_layer_of_extra_resolution)
+        if(index > GlobalSettings.SEGMENTS_IN_LOWER_LAYER * GlobalSettings.LAYER_RESOLUTION_CUTOFF)
         {
             return GlobalSettings.rotation_per_segment;
         }
@@ -85,10 +85,10 @@ public static class Utilities
     /// </summary>
     public static void GetLowResolutionAndHighResolutionRows(int yCell, out int lowResolutionRowCount, out int highResolutionRowCount)
     {
-        if(yCell > GlobalSettings.starting_layer_of_extra_resolution)
+        if(yCell > GlobalSettings.LAYER_RESOLUTION_CUTOFF)
         {
-            lowResolutionRowCount = GlobalSettings.starting_layer_of_extra_resolution;
-            highResolutionRowCount = yCell - GlobalSettings.starting_layer_of_extra_resolution;
+            lowResolutionRowCount = GlobalSettings.LAYER_RESOLUTION_CUTOFF;
+            highResolutionRowCount = yCell - GlobalSettings.LAYER_RESOLUTION_CUTOFF;
         }
         else
         {
@@ -103,7 +103,7 @@ public static class Utilities
     /// </summary>
     public static int ConvertHeightToLayer(float playerHeight)
     {
-        return Mathf.FloorToInt(playerHeight / GlobalSettings.height_per_layer);
+        return Mathf.FloorToInt(playerHeight / GlobalSettings.LAYER_THICKNESS);
     }
 
     /// <summary>
@@ -120,7 +120,7 @@ public static class Utilities
 
         GetLowResolutionAndHighResolutionRows(yCell, out lowResolutionRowCount, out highResolutionRowCount);
 
-        return lowResolutionRowCount * GlobalSettings.starting_wrap_around_target + highResolutionRowCount * GlobalSettings.wrap_around_target;
+        return lowResolutionRowCount * GlobalSettings.SEGMENTS_IN_LOWER_LAYER + highResolutionRowCount * GlobalSettings.SEGMENTS_IN_HIGHER_LAYER;
     }
 
     /// <summary>
@@ -134,7 +134,7 @@ public static class Utilities
 
         GetLowResolutionAndHighResolutionRows(yCell, out lowResolutionRowCount, out highResolutionRowCount);
 
-        return lowResolutionRowCount * GlobalSettings.starting_wrap_around_target + highResolutionRowCount * GlobalSettings.wrap_around_target;
+        return lowResolutionRowCount * GlobalSettings.SEGMENTS_IN_LOWER_LAYER + highResolutionRowCount * GlobalSettings.SEGMENTS_IN_HIGHER_LAYER;
     }
 
     /// <summary>
@@ -164,9 +164,9 @@ public static class Utilities
         // up. The current rotation then picks which half to land in. With rotation_per_segment
         // 11.25, a rotation of 30 gives 7.5/11.25 = 0.67, which adds 0, and a rotation of 40 gives
         // 17.5/11.25 = 1.55, which adds 1.
-        if (newYCell >= GlobalSettings.starting_layer_of_extra_resolution && yCell < GlobalSettings.starting_layer_of_extra_resolution)
+        if (newYCell >= GlobalSettings.LAYER_RESOLUTION_CUTOFF && yCell < GlobalSettings.LAYER_RESOLUTION_CUTOFF)
         {
-            offsetFromLayerWithXOffsetApplied = index % GlobalSettings.starting_wrap_around_target;
+            offsetFromLayerWithXOffsetApplied = index % GlobalSettings.SEGMENTS_IN_LOWER_LAYER;
             offsetFromLayerWithXOffsetApplied *= GlobalSettings.high_res_multiplier;
 
             float val = SceneSingleton<LevelSchematicManager>.Instance.RotationValue % (GlobalSettings.rotation_per_segment * 2);
@@ -177,34 +177,34 @@ public static class Utilities
 
             // Modulas keeps the result inside the ring even when xOffset or the rotation term is
             // negative.
-            offsetFromLayerWithXOffsetApplied = Modulas(offsetFromLayerWithXOffsetApplied, GlobalSettings.wrap_around_target);
+            offsetFromLayerWithXOffsetApplied = Modulas(offsetFromLayerWithXOffsetApplied, GlobalSettings.SEGMENTS_IN_HIGHER_LAYER);
         }
-        else if (yCell >= GlobalSettings.starting_layer_of_extra_resolution && newYCell < GlobalSettings.starting_layer_of_extra_resolution)
+        else if (yCell >= GlobalSettings.LAYER_RESOLUTION_CUTOFF && newYCell < GlobalSettings.LAYER_RESOLUTION_CUTOFF)
         {
-            offsetFromLayerWithXOffsetApplied = index % GlobalSettings.wrap_around_target;
+            offsetFromLayerWithXOffsetApplied = index % GlobalSettings.SEGMENTS_IN_HIGHER_LAYER;
             offsetFromLayerWithXOffsetApplied = Mathf.FloorToInt(offsetFromLayerWithXOffsetApplied / GlobalSettings.high_res_multiplier);
 
             offsetFromLayerWithXOffsetApplied += xOffset;
 
 
-            offsetFromLayerWithXOffsetApplied = Modulas(offsetFromLayerWithXOffsetApplied, GlobalSettings.starting_wrap_around_target);
+            offsetFromLayerWithXOffsetApplied = Modulas(offsetFromLayerWithXOffsetApplied, GlobalSettings.SEGMENTS_IN_LOWER_LAYER);
         }
-        else if(index >= (GlobalSettings.starting_layer_of_extra_resolution * GlobalSettings.starting_wrap_around_target))
+        else if(index >= (GlobalSettings.LAYER_RESOLUTION_CUTOFF * GlobalSettings.SEGMENTS_IN_LOWER_LAYER))
         {
-            offsetFromLayerWithXOffsetApplied = index - (GlobalSettings.starting_layer_of_extra_resolution * GlobalSettings.starting_wrap_around_target);
+            offsetFromLayerWithXOffsetApplied = index - (GlobalSettings.LAYER_RESOLUTION_CUTOFF * GlobalSettings.SEGMENTS_IN_LOWER_LAYER);
 
-            offsetFromLayerWithXOffsetApplied %= GlobalSettings.wrap_around_target;
+            offsetFromLayerWithXOffsetApplied %= GlobalSettings.SEGMENTS_IN_HIGHER_LAYER;
             offsetFromLayerWithXOffsetApplied += xOffset;
             
-            offsetFromLayerWithXOffsetApplied = Modulas(offsetFromLayerWithXOffsetApplied, GlobalSettings.wrap_around_target);
+            offsetFromLayerWithXOffsetApplied = Modulas(offsetFromLayerWithXOffsetApplied, GlobalSettings.SEGMENTS_IN_HIGHER_LAYER);
         }
         else
         {
-            offsetFromLayerWithXOffsetApplied = index % GlobalSettings.starting_wrap_around_target;
+            offsetFromLayerWithXOffsetApplied = index % GlobalSettings.SEGMENTS_IN_LOWER_LAYER;
 
             offsetFromLayerWithXOffsetApplied += xOffset;
 
-            offsetFromLayerWithXOffsetApplied = Modulas(offsetFromLayerWithXOffsetApplied, GlobalSettings.starting_wrap_around_target);
+            offsetFromLayerWithXOffsetApplied = Modulas(offsetFromLayerWithXOffsetApplied, GlobalSettings.SEGMENTS_IN_LOWER_LAYER);
         }
 
         returnIndex += offsetFromLayerWithXOffsetApplied;
@@ -283,23 +283,23 @@ public static class Utilities
         // Index -1 gives layer -1, segment -1, so callers test for -1 first.
         int layer = 0;
 
-        if (index > GlobalSettings.starting_wrap_around_target * GlobalSettings.starting_layer_of_extra_resolution)
+        if (index > GlobalSettings.SEGMENTS_IN_LOWER_LAYER * GlobalSettings.LAYER_RESOLUTION_CUTOFF)
         {
-            layer = GlobalSettings.starting_layer_of_extra_resolution;
-            index -= GlobalSettings.starting_wrap_around_target * GlobalSettings.starting_layer_of_extra_resolution;
+            layer = GlobalSettings.LAYER_RESOLUTION_CUTOFF;
+            index -= GlobalSettings.SEGMENTS_IN_LOWER_LAYER * GlobalSettings.LAYER_RESOLUTION_CUTOFF;
 
            // Float division then floor matches integer division for the non-negative values
            // reached here.
-           int bonusLayers = Mathf.FloorToInt(index / (float)GlobalSettings.wrap_around_target);
+           int bonusLayers = Mathf.FloorToInt(index / (float)GlobalSettings.SEGMENTS_IN_HIGHER_LAYER);
             layer += bonusLayers;
 
-            segment = index % GlobalSettings.wrap_around_target;
+            segment = index % GlobalSettings.SEGMENTS_IN_HIGHER_LAYER;
         }
         else
         {
 
-            layer = Mathf.FloorToInt(index / (float)GlobalSettings.starting_wrap_around_target);
-            segment = index % GlobalSettings.starting_wrap_around_target;
+            layer = Mathf.FloorToInt(index / (float)GlobalSettings.SEGMENTS_IN_LOWER_LAYER);
+            segment = index % GlobalSettings.SEGMENTS_IN_LOWER_LAYER;
 
         }
 
@@ -313,15 +313,15 @@ public static class Utilities
     {
         int segment = 0;
 
-        if (index > GlobalSettings.starting_wrap_around_target * GlobalSettings.starting_layer_of_extra_resolution)
+        if (index > GlobalSettings.SEGMENTS_IN_LOWER_LAYER * GlobalSettings.LAYER_RESOLUTION_CUTOFF)
         {
-            index -= GlobalSettings.starting_wrap_around_target * GlobalSettings.starting_layer_of_extra_resolution;
-            segment = index % GlobalSettings.wrap_around_target;
+            index -= GlobalSettings.SEGMENTS_IN_LOWER_LAYER * GlobalSettings.LAYER_RESOLUTION_CUTOFF;
+            segment = index % GlobalSettings.SEGMENTS_IN_HIGHER_LAYER;
 
         }
         else
         {
-            segment = index % GlobalSettings.starting_wrap_around_target;
+            segment = index % GlobalSettings.SEGMENTS_IN_LOWER_LAYER;
 
         }
 
@@ -453,7 +453,7 @@ public static class Utilities
         float distanceFromCentre = Mathf.Abs(Vector3.Distance(centre, worldPosition)) - 0.25f;
 
 
-        int layer = Mathf.FloorToInt(distanceFromCentre / GlobalSettings.height_per_layer);
+        int layer = Mathf.FloorToInt(distanceFromCentre / GlobalSettings.LAYER_THICKNESS);
 
         if (layer > 27)
             return -1;

@@ -29,7 +29,7 @@ public class adverts : SceneSingleton<adverts>
     {
         // NORMAL === AND DAILYY === AND ONLINE ====
 
-        if (GameManager.GAME_MODE == GameManager.GAMEMODE.NORMAL || GameManager.GAME_MODE == GameManager.GAMEMODE.ONLINE)
+        if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE || GameManager.GAME_MODE == GameManager.GAMEMODE.ONLINE)
         {
             // ads after shorter time
             if (SaveDataManager.STATS_num_levels_completed > RemoteVariables.LVLS_BEFORE_ADS_HALF && SaveDataManager.STATS_num_levels_completed < RemoteVariables.LVLS_BEFORE_ADS_FULL && timer > RemoteVariables.SECS_BETWEEN_ADS*2 ||

@@ -29,7 +29,7 @@ public class change_screenshot_text : SceneSingleton<change_screenshot_text>
         
         // Story levels show their 1-based number. A daily challenge replaces that with its own
         // caption.
-        if (GameManager.GAME_MODE == GameManager.GAMEMODE.SIDESCROLL)
+        if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE)
         {
             completed_level_name = "" + (ResourcesSingleton<SaveDataManager>.Instance.currentLvlIndex + 1);
             this_text_medium_low.text = completed_level_name;

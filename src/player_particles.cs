@@ -73,7 +73,7 @@ public class player_particles : SceneSingleton<player_particles>
     /// </summary>
     public void end_of_level_fireworks()
     {
-        if (GameManager.GAME_MODE == GameManager.GAMEMODE.CAMPAIGN)
+        if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE)
         {
             level_completed = ResourcesSingleton<SaveDataManager>.Instance.GetDataForCurrentLevel().completed;
         }
@@ -114,7 +114,7 @@ public class player_particles : SceneSingleton<player_particles>
         this_x = parent_x;
         this_y = parent_y;
 
-        if (GameManager.GAME_MODE == GameManager.GAMEMODE.CAMPAIGN)
+        if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE)
         {
             entry = ResourcesSingleton<SaveDataManager>.Instance.GetDataForCurrentLevel();
 

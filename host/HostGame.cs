@@ -1,0 +1,160 @@
+using System;
+using System.Globalization;
+using System.IO;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+// Runs the game for the console start and for the tests: the scene registry, the player loop and the input commands.
+public static class HostGame
+{
+    // Registers the scenes and Resources, then opens a scene and builds it.
+    public static void Start(string scene)
+    {
+        Engine.Reset();
+        Scenes.Register();
+        UnityEngine.SceneManagement.SceneManager.LoadScene(scene, UnityEngine.SceneManagement.LoadSceneMode.Single);
+        Engine.Frames(2);
+    }
+
+    public static void Quit()
+    {
+        Engine.Quit();
+    }
+
+    // Runs one command line; returns false on quit.
+    public static bool Command(string line, TextWriter output)
+    {
+        string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0)
+            return true;
+        switch (words[0])
+        {
+            case "frames":
+                Engine.Frames(words.Length > 1 ? int.Parse(words[1]) : 1);
+                break;
+            case "tap":
+                string[] xy = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                Engine.Tap(xy.Length > 2 ? new Vector2(F(xy[1]), F(xy[2])) : new Vector2(Screen.width / 2f, Screen.height / 2f));
+                Engine.Frames(2);
+                break;
+            case "drag":
+                string[] d = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                Engine.Drag(new Vector2(F(d[1]), F(d[2])), new Vector2(F(d[3]), F(d[4])), 10);
+                break;
+            case "click":
+                if (!Click(line.Trim().Substring(6)))
+                    output.WriteLine("no active button or toggle named " + line.Trim().Substring(6));
+                Engine.Frames(1);
+                break;
+            case "type":
+                string[] t = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+                if (!Type(t[1], t.Length > 2 ? t[2] : ""))
+                    output.WriteLine("no active input field named " + t[1]);
+                Engine.Frames(1);
+                break;
+            case "back":
+                Engine.PressKey(KeyCode.Escape);
+                Engine.Frames(1);
+                break;
+            case "show":
+                Show(output);
+                break;
+            case "quit":
+                return false;
+            default:
+                output.WriteLine("unknown command: " + words[0]);
+                break;
+        }
+        return !Engine.QuitRequested;
+    }
+
+    static float F(string s)
+    {
+        return float.Parse(s, CultureInfo.InvariantCulture);
+    }
+
+    // The first active GameObject with that name, in hierarchy order.
+    public static GameObject Find(string name)
+    {
+        foreach (GameObject root in Engine.Roots())
+        {
+            GameObject found = Find(root.transform, name);
+            if (found != null)
+                return found;
+        }
+        return null;
+    }
+
+    static GameObject Find(Transform t, string name)
+    {
+        if (!t.gameObject.activeInHierarchy)
+            return null;
+        if (t.gameObject.name == name && (t.GetComponent<Button>() != null || t.GetComponent<Toggle>() != null
+            || t.GetComponent<InputField>() != null || t.GetComponent<TMP_InputField>() != null))
+            return t.gameObject;
+        foreach (Transform child in t)
+        {
+            GameObject found = Find(child, name);
+            if (found != null)
+                return found;
+        }
+        return null;
+    }
+
+    public static bool Click(string name)
+    {
+        GameObject go = Find(name);
+        if (go == null)
+            return false;
+        Button button = go.GetComponent<Button>();
+        if (button != null)
+        {
+            if (button.interactable)
+                button.onClick.Invoke();
+            return true;
+        }
+        Toggle toggle = go.GetComponent<Toggle>();
+        if (toggle == null)
+            return false;
+        toggle.isOn = toggle.group != null || !toggle.isOn;
+        return true;
+    }
+
+    public static bool Type(string name, string text)
+    {
+        GameObject go = Find(name);
+        if (go == null)
+            return false;
+        if (go.GetComponent<InputField>() != null)
+            go.GetComponent<InputField>().text = text;
+        else if (go.GetComponent<TMP_InputField>() != null)
+            go.GetComponent<TMP_InputField>().text = text;
+        else
+            return false;
+        return true;
+    }
+
+    // Every active GameObject that holds a text or a button, in hierarchy order: its name and its text.
+    public static void Show(TextWriter output)
+    {
+        foreach (GameObject root in Engine.Roots())
+            Show(root.transform, output, 0);
+    }
+
+    static void Show(Transform t, TextWriter output, int depth)
+    {
+        if (!t.gameObject.activeInHierarchy)
+            return;
+        string text = null;
+        if (t.GetComponent<TMP_Text>() != null) text = t.GetComponent<TMP_Text>().text;
+        else if (t.GetComponent<Text>() != null) text = t.GetComponent<Text>().text;
+        else if (t.GetComponent<InputField>() != null) text = t.GetComponent<InputField>().text;
+        bool button = t.GetComponent<Button>() != null || t.GetComponent<Toggle>() != null;
+        if (text != null || button)
+            output.WriteLine(new string(' ', depth * 2) + (button ? "[" + t.gameObject.name + "]" : t.gameObject.name)
+                + (text != null ? ": " + text.Replace("\n", " ") : ""));
+        foreach (Transform child in t)
+            Show(child, output, depth + 1);
+    }
+}

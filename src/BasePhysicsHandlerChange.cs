@@ -1,0 +1,9 @@
+/// <summary>
+/// Raised after the player's physics handlers have been swapped.
+/// </summary>
+public class BasePhysicsHandlerChange : GameEvent
+{
+    public BasePhysicsHandlerChange()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Raised each time the player bounces off a wall and reverses direction.
+/// </summary>
+public class OnWallHitEvent : GameEvent
+{
+    public OnWallHitEvent()
+    {
+    }
+}

@@ -1,0 +1,72 @@
+// Stand-ins for Unity's online services (UnityEngine.Advertisements, RemoteSettings) and
+// QualitySettings: plain local answers that let the code run; each call is logged.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult { Failed = 0, Skipped = 1, Finished = 2 }
+
+    public class ShowOptions
+    {
+        public Action<ShowResult> resultCallback { get; set; }
+    }
+
+    /// <summary>Ads are ready once initialised; a shown ad completes at once as watched to the end.</summary>
+    public static class Advertisement
+    {
+        static bool initialized;
+
+        public static void Initialize(string gameId, bool testMode)
+        {
+            initialized = true;
+            Debug.Log("Advertisement: initialized " + gameId + (testMode ? " (test mode)" : ""));
+        }
+
+        public static bool IsReady() { return initialized; }
+        public static bool IsReady(string placementId) { return initialized; }
+
+        public static void Show() { Show(null, null); }
+
+        public static void Show(string placementId, ShowOptions showOptions)
+        {
+            ShowResult result = initialized ? ShowResult.Finished : ShowResult.Failed;
+            Debug.Log("Advertisement: show " + (placementId ?? "default") + " -> " + result);
+            if (showOptions != null && showOptions.resultCallback != null) showOptions.resultCallback(result);
+        }
+    }
+}
+
+namespace UnityEngine
+{
+    /// <summary>No remote values: each Get returns its default. Updated is raised once, on the first frame after start.</summary>
+    public static class RemoteSettings
+    {
+        public delegate void UpdatedEventHandler();
+
+        public static event UpdatedEventHandler Updated;
+
+        public static int GetInt(string key, int defaultValue) { return defaultValue; }
+        public static string GetString(string key, string defaultValue) { return defaultValue; }
+        public static bool GetBool(string key, bool defaultValue) { return defaultValue; }
+
+        static bool raised;
+
+        /// <summary>Called each frame by the engine loop; raises Updated once, on the first frame that has a subscriber.</summary>
+        internal static void Frame()
+        {
+            if (raised || Updated == null) return;
+            raised = true;
+            Debug.Log("RemoteSettings: updated (no remote values)");
+            Updated();
+        }
+    }
+
+    public static class QualitySettings
+    {
+        static int level = 1;
+
+        public static int vSyncCount { get; set; }
+        public static int GetQualityLevel() { return level; }
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
+    }
+}
