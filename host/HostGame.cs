@@ -12,6 +12,7 @@ public static class HostGame
     public static void Start(string scene)
     {
         Engine.Reset();
+        Time.fixedDeltaTime = 0.01f; // the project's fixed timestep
         Scenes.Register();
         UnityEngine.SceneManagement.SceneManager.LoadScene(scene, UnityEngine.SceneManagement.LoadSceneMode.Single);
         Engine.Frames(2);

@@ -161,9 +161,12 @@ public class PlayerController : SceneSingleton<PlayerController>
         EventsManager.Raise(new PlatformDeathDelayFinished());
     }
 
+    /// <summary>
+    /// Sideways, keeping the height: the game camera follows the player's height.
+    /// </summary>
     public void move_player_offscreen()
     {
-        transform.position = new Vector3(0, 1000, 0);
+        transform.position = new Vector3(1000, transform.position.y, transform.position.z);
     }
 
     void Update()
