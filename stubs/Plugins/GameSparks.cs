@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using UnityEngine;
@@ -270,11 +271,14 @@ namespace GameSparks.Api.Requests
 
 namespace GameSparks.Core
 {
+    using GameSparks.Api.Messages;
+
     /// <summary>
     /// The in-process server. Every request's Send comes to Handle, which answers at once and delivers the reply on the
     /// next frame. Players and device logins are kept in Store and saved to a JSON file under persistentDataPath
     /// (reloaded when that folder changes, so each test folder is its own server).
     /// Requests are dispatched by class in Answer; Cloud Code events by short code in LogEvent.
+    /// Shared levels live in Store.Levels (in upload order); their files go up and down through WWW.Handler (Web).
     /// </summary>
     internal static class GSServer
     {
@@ -284,7 +288,23 @@ namespace GameSparks.Core
         {
             public Dictionary<string, string> Devices = new Dictionary<string, string>();  // device id -> player id
             public Dictionary<string, Player> Players = new Dictionary<string, Player>();  // player id -> player
+            public List<Level> Levels = new List<Level>();                                  // shared levels, oldest first
+            public Dictionary<string, Level> Pending = new Dictionary<string, Level>();    // upload URL token -> level awaiting its file
         }
+
+        /// <summary>A shared level: its file, the upload data the game sent with it, and what players did with it.</summary>
+        internal class Level
+        {
+            public string Id, Player, Text;          // upload id, uploader's player id, the level file
+            public Dictionary<string, object> Data;  // levelName, contains1_bounce..contains6_sticky, part_of_live_event, upload_taps, upload_time
+            public DateTime Uploaded;
+            public List<string> Likers = new List<string>(), Reporters = new List<string>();  // player ids
+            public int Played, Started;
+            public bool ToDelete;
+        }
+
+        const string UploadUrl = "https://upload.gamesparks.stand-in/", DownloadUrl = "https://download.gamesparks.stand-in/";
+        static readonly System.Random rng = new System.Random();
 
         static Store store;
         static string storePath;
@@ -323,6 +343,7 @@ namespace GameSparks.Core
             GameObject go = new GameObject("GameSparks");
             UnityEngine.Object.DontDestroyOnLoad(go);
             pump = go.AddComponent<Pump>();
+            WWW.Handler = Web;
         }
 
         internal static void EndSession() { session = null; }
@@ -349,19 +370,106 @@ namespace GameSparks.Core
             switch (type)
             {
                 case ".LogEventRequest": return LogEvent(rq.GetString("eventKey"), rq);
-                // .GetUploadUrlRequest and .GetUploadedRequest (the level upload store) are added here.
+                case ".GetUploadUrlRequest":
+                    // The upload data waits under a one-time token until the file is posted to the URL.
+                    string token = NewId();
+                    store.Pending[token] = new Level { Player = session, Data = (Dictionary<string, object>)GSData.Plain(rq.GetGSData("uploadData") ?? new GSData()) };
+                    Save();
+                    return Reply("url", UploadUrl + token);
+                case ".GetUploadedRequest":
+                    Level level = Find(rq.GetString("uploadId"));
+                    return level == null ? Error("uploadId", "INVALID") : Reply("url", DownloadUrl + level.Id);
             }
             return Error(type, "not implemented in stand-in");
         }
 
         /// <summary>The game's Cloud Code short codes; rq holds the event attributes. session is the caller's player id.</summary>
+        /// Lists hold every matching level (newest first unless the rule orders them otherwise), each as Entry shapes it.
         static GSData LogEvent(string eventKey, GSData rq)
         {
+            IEnumerable<Level> all = store.Levels.AsEnumerable().Reverse();
+            Level l = Find(rq.GetString("uploadID") ?? rq.GetString("level_ID"));
             switch (eventKey)
             {
-                // The level server's short codes (NewLvls, TopLvls, ..., RateEvt, ReqLvlNum, times_plyd, ...) are added here.
+                case "NewLvls": return List("newLevels", all);
+                case "TopLvls": return List("topLevels", all.OrderByDescending(x => x.Likers.Count).ThenByDescending(x => x.Played));
+                case "RandLvls": return List("randomLevels", all.OrderBy(x => rng.Next()));
+                // Trending: likes plus completed plays, divided by the level's age in days plus two, so recent activity ranks first.
+                case "TrendLvls": return List("trendingLevels", all.OrderByDescending(x => (x.Likers.Count + x.Played) / ((DateTime.UtcNow - x.Uploaded).TotalDays + 2)));
+                case "Search_for_my_levels": return List("search_my_levels", all.Where(x => x.Player == rq.GetString("player_ID")));
+                case "Search_for_LIVE": return List("live_levels", all.Where(x => true.Equals(GSData.Plain(x.Data.GetValueOrDefault("part_of_live_event")))));
+                case "Search_for_level_name":
+                case "Search_lvls": return List("search_levels", all.Where(x => Has(new GSData(x.Data).GetString("levelName"), rq.GetString("level_name"))));
+                case "Search_for_creator_name":
+                    // Any of the one-off name and the ten friend names, each matching a part of the creator's name.
+                    List<string> names = Enumerable.Range(0, 11).Select(i => rq.GetString(i == 0 ? "creator_name_temp" : "creator_name_" + i)).Where(n => !string.IsNullOrEmpty(n)).ToList();
+                    return List("search_names", all.Where(x => names.Any(n => Has(Creator(x), n))));
+                case "Search_for_reported": return List("reported_names", all.Where(x => x.ToDelete || x.Reporters.Count >= (rq.GetInt("report_threshold") ?? 1)));
+                case "ReqLvls": return List("uploadedData", all);
+                case "ReqLvlNum": return Reply("scriptData", new Dictionary<string, object> { { "numLvls", store.Levels.Count } });
+                // Per-level events, on the level named by uploadID (level_ID for moderation); an unknown level is an error.
+                case "RateEvt": return Change(l, x => { x.Likers.Remove(session); if (rq.GetInt("direction") > 0) x.Likers.Add(session); });
+                case "times_plyd": return Change(l, x => x.Played++);
+                case "times_started": return Change(l, x => x.Started++);
+                case "report_level": return Change(l, x => { if (!x.Reporters.Contains(session)) x.Reporters.Add(session); });
+                case "set_to_delete": return Change(l, x => x.ToDelete = true);
+                case "LEVEL_NOT_OFFENSIVE": return Change(l, x => { x.Reporters.Clear(); x.ToDelete = false; });
+                case "DELETE_LEVEL": return Change(l, x => store.Levels.Remove(x));
                 default: return Error("eventKey", "not implemented in stand-in: " + eventKey);
             }
+        }
+
+        /// <summary>One list entry as GameSparksManager.GetDataFromDataSet and FileDownloader read it; ratings is the like count.</summary>
+        static Dictionary<string, object> Entry(Level l)
+        {
+            Dictionary<string, object> uploaded = new Dictionary<string, object>(l.Data);
+            uploaded["uploadId"] = l.Id;
+            return new Dictionary<string, object> { { "_id", l.Id }, { "playerName", Creator(l) }, { "ratings", l.Likers.Count },
+                { "timesPlayed", l.Played }, { "timesStarted", l.Started }, { "uploadedData", uploaded } };
+        }
+
+        static GSData List(string key, IEnumerable<Level> levels)
+        {
+            return Reply("scriptData", new Dictionary<string, object> { { key, levels.Select(Entry).ToList() } });
+        }
+
+        static GSData Change(Level l, Action<Level> change)
+        {
+            if (l == null) return Error("uploadID", "UNKNOWN_LEVEL");
+            change(l);
+            Save();
+            return Reply("scriptData", new Dictionary<string, object>());
+        }
+
+        static Level Find(string uploadId) { return store.Levels.FirstOrDefault(x => x.Id == uploadId); }
+
+        static string Creator(Level l) { Player p; return store.Players.TryGetValue(l.Player ?? "", out p) ? p.DisplayName ?? string.Empty : string.Empty; }
+
+        static bool Has(string text, string part) { return (text ?? string.Empty).IndexOf(part ?? string.Empty, StringComparison.OrdinalIgnoreCase) >= 0; }
+
+        /// <summary>
+        /// WWW.Handler: a form posted to an upload URL stores its file as a new level under a new upload id (the text
+        /// answered) and sends UploadCompleteMessage on the next frame; a GET of a download URL answers the level file.
+        /// </summary>
+        static (string text, string error) Web(string url, WWWForm form)
+        {
+            Load();
+            Level l;
+            string token = url != null && url.StartsWith(UploadUrl, StringComparison.Ordinal) ? url.Substring(UploadUrl.Length) : null;
+            if (token != null && form != null && form.BinaryData.Count > 0 && store.Pending.TryGetValue(token, out l))
+            {
+                store.Pending.Remove(token);
+                l.Id = NewId();
+                l.Text = Encoding.UTF8.GetString(form.BinaryData[0].contents);
+                l.Uploaded = DateTime.UtcNow;
+                store.Levels.Add(l);
+                Save();
+                GSData message = new GSData(new Dictionary<string, object> { { "@class", ".UploadCompleteMessage" }, { "uploadId", l.Id }, { "uploadData", Entry(l)["uploadedData"] } });
+                Post(() => { if (UploadCompleteMessage.Listener != null) UploadCompleteMessage.Listener(new UploadCompleteMessage(message)); });
+                return (l.Id, null);
+            }
+            l = form == null && url != null && url.StartsWith(DownloadUrl, StringComparison.Ordinal) ? Find(url.Substring(DownloadUrl.Length)) : null;
+            return l != null ? (l.Text, null) : (null, "404 Not Found");
         }
 
         static GSData DeviceAuthentication()
@@ -403,6 +511,8 @@ namespace GameSparks.Core
             session = id;
             return new GSData(new Dictionary<string, object> { { "userId", id }, { "displayName", store.Players[id].DisplayName }, { "newPlayer", newPlayer } });
         }
+
+        static GSData Reply(string key, object value) { return new GSData(new Dictionary<string, object> { { key, value } }); }
 
         internal static GSData Error(string key, string value)
         {
