@@ -63,7 +63,6 @@ public static partial class Scenes
         pauseUI.AddComponent<Canvas>();
         pauseUI.AddComponent<CanvasScaler>();
         CanvasGroup pauseFade = pauseUI.AddComponent<CanvasGroup>();
-        pauseUI.SetActive(false);
 
         // The share image's titles: shown only for the frame Screen_capture takes.
         change_screenshot_text screenshotText = Make<change_screenshot_text>("Screenshot", ui);
@@ -97,10 +96,11 @@ public static partial class Scenes
 
         GameManager gm = managers.AddComponent<GameManager>();
         Set(gm, "background", background);
-        GameObject endOfLevelUI = Engine.Prefab("End Of Level UI", go => go.AddComponent<RectTransform>());
-        Set(gm, "offlineEndOfLevelUI", endOfLevelUI);
-        Set(gm, "onlineEndOfLevelUI", endOfLevelUI);
-        Set(gm, "levelEditorEndOfGameUI", endOfLevelUI);
+        // The results screen (host/MenuScene.cs builds it); the level editor's end screen is a later issue.
+        GameObject winMenu = WinMenuPrefab();
+        Set(gm, "offlineEndOfLevelUI", winMenu);
+        Set(gm, "onlineEndOfLevelUI", winMenu);
+        Set(gm, "levelEditorEndOfGameUI", Engine.Prefab("Level Editor End Of Game UI", go => go.AddComponent<RectTransform>()));
 
         managers.AddComponent<PhysicsAbilityManager>();
         managers.AddComponent<PreLevelManager>();
@@ -207,8 +207,8 @@ public static partial class Scenes
         AudioSourceSequencer coins = Sequencer("Coins"), padPulse = Sequencer("Pad Pulse"), snare = Sequencer("Snare");
 
         CoinTrackManager coinTrack = Make("Coin Track", audio.transform, false).AddComponent<CoinTrackManager>();
-        Set(coinTrack, "masterSynthBank", Resources.Load("SynthBank") as SynthBank);
-        Set(coinTrack, "padBank", Resources.Load("PadPulseBank") as PadPulseBank);
+        Set(coinTrack, "masterSynthBank", MakeSynthBank());
+        Set(coinTrack, "padBank", MakePadPulseBank());
         Set(coinTrack, "snareClip", AudioClip.Create("snare", 0.3f));
         Set(coinTrack, "padPulseAnalysis", padAnalysis);
         Set(coinTrack, "coinAnalysis", coinAnalysis);

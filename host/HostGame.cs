@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using TMPro;
@@ -23,8 +24,21 @@ public static class HostGame
         Engine.Quit();
     }
 
-    // Runs one command line; returns false on quit.
+    // Runs one command line; returns false on quit. An exception in the game's code is logged, as Unity logs it.
     public static bool Command(string line, TextWriter output)
+    {
+        try
+        {
+            return Run(line, output);
+        }
+        catch (Exception e)
+        {
+            Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+            return !Engine.QuitRequested;
+        }
+    }
+
+    static bool Run(string line, TextWriter output)
     {
         string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0)
@@ -75,32 +89,33 @@ public static class HostGame
         return float.Parse(s, CultureInfo.InvariantCulture);
     }
 
-    // The first active GameObject with that name, in hierarchy order.
+    // The first active control (button, toggle or input field) with that name, in hierarchy order;
+    // "NAME N" with no control of that whole name picks the Nth control named NAME.
     public static GameObject Find(string name)
     {
+        List<GameObject> found = new List<GameObject>();
         foreach (GameObject root in Engine.Roots())
-        {
-            GameObject found = Find(root.transform, name);
-            if (found != null)
-                return found;
-        }
-        return null;
+            Find(root.transform, name, found);
+        if (found.Count > 0)
+            return found[0];
+        int space = name.LastIndexOf(' ');
+        int n;
+        if (space < 0 || !int.TryParse(name.Substring(space + 1), out n))
+            return null;
+        foreach (GameObject root in Engine.Roots())
+            Find(root.transform, name.Substring(0, space), found);
+        return n >= 1 && n <= found.Count ? found[n - 1] : null;
     }
 
-    static GameObject Find(Transform t, string name)
+    static void Find(Transform t, string name, List<GameObject> found)
     {
         if (!t.gameObject.activeInHierarchy)
-            return null;
+            return;
         if (t.gameObject.name == name && (t.GetComponent<Button>() != null || t.GetComponent<Toggle>() != null
             || t.GetComponent<InputField>() != null || t.GetComponent<TMP_InputField>() != null))
-            return t.gameObject;
+            found.Add(t.gameObject);
         foreach (Transform child in t)
-        {
-            GameObject found = Find(child, name);
-            if (found != null)
-                return found;
-        }
-        return null;
+            Find(child, name, found);
     }
 
     public static bool Click(string name)
@@ -108,17 +123,12 @@ public static class HostGame
         GameObject go = Find(name);
         if (go == null)
             return false;
-        Button button = go.GetComponent<Button>();
-        if (button != null)
-        {
-            if (button.interactable)
-                button.onClick.Invoke();
-            return true;
-        }
-        Toggle toggle = go.GetComponent<Toggle>();
-        if (toggle == null)
+        if (go.GetComponent<Button>() != null)
+            go.GetComponent<Button>().Click();
+        else if (go.GetComponent<Toggle>() != null)
+            go.GetComponent<Toggle>().Click();
+        else
             return false;
-        toggle.isOn = toggle.group != null || !toggle.isOn;
         return true;
     }
 

@@ -3,6 +3,7 @@ using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Audio;
+using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -81,14 +82,39 @@ public static partial class Scenes
             c.parent_container = go;
         });
 
+        GameObject dynamicButton = MenuPrefab("Button", typeof(Image), typeof(Button));
+        // POP_UP_generic starts before UI_Fixed_Switch_on_off hides the editor panels it fills.
+        POP_UP_generic popUps = MenuBuildPopUps(scripts, popUpCanvas, tutorialCanvas, textPrefab, imagePrefab, coinsPrefab, likesPrefab, dynamicButton);
+        // The editor's palette, menu and top panel, which POP_UP_generic builds at Start.
+        popUps.editor_left_menu_parent = editorLeft;
+        popUps.editor_right_menu_parent = editorRight;
+        popUps.editor_top_panel = editorTop;
+        popUps.content_editor_palette = MenuPrefab("Palette", typeof(Image), typeof(ToggleGroup), typeof(GridLayoutGroup));
+        popUps.button_palette_colours = MenuPrefab("Palette Colour", typeof(Image), typeof(Toggle), typeof(change_toggle_selection));
+        popUps.button_palette_colours_locked = MenuPrefab("Locked Palette Colour", typeof(Image), typeof(Button));
+        Make<Image>("Padlock", popUps.button_palette_colours_locked.transform);
+        popUps.content_editor_menu = MenuPrefab("Editor Menu", typeof(Image), typeof(ToggleGroup), typeof(GridLayoutGroup));
+        popUps.button_editor_menu_right = MenuPrefab("Editor Menu Button", typeof(Image), typeof(Button));
+        popUps.editor_level_name = MenuPrefab("Level Name", typeof(Image), typeof(Button));
+        popUps.editor_play_button = MenuPrefab("Test Level", typeof(Image), typeof(Button));
         // Wheel menu
         Create_Main_Menu menu = scripts.AddComponent<Create_Main_Menu>();
         MenuBuildWheel(menu, menuCanvas, fixedCanvas, textPrefab, imagePrefab, coinsPrefab);
+
+        // The title: the logo fades with Alpha_oco_title; the wheel's centre names the wedge turned to.
+        GameObject logo = Make("Title", menuCanvas.transform);
+        logo.AddComponent<Image>().sprite = Blank("title");
+        logo.AddComponent<CanvasGroup>();
+        logo.AddComponent<Alpha_oco_title>().main_oco_title = true;
+        change_title_text wheelTitle = Make("Wheel Title", fixedCanvas.transform).AddComponent<change_title_text>();
+        wheelTitle.generic_text = menu.title;
+        wheelTitle.this_parent = wheelTitle.gameObject;
 
         Transition_Manager transition = scripts.AddComponent<Transition_Manager>();
         OpenScene openGame = scripts.AddComponent<OpenScene>();
         openGame.SceneToLoad = GAME_SCENE;
         Set(openGame, "loadSceneMode", LoadSceneMode.Additive);
+        Set(openGame, "onSceneChange", new UnityEvent());
         Set(transition, "openScene", openGame);
 
         UI_Fixed_Switch_on_off fixedSwitch = scripts.AddComponent<UI_Fixed_Switch_on_off>();
@@ -112,10 +138,8 @@ public static partial class Scenes
         scripts.AddComponent<adverts>();
         scripts.AddComponent<Solution_Manager>();
         scripts.AddComponent<android_back_button_controller>();
-        scripts.AddComponent<Screen_capture>().screenshot_titles = Make("Screenshot Titles", popUpCanvas.transform);
 
-        Text_Data text = scripts.AddComponent<Text_Data>();
-        text.text_file = Resources.Load("localisation_script") as localisation_script;
+        MakeTextData(scripts);
 
         currency_alpha currency = scripts.AddComponent<currency_alpha>();
         currency.coin_container = coinContainer;
@@ -137,12 +161,6 @@ public static partial class Scenes
 
         // Buttons built from codes (pop-ups, results screen)
         BUTTONS buttons = scripts.AddComponent<BUTTONS>();
-        GameObject dynamicButton = Engine.Prefab("Button", go =>
-        {
-            go.AddComponent<RectTransform>();
-            go.AddComponent<Image>();
-            go.AddComponent<Button>();
-        });
         buttons.button_dynamic = dynamicButton;
         buttons.button_static = dynamicButton;
         buttons.button_image = imagePrefab.GetComponent<Image>();
@@ -159,7 +177,6 @@ public static partial class Scenes
         NetworkPrompt network = scripts.AddComponent<NetworkPrompt>();
         network.manager_explore = scripts;
 
-        MenuBuildPopUps(scripts, popUpCanvas, tutorialCanvas, textPrefab, imagePrefab, coinsPrefab, likesPrefab, dynamicButton);
     }
 
     static GameObject MenuCanvas(string name)
@@ -270,7 +287,7 @@ public static partial class Scenes
         MenuArt(menu);
     }
 
-    static void MenuBuildPopUps(GameObject scripts, GameObject popUpCanvas, GameObject tutorialCanvas, GameObject textPrefab, GameObject imagePrefab, GameObject coinsPrefab, GameObject likesPrefab, GameObject dynamicButton)
+    static POP_UP_generic MenuBuildPopUps(GameObject scripts, GameObject popUpCanvas, GameObject tutorialCanvas, GameObject textPrefab, GameObject imagePrefab, GameObject coinsPrefab, GameObject likesPrefab, GameObject dynamicButton)
     {
         POP_UP_generic popUps = scripts.AddComponent<POP_UP_generic>();
         popUps.parentCanvas = popUpCanvas;
@@ -282,6 +299,7 @@ public static partial class Scenes
         popUps.COINS = coinsPrefab;
         popUps.LIKES = likesPrefab;
         MenuArt(popUps);
+        return popUps;
     }
 
     // Blank art for every Sprite, AudioClip and Material field the inspector would fill.
@@ -302,5 +320,83 @@ public static partial class Scenes
                         sprites[i] = sprites[i] ?? Blank(f.Name + i);
             }
         }
+    }
+}
+
+public static partial class Scenes
+{
+    // The results screen: GameManager instantiates it into the game scene as its offline and online
+    // end-of-level UI; Win_Menu_Manager_2 hides itself in Start and opens on OnLevelCompleteEvent.
+    public static GameObject WinMenuPrefab()
+    {
+        GameObject text = MenuPrefab("Text", typeof(TextMeshProUGUI));
+        GameObject image = MenuPrefab("Image", typeof(Image));
+        GameObject coins = Engine.Prefab("Coins", go =>
+        {
+            go.AddComponent<RectTransform>();
+            COIN_generic_setup c = go.AddComponent<COIN_generic_setup>();
+            c.generic_text = text;
+            c.coin_image = image;
+            c.parent_container = go;
+        });
+        return Engine.Prefab("Results Screen", go =>
+        {
+            go.AddComponent<RectTransform>();
+            go.AddComponent<Canvas>();
+            go.AddComponent<CanvasScaler>();
+            OpenScene open = go.AddComponent<OpenScene>();
+            open.SceneToLoad = GAME_SCENE;
+            Set(open, "loadSceneMode", LoadSceneMode.Additive);
+            Set(open, "onSceneChange", new UnityEvent());
+            Win_Menu_Manager_2 win = go.AddComponent<Win_Menu_Manager_2>();
+            win.parentCanvas = go;
+            win.canvas_win_menu = go;
+            win.openScene = open;
+            win.coin_container = Make("Coin Container", go.transform);
+            win.TEXT_general = text.GetComponent<TextMeshProUGUI>();
+            win.winTitleText = MenuPrefab("Results Title", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
+            win.level_title = MenuPrefab("Level Title", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
+            win.text_bestfit = win.TEXT_general;
+            win.COINS = coins;
+            win.winCoinText = Engine.Prefab("Coin Bonus", b => { b.AddComponent<RectTransform>(); Label("Coins", b.transform); Make<Image>("Coin", b.transform); });
+            win.rateScore = Engine.Prefab("Rating", r =>
+            {
+                r.AddComponent<RectTransform>();
+                LIKES_generic_setup l = r.AddComponent<LIKES_generic_setup>();
+                l.generic_text = text;
+                l.like_image = image;
+                l.parent_container = r;
+            });
+            win.win_circle = MenuPrefab("Win Circle", typeof(Image));
+            win.win_circle_online = MenuPrefab("Win Circle Online", typeof(Image));
+            win.empty_win_circle = MenuPrefab("Empty Win Circle", typeof(Image));
+            win.tapsBackgroundSprite = MenuPrefab("Taps Circle", typeof(Image));
+            win.timeBackgroundSprite = MenuPrefab("Time Circle", typeof(Image));
+            // next level / like / daily: an Image button with an icon child; the next level and daily ones pulse
+            win.win_next_level_button = MenuPrefab("Next Level", typeof(Image), typeof(Button), typeof(pulsing_next_level_button));
+            Make<Image>("Icon", win.win_next_level_button.transform);
+            win.win_like_button = MenuPrefab("Like", typeof(Image), typeof(Button));
+            Make<Image>("Icon", win.win_like_button.transform);
+            win.win_daily_challenge_button = MenuPrefab("Daily Reward", typeof(Image), typeof(Button), typeof(pulsing_next_level_button));
+            Make<Image>("Icon", win.win_daily_challenge_button.transform);
+            win.Button_rate = MenuPrefab("Rate", typeof(Image), typeof(Button));
+            win.Button_hide = MenuPrefab("Hide Results", typeof(Image), typeof(Button));
+            win.replay_button = MenuPrefab("Replay", typeof(Image), typeof(Button));
+            win.popup_background = MenuPrefab("Results", typeof(CanvasGroup), typeof(Scroll_pop_ups), typeof(slide_menu_on_off));
+            win.popup_background_fade = MenuPrefab("Results Fade", typeof(CanvasGroup));
+            win.popup_background_small = win.popup_background;
+            MenuArt(win);
+        });
+    }
+
+    // A prefab with a RectTransform and these components.
+    static GameObject MenuPrefab(string name, params Type[] components)
+    {
+        return Engine.Prefab(name, go =>
+        {
+            go.AddComponent<RectTransform>();
+            foreach (Type t in components)
+                go.AddComponent(t);
+        });
     }
 }

@@ -151,9 +151,8 @@ public class LevelSelectManager : PreGameUIScreen
 
     private void OnLevelSelected(int index)
     {
-        // The index is ignored: play always starts at level 1 of the chosen world, because save
-        // data counts levels from 1.
-        ResourcesSingleton<SaveDataManager>.Instance.currentLvlIndex = 1; // has to be level 1 in (whichever world selected). the save data starts indexing from level 1 so...
+        // Plays the chosen level; save data counts levels from 0, as the buttons do.
+        ResourcesSingleton<SaveDataManager>.Instance.currentLvlIndex = index;
         ResourcesSingleton<SaveDataManager>.Instance.currentWorldIndex = WORLD_INDEX;
         GameManager.GAME_MODE = GameManager.GAMEMODE.OFFLINE;
         StartTransitionToNewScene(openScene.SceneToLoad);

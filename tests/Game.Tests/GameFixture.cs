@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -16,6 +17,16 @@ public abstract class GameTest : IDisposable
         Directory.CreateDirectory(dataPath);
         Engine.PersistentDataPath = dataPath;
         Engine.LogSink = line => log.WriteLine(line);
+        Engine.Reset();
+        Relaunch<SaveDataManager>();
+        Relaunch<ColorManager>();
+    }
+
+    // A fresh start, as a new app launch: ResourcesSingleton stops loading for good once an instance was destroyed.
+    static void Relaunch<T>() where T : MonoBehaviour
+    {
+        foreach (string field in new[] { "applicationIsQuitting", "_instance" })
+            typeof(ResourcesSingleton<T>).GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, field == "_instance" ? null : (object)false);
     }
 
     // Runs host commands, one a line, and returns what they printed.

@@ -1,0 +1,487 @@
+using System;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+// The screen-stack menus: the shared background ("UI Background"), the main menu screen, world and level select, shop,
+// settings, profile, online, the editor screen with its save/load screens and the shared-level list. Each screen scene
+// is opened additively by an OpenScene; the stack (ScreenStackManager) hides and re-shows them.
+public static partial class Scenes
+{
+    public const string MAIN_MENU_SCREEN = "Main Menu";
+    const string WORLD_SELECT = "World Select", LEVEL_SELECT = "Level Select", SHOP = "Shop", SETTINGS_PUBLIC = "SettingsPublic",
+        SETTINGS_DEV = "Settings", PROFILE = "Profile", ONLINE = "Online", LEVEL_EDITOR = "Level Editor",
+        EDITOR_SAVE = "Level Editor Save", EDITOR_LOAD = "Level Editor Load", SHARED_LEVELS = "Shared Levels";
+    static readonly Vector2 PAGE = new Vector2(1080, 1920), CARD = new Vector2(600, 600);
+
+    public static void RegisterScreens()
+    {
+        Engine.RegisterScene("UI Background", 2, BuildUIBackground);
+        Engine.RegisterScene(MAIN_MENU_SCREEN, 3, BuildMainMenuScreen);
+        Engine.RegisterScene(WORLD_SELECT, 4, BuildWorldSelect);
+        Engine.RegisterScene(LEVEL_SELECT, 5, BuildLevelSelect);
+        Engine.RegisterScene(SHOP, 6, BuildShop);
+        Engine.RegisterScene(SETTINGS_PUBLIC, 7, () => BuildSettings(false));
+        Engine.RegisterScene(SETTINGS_DEV, 8, () => BuildSettings(true));
+        Engine.RegisterScene(PROFILE, 9, BuildProfile);
+        Engine.RegisterScene(ONLINE, 10, BuildOnline);
+        Engine.RegisterScene(LEVEL_EDITOR, 11, BuildLevelEditorScreen);
+        Engine.RegisterScene(EDITOR_SAVE, 12, () => BuildSaveLoad(false));
+        Engine.RegisterScene(EDITOR_LOAD, 13, () => BuildSaveLoad(true));
+        Engine.RegisterScene(SHARED_LEVELS, 14, BuildSharedLevels);
+    }
+
+    // ---- pieces ----
+
+    static RectTransform Rect(GameObject go, Vector2 size)
+    {
+        RectTransform rect = go.GetComponent<RectTransform>() ?? go.AddComponent<RectTransform>();
+        rect.sizeDelta = size;
+        return rect;
+    }
+
+    // An OpenScene that loads scene additively.
+    static OpenScene Opener(GameObject on, string scene)
+    {
+        OpenScene open = on.AddComponent<OpenScene>();
+        open.SceneToLoad = scene;
+        Set(open, "loadSceneMode", LoadSceneMode.Additive);
+        Set(open, "onSceneChange", new UnityEvent());
+        return open;
+    }
+
+    // A screen's root: a page-sized canvas with the screen component. Animated screens (PreGameUIScreen, MainMenuScreen)
+    // get an Animator whose "Transition In" ends by starting the scale-in (UniformScaleSetter.StartTransitionIn) and whose
+    // "Transition Out" ends with the animation event ReadyToRemoveScreen, and the UniformScaleSetter the screen drives.
+    static T Screen<T>(string name, bool animated = true) where T : BaseUIScreen
+    {
+        GameObject go = Make(name);
+        go.AddComponent<Canvas>();
+        Rect(go, PAGE);
+        if (animated)
+        {
+            Animator animator = go.AddComponent<Animator>();
+            animator.DefineState("Transition In", 0.1f, "StartTransitionIn");
+            animator.DefineState("Transition Out", 0.5f, "ReadyToRemoveScreen", "Transition Out");
+            UniformScaleSetter scale = go.AddComponent<UniformScaleSetter>();
+            Set(scale, "targetTransform", go.transform);
+            Set(scale, "curvedMovement", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)));
+            // Longer than the "Transition Out" clip, so the clip's event is the one that removes or hides the screen.
+            Set(scale, "timeForRoutineTransitionOut", 0.6f);
+            Set(scale, "timeForRoutineTransitionIn", 0.3f);
+        }
+        T screen = go.AddComponent<T>();
+        Set(screen, "OnScreenClose", new UnityEvent());
+        return screen;
+    }
+
+    static Button Click(string name, Transform parent, string text, UnityAction action)
+    {
+        Button button = MakeButton(name, parent, text);
+        button.onClick.AddListener(action);
+        return button;
+    }
+
+    static void Back(Transform screen)
+    {
+        BackButton back = Make<BackButton>("Back", screen);
+        back.gameObject.AddComponent<Image>();
+        back.gameObject.AddComponent<Button>().onClick.AddListener(back.OnPressed);
+    }
+
+    // A horizontal snapping carousel: page > scroll view (ScrollRect, ScrollRectSnapHelper) > content (layout, fitter).
+    static ScrollRect Carousel(Transform screen, out RectTransform page, out RectTransform content)
+    {
+        page = Rect(Make("Page", screen), PAGE);
+        ScrollRect scroll = Make<ScrollRect>("Scroll View", page);
+        scroll.gameObject.AddComponent<ScrollRectSnapHelper>();
+        content = Rect(Make("Content", scroll.transform), CARD);
+        content.gameObject.AddComponent<HorizontalLayoutGroup>();
+        content.gameObject.AddComponent<ContentSizeFitter>();
+        scroll.content = content;
+        return scroll;
+    }
+
+    static Image Img(string name, Transform parent)
+    {
+        return Make<Image>(name, parent);
+    }
+
+    // ---- UI Background ----
+
+    static void BuildUIBackground()
+    {
+        Camera camera = Make("Background Camera", null, false).AddComponent<Camera>();
+        GameObject root = Make("UI Background");
+        root.AddComponent<Canvas>();
+        Rect(root, PAGE);
+        Image tint = Img("Background Tint", root.transform);
+        Image black = Img("Black Background Tint", root.transform);
+        UILevelGeneration generation = root.AddComponent<UILevelGeneration>();
+        Set(generation, "backgroundTint", tint);
+        Set(generation, "blackBackgroundTint", black);
+        Set(generation, "opacityLevel", 0.6f);
+        Set(generation, "backgroundCamera", camera);
+        Set(generation, "onlineCameraBackgroundColor", "Online Camera Background");
+        Set(generation, "offlineCameraBackgroundColor", "Offline Camera Background");
+        Set(generation, "onlineBackgroundColor", "Online Background");
+        Set(generation, "loadBackgroundLevel", false);
+        // The slowly turning level behind the menus (UILevelGeneration.RotateLevel turns it).
+        Make("Background Level", null, false).AddComponent<LevelSchematicManager>();
+        // The menu sounds (the shop's coin purchase plays one).
+        GameObject audio = Make("UI Audio", null, false);
+        AUDIO_UI_play_controller sounds = audio.AddComponent<AUDIO_UI_play_controller>();
+        foreach (string source in new[] { "UI_sound_effects", "UI_background", "UI_submenu_drone", "UI_details_drone", "UI_buttons_sounds" })
+            Set(sounds, source, audio.AddComponent<AudioSource>());
+        foreach (string clip in new[] { "unlock_world", "unlock_generic", "buy_money", "win_challenge", "drone_01", "submenu_clip_1", "submenu_clip_2",
+            "submenu_clip_3", "submenu_clip_4", "submenu_clip_5", "achievement_clip_1", "button_clip_1", "start_game", "complete_world" })
+            Set(sounds, clip, AudioClip.Create(clip, 1f));
+    }
+
+    // ---- Main menu screen ----
+
+    static void BuildMainMenuScreen()
+    {
+        MainMenuScreen screen = Screen<MainMenuScreen>("Main Menu Screen");
+        Transform t = screen.transform;
+        Label("Title", t, "Main Menu");
+        Click("Play", t, "Play", screen.OnMainMenuButtonClicked);
+        GameObject next = Make("Next Screen", t);
+        next.AddComponent<CanvasGroup>();
+        Set(screen, "nextScreen", next);
+        // Once its transition is over the main menu opens World Select (the name its button asks for).
+        OpenScene open = Opener(screen.gameObject, WORLD_SELECT);
+        ((UnityEvent)Get(screen, "OnScreenClose")).AddListener(open.OpenNewScene);
+    }
+
+    static object Get(object target, string field)
+    {
+        for (Type type = target.GetType(); type != null; type = type.BaseType)
+        {
+            System.Reflection.FieldInfo f = type.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic
+                | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly);
+            if (f != null)
+                return f.GetValue(target);
+        }
+        throw new MissingFieldException(target.GetType().Name, field);
+    }
+
+    // ---- World select ----
+
+    static void BuildWorldSelect()
+    {
+        WorldSelectManager screen = Screen<WorldSelectManager>(WORLD_SELECT);
+        Transform t = screen.transform;
+        HeaderUI header = Make<HeaderUI>("Header", t);
+        Set(header, "starsText", Label("Levels Completed", header.transform));
+        TextMeshProUGUI worldNumber = Label("World Number", t, "1");
+        ScrollRect scroll = Carousel(t, out RectTransform page, out RectTransform content);
+        // The background tint fades through the worlds' colours as the carousel scrolls.
+        ColorFading fading = scroll.gameObject.AddComponent<ColorFading>();
+        // One colour per world; the count is read off the SaveDataManager asset (its Awake runs when the game first uses it).
+        int worlds = ((GameObject)Resources.Load(typeof(SaveDataManager).ToString())).GetComponent<SaveDataManager>().GetNumberOfWorlds();
+        string[] tags = new string[worlds];
+        for (int i = 0; i < worlds; i++)
+            tags[i] = "World " + (i + 1);
+        Set(fading, "colorTags", tags);
+        scroll.onValueChanged.AddListener(fading.OnValueUpdated);
+
+        Set(screen, "unlockedWorldButton", UnlockedWorldPrefab());
+        Set(screen, "lockedWorldButton", LockedWorldPrefab());
+        Set(screen, "scrollParent", content);
+        Set(screen, "snapHelper", scroll.GetComponent<ScrollRectSnapHelper>());
+        Set(screen, "openScene", Opener(screen.gameObject, LEVEL_SELECT));
+        Set(screen, "group", content.GetComponent<HorizontalLayoutGroup>());
+        Set(screen, "parentRect", page);
+        Set(screen, "worldNumberText", worldNumber);
+        Footer(t);
+        NetworkPieces(t);
+    }
+
+    static UnlockedWorldSelectButton UnlockedWorldPrefab()
+    {
+        UnlockedWorldSelectButton prefab = null;
+        Engine.Prefab("World", go =>
+        {
+            Rect(go, CARD);
+            go.AddComponent<ScaleWhenCentred>();
+            prefab = go.AddComponent<UnlockedWorldSelectButton>();
+            Set(prefab, "backgroundImage", Img("Background", go.transform));
+            Set(prefab, "overallProgressImage", Img("Progress Ring", go.transform));
+            Set(prefab, "backgroundTapsRing", Img("Taps Ring", go.transform));
+            Set(prefab, "backgroundTimeRing", Img("Time Ring", go.transform));
+            Set(prefab, "currentWorldSprite", Blank("current world"));
+            Set(prefab, "worldProgress", Label("World Progress", go.transform));
+            Set(prefab, "worldNumberText", Label("World Name", go.transform));
+            MakeButton("Open World", go.transform);
+        });
+        return prefab;
+    }
+
+    static LockedWorldSelectButton LockedWorldPrefab()
+    {
+        LockedWorldSelectButton prefab = null;
+        Engine.Prefab("Locked World", go =>
+        {
+            Rect(go, CARD);
+            go.AddComponent<ScaleWhenCentred>();
+            prefab = go.AddComponent<LockedWorldSelectButton>();
+            Set(prefab, "worldNumberText", Label("Locked World Number", go.transform));
+            Set(prefab, "worldLevelsRequiredText", Label("Levels Required", go.transform));
+        });
+        return prefab;
+    }
+
+    // The footer shared by the menu screens (SharedUI moves it onto the screen that becomes active).
+    static void Footer(Transform screen)
+    {
+        GameObject go = Make("Footer", screen);
+        Rect(go, new Vector2(1080, 200));
+        SharedUI shared = go.AddComponent<SharedUI>();
+        Set(shared, "sceneNamesToListenFor", new[] { WORLD_SELECT, SHOP, SETTINGS_PUBLIC, SETTINGS_DEV, PROFILE, ONLINE });
+        FooterButtons footer = go.AddComponent<FooterButtons>();
+        Set(footer, "settingsScene", Opener(go, SETTINGS_PUBLIC));
+        Set(footer, "editorScene", Opener(go, LEVEL_EDITOR));
+        Set(footer, "onlineScene", Opener(go, ONLINE));
+        Set(footer, "shopScene", Opener(go, SHOP));
+        Set(footer, "profileScene", Opener(go, PROFILE));
+        Set(footer, "iapScene", Opener(go, SHOP));
+        Click("Settings", go.transform, "Settings", footer.OnSettingsPressed);
+        Click("Shop", go.transform, "Shop", footer.OnShopPressed);
+        Click("Profile", go.transform, "Profile", footer.OnProfilePressed);
+        Click("Online", go.transform, "Online", footer.OnOnlinePressed);
+        Click("Editor", go.transform, "Editor", footer.OnEditorPressed);
+    }
+
+    // NetworkPrompt (the footer's log-in and online checks) with its busy popup, the registration screen it answers to,
+    // the network issue screen, and the GameSparks manager with the explore manager it makes after a log-in.
+    static void NetworkPieces(Transform screen)
+    {
+        GameSparksManager gameSparks = Make("GameSparks", null, false).AddComponent<GameSparksManager>();
+        gameSparks.manager_explore = Engine.Prefab("Explore Manager", go => go.AddComponent<Explore_Manager>());
+        GameObject go = Make("Network", screen);
+        NetworkPrompt prompt = go.AddComponent<NetworkPrompt>();
+        prompt.manager_explore = gameSparks.manager_explore;
+        GameObject busy = Make("Network Busy", go.transform);
+        network_busy_popup popup = busy.AddComponent<network_busy_popup>();
+        popup.this_popup = busy;
+        popup.this_canvasgroup = busy.AddComponent<CanvasGroup>();
+        Label("Busy Text", busy.transform, "Connecting...");
+        busy.SetActive(false);
+        Set(prompt, "networkBusyScreen", busy);
+
+        // The registration screen: a name and a confirm button (GameSparks registration answers NetworkPrompt).
+        LogInScreen login = Make<LogInScreen>("Log In", go.transform);
+        Make<InputField>("Username", login.transform).onValueChanged.AddListener(login.OnTextEntryUpdated);
+        Set(login, "errorText", Label("Log In Error", login.transform));
+        Set(login, "confirmButton", Click("Register", login.transform, "Register", login.OnConfirmPressed));
+        Set(prompt, "registrationScreen", login);
+
+        NetworkIssueScreen issue = Make<NetworkIssueScreen>("Network Issue", go.transform);
+        Label("Network Issue Text", issue.transform, "No connection");
+        Set(issue, "confirmButton", Click("Retry", issue.transform, "Retry", issue.OnRetryPressed));
+    }
+
+    // ---- Level select ----
+
+    static void BuildLevelSelect()
+    {
+        LevelSelectManager screen = Screen<LevelSelectManager>(LEVEL_SELECT);
+        Transform t = screen.transform;
+        Back(t);
+        TextMeshProUGUI progress = Label("World Progress", t);
+        TextMeshProUGUI levelNumber = Label("Level Number", t, "1");
+        Make<TapsForWorldUI>("Taps Objectives", t).gameObject.AddComponent<TextMeshProUGUI>();
+        Make<TimeForWorldUI>("Time Objectives", t).gameObject.AddComponent<TextMeshProUGUI>();
+        ScrollRect scroll = Carousel(t, out RectTransform page, out RectTransform content);
+        Set(screen, "levelSelectButton", LevelButtonPrefab());
+        Set(screen, "lockedLevelPrefab", LockedLevelPrefab());
+        Set(screen, "pageCanvas", page);
+        Set(screen, "scrollViewContent", content);
+        Set(screen, "scrollRect", scroll);
+        Set(screen, "openScene", Opener(screen.gameObject, GAME_SCENE));
+        Set(screen, "worldProgressText", progress);
+        Set(screen, "nextLevelSprite", Blank("next level"));
+        Set(screen, "levelNumberText", levelNumber);
+    }
+
+    static LevelSelectButton LevelButtonPrefab()
+    {
+        LevelSelectButton prefab = null;
+        Engine.Prefab("Level", go =>
+        {
+            Rect(go, CARD);
+            go.AddComponent<ScaleWhenCentred>();
+            go.AddComponent<Image>();
+            prefab = go.AddComponent<LevelSelectButton>();
+            go.AddComponent<Button>().onClick.AddListener(prefab.OnSelected);
+            Set(prefab, "tapsTakenImage", Img("Taps Taken", go.transform));
+            Set(prefab, "timeTakenImage", Img("Time Taken", go.transform));
+        });
+        return prefab;
+    }
+
+    static OfflineLevelSelectButtonBase LockedLevelPrefab()
+    {
+        OfflineLevelSelectButtonBase prefab = null;
+        Engine.Prefab("Locked Level", go =>
+        {
+            Rect(go, CARD);
+            go.AddComponent<ScaleWhenCentred>();
+            go.AddComponent<Image>();
+            prefab = go.AddComponent<OfflineLevelSelectButtonBase>();
+            Label("Locked", go.transform, "Locked");
+        });
+        return prefab;
+    }
+
+    // ---- Shop, settings, profile, online ----
+
+    static void BuildShop()
+    {
+        ShopScreen screen = Screen<ShopScreen>(SHOP);
+        Transform t = screen.transform;
+        Back(t);
+        Label("Shop Title", t, "Shop");
+        foreach (int coins in new[] { 100, 500, 1000 })
+            Click("Coins " + coins, t, "+" + coins + " coins", () => screen.OnCoinsButtonPressed(coins));
+    }
+
+    static void BuildSettings(bool developer)
+    {
+        BaseUIScreen screen = developer ? Screen<PreGameUIScreen>(SETTINGS_DEV) : Screen<SettingsScreenPublic>(SETTINGS_PUBLIC);
+        Transform t = screen.transform;
+        Back(t);
+        Label("Settings Title", t, developer ? "Developer Settings" : "Settings");
+        SettingsScreen settings = screen.gameObject.AddComponent<SettingsScreen>();
+        Click("Music", t, "Music", settings.ToggleMusic);
+        Click("Quality", t, "Quality", settings.ToggleQuality);
+        Click("Credits", t, "Credits", settings.ToggleCredits);
+        Click("Rate", t, "Rate", settings.RateGame);
+        Click("Facebook", t, "Facebook", settings.OnFacebookPressed);
+        Click("Twitter", t, "Twitter", settings.OnTwitterPressed);
+        Click("Instagram", t, "Instagram", settings.OnInstagramPressed);
+        Click("Reset Login", t, "Reset Login", settings.ResetLogin);
+        // The debug controls; the public screen has them hidden.
+        GameObject debug = Make("Developer", t);
+        Set(settings, "debugWorldIndexUI", Label("Minimum World", debug.transform));
+        Click("World Down", debug.transform, "-", () => settings.OnWorldIndexDirection(-1));
+        Click("World Up", debug.transform, "+", () => settings.OnWorldIndexDirection(1));
+        Set(settings, "debugLevelIndexUI", Label("Minimum Level", debug.transform));
+        Click("Level Down", debug.transform, "-", () => settings.OnLevelIndexDirection(-1));
+        Click("Level Up", debug.transform, "+", () => settings.OnLevelIndexDirection(1));
+        Click("Reset Data", debug.transform, "Reset Data", settings.ResetData);
+        foreach ((string name, string field, string key, UnityAction toggle) in new (string, string, string, UnityAction)[] {
+            ("Melody One", "melodyOneText", "MELODY_ONE_ENABLED", settings.ToggleMelodyOne),
+            ("Melody Two", "melodyTwoText", "MELODY_TWO_ENABLED", settings.ToggleMelodyTwo),
+            ("Kick", "kickText", "KICK_DRUM_ENABLED", settings.ToggleKick), ("Snare", "snareText", "SNARE_ENABLED", settings.ToggleSnare),
+            ("Hi Hat", "hiHatText", "HI_HAT_ENABLED", settings.ToggleHiHat),
+            ("Coin Sounds", "coinSoundEffectsText", "COIN_SFX_ENABLED", settings.ToggleCoinSoundEffects) })
+        {
+            Button button = Click(name, debug.transform, null, toggle);
+            Set(settings, field, Label(name + " State", button.transform, PlayerPrefsX.GetBool(key, true) ? "On" : "Off"));
+        }
+        debug.SetActive(developer);
+    }
+
+    static void BuildProfile()
+    {
+        ProfileScreen screen = Screen<ProfileScreen>(PROFILE);
+        Back(screen.transform);
+        Label("Profile Title", screen.transform, "Profile");
+        Set(screen, "profileText", Label("Player Name", screen.transform));
+    }
+
+    static void BuildOnline()
+    {
+        PreGameUIScreen screen = Screen<PreGameUIScreen>(ONLINE);
+        Set(screen, "onlineScene", true);
+        Back(screen.transform);
+        Label("Online Title", screen.transform, "Online");
+        Make<OnlineHeader>("Online Header", screen.transform);
+    }
+
+    // ---- Editor screens ----
+
+    // The editor screen. Its play button (POP_UP_generic's editor panel) asks for "GAME"; save, load and download open their
+    // screens on top. The editor proper (LevelEditorLevelGenerator, painting) is built into this scene by a later issue.
+    static void BuildLevelEditorScreen()
+    {
+        LevelEditor screen = Screen<LevelEditor>("Level Editor Screen", false);
+        Transform t = screen.transform;
+        Back(t);
+        Label("Editor Title", t, "Level Editor");
+        Set(screen, "nextSceneOpenScene", Opener(screen.gameObject, GAME_SCENE));
+        GameObject player = Make("Player Controls", t);
+        OpenScene save = Opener(player, EDITOR_SAVE), load = Opener(player, EDITOR_LOAD), shared = Opener(player, SHARED_LEVELS);
+        Click("Save", player.transform, "Save", save.OpenNewScene);
+        Click("Load", player.transform, "Load", load.OpenNewScene);
+        Click("Download", player.transform, "Download", shared.OpenNewScene);
+        Click("Test Level", player.transform, "Play", () => screen.StartTransitionToNewScene(GAME_SCENE));
+        GameObject admin = Make("Admin Controls", t);
+        Set(screen, "playerControls", new[] { player });
+        Set(screen, "adminControls", new[] { admin });
+        admin.SetActive(GlobalSettings.IS_ADMIN);
+        InvalidDesignPopUp invalid = Make<InvalidDesignPopUp>("Invalid Design", t);
+        Label("Invalid Design Text", invalid.transform, "This level can't be played");
+        Click("Invalid Design OK", invalid.transform, "OK", invalid.OnButtonPressed);
+    }
+
+    // The twelve slots, saving (with LevelNamePrompt) or loading.
+    static void BuildSaveLoad(bool load)
+    {
+        LevelEditorSaveLoad screen = Screen<LevelEditorSaveLoad>(load ? "Load Level" : "Save Level", false);
+        Transform t = screen.transform;
+        Back(t);
+        ScrollRect scroll = Carousel(t, out RectTransform page, out RectTransform content);
+        scroll.onValueChanged.AddListener(screen.OnScroll);
+        Set(screen, "load", load);
+        Set(screen, "buttonPrefab", Engine.Prefab("Slot", go =>
+        {
+            Rect(go, CARD);
+            go.AddComponent<Image>();
+            go.AddComponent<SaveLoadIndividualButton>();
+            Label("Slot Number", go.transform);
+        }).AddComponent<Button>());
+        Set(screen, "pageCanvas", page);
+        Set(screen, "scrollViewContent", content);
+        Set(screen, "scrollRect", scroll);
+        Set(screen, "headingText", Label("Slot Name", t));
+        Set(screen, "newSlotSprite", Blank("new slot"));
+        Set(screen, "preexistingSlotSprite", Blank("saved slot"));
+        if (!load)
+        {
+            LevelNamePrompt prompt = Make<LevelNamePrompt>("Level Name", t);
+            Make<InputField>("Level Name Input", prompt.transform).onValueChanged.AddListener(prompt.OnTextEntryUpdated);
+            Click("Use Name", prompt.transform, "OK", () => prompt.OnConfirmPressed(true));
+            Click("Keep Name", prompt.transform, "Keep", () => prompt.OnConfirmPressed(false));
+            Click("Cancel Name", prompt.transform, "Cancel", prompt.OnCancelPressed);
+        }
+    }
+
+    // The shared levels list (FileDownloader): the levels players uploaded; choosing one loads it into the editor.
+    static void BuildSharedLevels()
+    {
+        FileDownloader screen = Screen<FileDownloader>(SHARED_LEVELS, false);
+        Transform t = screen.transform;
+        Back(t);
+        ScrollRect scroll = Carousel(t, out RectTransform page, out RectTransform content);
+        scroll.onValueChanged.AddListener(screen.OnScroll);
+        DownloadLevelButton prefab = null;
+        Engine.Prefab("Shared Level", go =>
+        {
+            Rect(go, CARD);
+            go.AddComponent<Image>();
+            prefab = go.AddComponent<DownloadLevelButton>();
+            go.AddComponent<Button>().onClick.AddListener(prefab.OnClicked);
+        });
+        Set(screen, "buttonPrefab", prefab);
+        Set(screen, "scrollRect", scroll);
+        Set(screen, "scrollViewContent", content);
+        Set(screen, "pageCanvas", page);
+        Set(screen, "playerNameText", Label("Creator", t));
+        Set(screen, "levelNameText", Label("Shared Level Name", t));
+    }
+}
