@@ -7,13 +7,14 @@ using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-// The wheel menu scene (build index 0): the title wheel, its sub-menus and level grids, the pop-ups and the
-// results screen (Win_Menu_Manager_2); it opens the game scene additively and outlives it.
+// The wheel menu scene (build index 0): the title wheel, its sub-menus and level grids, the header, the pop-ups and
+// the menu-wide singletons. It opens the game scene additively (Transition_Manager's OpenScene) and outlives it.
+// The results screen is a game-scene prefab (WinMenuPrefab below, GameManager's end-of-level UI).
 public static partial class Scenes
 {
     static void BuildMenu()
     {
-        // Scripts that set the static layout and colours wake first; Create_Main_Menu reads them in its Awake.
+        // The layout and colour statics are set first: Create_Main_Menu reads them in its Awake.
         GameObject scripts = Make("Main Scripts", null, false);
         UI_layout layout = scripts.AddComponent<UI_layout>();
         Colours colours = scripts.AddComponent<Colours>();
@@ -21,85 +22,68 @@ public static partial class Scenes
         for (int i = 0; i < 8; i++)
             colours.blockMaterials[i] = new Material();
 
-        // Canvases
         GameObject menuCanvas = MenuCanvas("Menu Canvas");
         GameObject fixedCanvas = MenuCanvas("Fixed Canvas");
         GameObject popUpCanvas = MenuCanvas("Pop Up Canvas");
         GameObject editorCanvas = MenuCanvas("Editor Canvas");
         GameObject tutorialCanvas = MenuCanvas("Tutorial Canvas");
-        GameObject winCanvas = MenuCanvas("Win Canvas");
 
         GameObject camera = Make("Main Camera", null, false);
-        Camera cam = camera.AddComponent<Camera>();
         Cam_Movements camMovements = camera.AddComponent<Cam_Movements>();
         camMovements.main_SCRIPTS = scripts;
-        camMovements.this_cam = cam;
+        camMovements.this_cam = camera.AddComponent<Camera>();
         GameObject editorCamera = Make("Editor Camera", null, false);
-        editorCamera.AddComponent<Camera>();
         editorCamera.SetActive(false);
 
-        // Header: coins and likes
+        // The header shows the coins and likes.
         GameObject header = Make("Header", fixedCanvas.transform);
         GameObject coinContainer = Make("Coin Container", header.transform);
         coinContainer.AddComponent<CanvasGroup>();
         GameObject likesContainer = Make("Likes Container", header.transform);
         likesContainer.AddComponent<CanvasGroup>();
-        GameObject arrows = Make("Arrows", fixedCanvas.transform);
 
-        // Editor panels (the editor itself is another job; they stay hidden)
+        // The editor's panels (UI_Fixed_Switch_on_off shows them for the create menu).
         GameObject editorMain = Make("Editor Main", editorCanvas.transform);
         GameObject editorLeft = Make("Editor Left Panel", editorCanvas.transform);
         GameObject editorRight = Make("Editor Right Panel", editorCanvas.transform);
         GameObject editorBack = Make("Editor Back Panel", editorCanvas.transform);
         GameObject editorTop = Make("Editor Top Panel", editorCanvas.transform);
-        GameObject editorBackButton = Make("Editor Back Button", editorBack.transform);
 
-        layout.editor_back_button = editorBackButton;
+        layout.editor_back_button = Make("Editor Back Button", editorBack.transform);
         layout.editor_top_buttons = editorTop;
         layout.canvas_coins = fixedCanvas;
         layout.canvas_pop_ups = popUpCanvas;
         layout.canvas_editor = editorCanvas;
         layout.canvas_tutorials = tutorialCanvas;
-        layout.editor_camera = editorCamera.GetComponent<Camera>();
+        layout.editor_camera = editorCamera.AddComponent<Camera>();
 
-        // Shared prefabs
-        GameObject textPrefab = Engine.Prefab("Text", go => { go.AddComponent<RectTransform>(); go.AddComponent<TextMeshProUGUI>(); });
-        GameObject imagePrefab = Engine.Prefab("Image", go => { go.AddComponent<RectTransform>(); go.AddComponent<Image>(); });
-        GameObject coinsPrefab = Engine.Prefab("Coins", go =>
-        {
-            go.AddComponent<RectTransform>();
-            COIN_generic_setup c = go.AddComponent<COIN_generic_setup>();
-            c.generic_text = textPrefab;
-            c.coin_image = imagePrefab;
-            c.parent_container = go;
-        });
-        GameObject likesPrefab = Engine.Prefab("Likes", go =>
-        {
-            go.AddComponent<RectTransform>();
-            LIKES_generic_setup c = go.AddComponent<LIKES_generic_setup>();
-            c.generic_text = textPrefab;
-            c.like_image = imagePrefab;
-            c.parent_container = go;
-        });
+        GameObject text = MenuPrefab("Text", typeof(TextMeshProUGUI));
+        GameObject image = MenuPrefab("Image", typeof(Image));
+        GameObject coins = MenuCurrency("Coins", text, image, false);
+        GameObject likes = MenuCurrency("Likes", text, image, true);
+        GameObject button = MenuPrefab("Button", typeof(Image), typeof(Button));
 
-        GameObject dynamicButton = MenuPrefab("Button", typeof(Image), typeof(Button));
         // POP_UP_generic starts before UI_Fixed_Switch_on_off hides the editor panels it fills.
-        POP_UP_generic popUps = MenuBuildPopUps(scripts, popUpCanvas, tutorialCanvas, textPrefab, imagePrefab, coinsPrefab, likesPrefab, dynamicButton);
-        // The editor's palette, menu and top panel, which POP_UP_generic builds at Start.
+        POP_UP_generic popUps = scripts.AddComponent<POP_UP_generic>();
+        popUps.parentCanvas = popUpCanvas;
+        popUps.tutorial_canvas = tutorialCanvas;
+        popUps.pop_up_back_fade = MenuPrefab("Pop Up Fade", typeof(CanvasGroup));
+        popUps.pop_up_back_fade_empty = MenuPrefab("Pop Up Fade Empty", typeof(CanvasGroup));
+        popUps.GenericText = text.GetComponent<TextMeshProUGUI>();
+        popUps.button_dynamic = button;
+        popUps.COINS = coins;
+        popUps.LIKES = likes;
         popUps.editor_left_menu_parent = editorLeft;
         popUps.editor_right_menu_parent = editorRight;
         popUps.editor_top_panel = editorTop;
-        popUps.content_editor_palette = MenuPrefab("Palette", typeof(Image), typeof(ToggleGroup), typeof(GridLayoutGroup));
         popUps.button_palette_colours = MenuPrefab("Palette Colour", typeof(Image), typeof(Toggle), typeof(change_toggle_selection));
-        popUps.button_palette_colours_locked = MenuPrefab("Locked Palette Colour", typeof(Image), typeof(Button));
-        Make<Image>("Padlock", popUps.button_palette_colours_locked.transform);
-        popUps.content_editor_menu = MenuPrefab("Editor Menu", typeof(Image), typeof(ToggleGroup), typeof(GridLayoutGroup));
-        popUps.button_editor_menu_right = MenuPrefab("Editor Menu Button", typeof(Image), typeof(Button));
         popUps.editor_level_name = MenuPrefab("Level Name", typeof(Image), typeof(Button));
         popUps.editor_play_button = MenuPrefab("Test Level", typeof(Image), typeof(Button));
-        // Wheel menu
+        MenuArt(popUps);
+        MenuFill(popUps);
+
         Create_Main_Menu menu = scripts.AddComponent<Create_Main_Menu>();
-        MenuBuildWheel(menu, menuCanvas, fixedCanvas, textPrefab, imagePrefab, coinsPrefab);
+        MenuBuildWheel(menu, menuCanvas, fixedCanvas, text, coins);
 
         // The title: the logo fades with Alpha_oco_title; the wheel's centre names the wedge turned to.
         GameObject logo = Make("Title", menuCanvas.transform);
@@ -111,72 +95,168 @@ public static partial class Scenes
         wheelTitle.this_parent = wheelTitle.gameObject;
 
         Transition_Manager transition = scripts.AddComponent<Transition_Manager>();
-        OpenScene openGame = scripts.AddComponent<OpenScene>();
-        openGame.SceneToLoad = GAME_SCENE;
-        Set(openGame, "loadSceneMode", LoadSceneMode.Additive);
-        Set(openGame, "onSceneChange", new UnityEvent());
-        Set(transition, "openScene", openGame);
+        Set(transition, "openScene", MenuOpenScene(scripts));
 
         UI_Fixed_Switch_on_off fixedSwitch = scripts.AddComponent<UI_Fixed_Switch_on_off>();
         fixedSwitch.UI_header = header;
-        fixedSwitch.UI_arrows = arrows;
+        fixedSwitch.UI_arrows = Make("Arrows", fixedCanvas.transform);
         fixedSwitch.EDITOR_main = editorMain;
         fixedSwitch.EDITOR_left_panel = editorLeft;
         fixedSwitch.EDITOR_right_panel = editorRight;
         fixedSwitch.EDITOR_back_panel = editorBack;
         fixedSwitch.EDITOR_top_panel = editorTop;
 
-        scripts.AddComponent<INTRO_SEQUENCE>();
-        scripts.AddComponent<Menu_drag_to_rotate>();
-        scripts.AddComponent<TIMER_menu>();
-        scripts.AddComponent<DAILY_challenges>();
-        scripts.AddComponent<AUTO_POPUP_MANAGER>();
-        scripts.AddComponent<LIVE_EVENTS>();
-        scripts.AddComponent<themed_world_unlock_process>();
-        scripts.AddComponent<Explore_Manager>();
-        scripts.AddComponent<ACHIEVEMENTS>();
-        scripts.AddComponent<adverts>();
-        scripts.AddComponent<Solution_Manager>();
-        scripts.AddComponent<android_back_button_controller>();
-
+        foreach (Type t in new[] { typeof(set_frame_rate), typeof(RemoteVariables), typeof(NOTIFICATIONS), typeof(INTRO_SEQUENCE),
+            typeof(Menu_drag_to_rotate), typeof(TIMER_menu), typeof(DAILY_challenges), typeof(AUTO_POPUP_MANAGER), typeof(LIVE_EVENTS),
+            typeof(themed_world_unlock_process), typeof(ACHIEVEMENTS), typeof(LogInScreen), typeof(adverts),
+            typeof(Solution_Manager), typeof(android_back_button_controller) })
+            scripts.AddComponent(t);
+        Quality_Controller quality = scripts.AddComponent<Quality_Controller>();
+        quality.canvas = popUpCanvas;
+        quality.text_generic = text.GetComponent<TextMeshProUGUI>();
         MakeTextData(scripts);
 
         currency_alpha currency = scripts.AddComponent<currency_alpha>();
         currency.coin_container = coinContainer;
         currency.likes_container = likesContainer;
         CoinCollectedUI coinsUI = scripts.AddComponent<CoinCollectedUI>();
-        coinsUI.COINS = coinsPrefab;
+        coinsUI.COINS = coins;
         coinsUI.parent_canvas = coinContainer;
         Likes_UI likesUI = scripts.AddComponent<Likes_UI>();
-        likesUI.LIKES = likesPrefab;
+        likesUI.LIKES = likes;
         likesUI.parent_canvas = likesContainer;
 
-        // Audio
         AUDIO_UI_play_controller uiAudio = scripts.AddComponent<AUDIO_UI_play_controller>();
         foreach (string source in new[] { "UI_sound_effects", "UI_background", "UI_submenu_drone", "UI_details_drone", "UI_buttons_sounds" })
             Set(uiAudio, source, Make(source, scripts.transform, false).AddComponent<AudioSource>());
         MenuArt(uiAudio);
-        AUDIO_master_volume_controller volume = scripts.AddComponent<AUDIO_master_volume_controller>();
-        volume.mixer_master = new AudioMixer { name = "Master" };
+        scripts.AddComponent<AUDIO_master_volume_controller>().mixer_master = new AudioMixer { name = "Master" };
 
-        // Buttons built from codes (pop-ups, results screen)
+        // Buttons built from codes (pop-ups, results screen, pause menu).
         BUTTONS buttons = scripts.AddComponent<BUTTONS>();
-        buttons.button_dynamic = dynamicButton;
-        buttons.button_static = dynamicButton;
-        buttons.button_image = imagePrefab.GetComponent<Image>();
-        buttons.COINS = coinsPrefab;
-        buttons.LIKES = likesPrefab;
-        buttons.generic_text = textPrefab.GetComponent<TextMeshProUGUI>();
+        buttons.button_dynamic = button;
+        buttons.button_static = button;
+        buttons.button_image = image.GetComponent<Image>();
+        buttons.COINS = coins;
+        buttons.LIKES = likes;
+        buttons.generic_text = text.GetComponent<TextMeshProUGUI>();
         MenuArt(buttons);
 
         TUTORIALS tutorials = scripts.AddComponent<TUTORIALS>();
         tutorials.parentCanvas = tutorialCanvas;
-        tutorials.image_tap_icon = Engine.Prefab("Tap Icon", go => { go.AddComponent<RectTransform>(); go.AddComponent<Image>(); });
+        tutorials.image_tap_icon = MenuPrefab("Tap Icon", typeof(Image), typeof(CanvasGroup), typeof(tutorial_tap_icon_controller));
         tutorials.editor_stuff_for_tutorial_access = editorMain;
 
+        // The online side: GameSparksManager creates the Explore_Manager from its prefab once signed in;
+        // NetworkPrompt shows the busy screen while a request runs.
+        GameObject explore = MenuPrefab("Explore Manager", typeof(Explore_Manager));
+        scripts.AddComponent<GameSparksManager>().manager_explore = explore;
+        menu.manager_explore = explore;
+        GameObject busy = Make("Network Busy", popUpCanvas.transform);
+        network_busy_popup busyPopUp = busy.AddComponent<network_busy_popup>();
+        busyPopUp.this_popup = busy;
+        busyPopUp.this_canvasgroup = busy.AddComponent<CanvasGroup>();
+        busy.SetActive(false);
         NetworkPrompt network = scripts.AddComponent<NetworkPrompt>();
-        network.manager_explore = scripts;
+        network.manager_explore = explore;
+        Set(network, "networkBusyScreen", busy);
+    }
 
+    // The title wheel with its wedges and the sub-menu pieces Create_Main_Menu instantiates.
+    static void MenuBuildWheel(Create_Main_Menu menu, GameObject canvas, GameObject fixedCanvas, GameObject text, GameObject coins)
+    {
+        menu.canvas = canvas;
+        menu.fixedCanvas = fixedCanvas;
+        menu.wheel = MenuPrefab("Wheel", typeof(Rotate_main_menus));
+        menu.wedge_med = menu.wedge = MenuPrefab("Wedge", typeof(Image), typeof(Button), typeof(wedge_button_control));
+        menu.image_wedge_title = MenuPrefab("Wedge Title", typeof(Image), typeof(CanvasGroup), typeof(pulsing_object));
+        pulsing_object pulse = menu.image_wedge_title.GetComponent<pulsing_object>();
+        pulse.wedge_image = true;
+        pulse.local_scale_multiplier = 1;
+        MenuArt(pulse);
+        // child 0; the label image becomes child 1, where pulsing_object shows the daily streak
+        MenuChild("Wedge Glow", menu.image_wedge_title, typeof(Image));
+        menu.image_title_menus = MenuPrefab("Wedge Label", typeof(Image)).GetComponent<Image>();
+        menu.content_paddle_index = MenuPrefab("Paddle Indicators", typeof(HorizontalLayoutGroup));
+        menu.paddle_index_icon = MenuPrefab("Paddle Icon", typeof(Image), typeof(Change_paddle_indicator_colour));
+        menu.paddle_index_icon.GetComponent<Change_paddle_indicator_colour>().this_object_image = menu.paddle_index_icon;
+        menu.sub_menu_container_static = MenuPrefab("Sub Menu", typeof(CanvasGroup), typeof(destroy_object), typeof(Change_Alpha));
+        menu.sub_menu_container = MenuPrefab("Sub Menu Wheel", typeof(Rotate_main_menus));
+        menu.scroller = MenuPrefab("Paddle", typeof(destroy_object));
+        menu.title = MenuPrefab("Paddle Title", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
+        menu.main_menu_text = MenuPrefab("Paddle Text", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
+        menu.content_text = MenuPrefab("Content Text");
+
+        // A level (or online level) button: children 0 and 1 icons, child 4 its text (Button_Controller_Play.lock_button).
+        GameObject level = MenuPrefab("Level", typeof(Image), typeof(Button), typeof(Button_Controller_Play));
+        MenuArt(level.GetComponent<Button_Controller_Play>());
+        foreach (string child in new[] { "Icon 1", "Icon 2", "Taps Badge", "Time Badge" })
+            MenuChild(child, level, typeof(Image));
+        MenuChild("Level Number", level, typeof(TextMeshProUGUI));
+        menu.content_play = MenuGrid("Level Grid", level, MenuPrefab("Locked Level", typeof(Image)));
+        menu.content_explore = MenuGrid("Online Level Grid", level, null);
+
+        GameObject achievement = MenuPrefab("Achievement", typeof(Image), typeof(Button), typeof(Button_achievements));
+        MenuArt(achievement.GetComponent<Button_achievements>());
+        MenuChild("Icon", achievement, typeof(Image));
+        MenuChild("Achievement Title", achievement, typeof(TextMeshProUGUI));
+        menu.content_achievements = MenuGrid("Achievements", achievement, null);
+
+        GameObject setting = MenuPrefab("Setting", typeof(Image), typeof(Button), typeof(Button_Controller_Settings));
+        MenuArt(setting.GetComponent<Button_Controller_Settings>());
+        MenuChild("Icon", setting, typeof(Image));
+        menu.content_settings = MenuGrid("Settings", setting, null);
+
+        GameObject product = MenuPrefab("Product", typeof(Image), typeof(Button), typeof(Button_store));
+        MenuChild("Price", product, typeof(Text));
+        menu.content_store = MenuGrid("Shop", product, null);
+        menu.content_music = MenuGrid("Music Packs", null, null);
+        menu.content_empty = MenuGrid("Empty", null, null);
+        menu.content_create = MenuPrefab("Create");
+
+        // A locked world: the padlock button (its child pulses when affordable) and the cost in coins.
+        Button padlock = MenuPrefab("Unlock World", typeof(Image), typeof(Button)).GetComponent<Button>();
+        MenuChild("Padlock", padlock.gameObject, typeof(Image), typeof(pulsing_object)).GetComponent<pulsing_object>().world_padlock = true;
+        Button padlockThemed = MenuPrefab("Unlock Themed World", typeof(Image), typeof(Button)).GetComponent<Button>();
+        MenuChild("Padlock Image", MenuChild("Padlock", padlockThemed.gameObject), typeof(Image));
+        menu.content_menu_locked = MenuPrefab("Locked World", typeof(destroy_object), typeof(Locked_World_Manager));
+        Locked_World_Manager locked = menu.content_menu_locked.GetComponent<Locked_World_Manager>();
+        locked.padlock_button = padlock;
+        locked.padlock_button_themed = padlockThemed;
+        locked.parent = menu.content_menu_locked;
+        locked.COINS_generic = coins;
+        locked.TEXT_generic = text;
+        MenuArt(menu);
+    }
+
+    // A paddle's content: a grid that Create_Buttons fills with copies of button.
+    static GameObject MenuGrid(string name, GameObject button, GameObject locked)
+    {
+        GameObject grid = MenuPrefab(name, typeof(GridLayoutGroup), typeof(Create_Buttons));
+        grid.GetComponent<Create_Buttons>().button = button;
+        grid.GetComponent<Create_Buttons>().button_locked = locked;
+        return grid;
+    }
+
+    // The coins or likes counter: the setup script puts the text (child 0) and its icon (the text's child 0) in itself.
+    static GameObject MenuCurrency(string name, GameObject text, GameObject image, bool likes)
+    {
+        GameObject go = MenuPrefab(name);
+        if (likes)
+        {
+            LIKES_generic_setup l = go.AddComponent<LIKES_generic_setup>();
+            l.generic_text = text;
+            l.like_image = image;
+            l.parent_container = go;
+        }
+        else
+        {
+            COIN_generic_setup c = go.AddComponent<COIN_generic_setup>();
+            c.generic_text = text;
+            c.coin_image = image;
+            c.parent_container = go;
+        }
+        return go;
     }
 
     static GameObject MenuCanvas(string name)
@@ -187,122 +267,106 @@ public static partial class Scenes
         return canvas;
     }
 
-    // The title wheel with its wedges and the sub-menu pieces Create_Main_Menu instantiates.
-    static void MenuBuildWheel(Create_Main_Menu menu, GameObject canvas, GameObject fixedCanvas, GameObject textPrefab, GameObject imagePrefab, GameObject coinsPrefab)
+    // An OpenScene that opens the game scene over the menu.
+    static OpenScene MenuOpenScene(GameObject go)
     {
-        menu.canvas = canvas;
-        menu.fixedCanvas = fixedCanvas;
-        menu.wheel = Engine.Prefab("Wheel", go => { go.AddComponent<RectTransform>(); go.AddComponent<Rotate_main_menus>(); });
-        menu.wedge_med = Engine.Prefab("Wedge", go =>
-        {
-            go.AddComponent<RectTransform>();
-            go.AddComponent<Image>();
-            go.AddComponent<Button>();
-            go.AddComponent<wedge_button_control>();
-        });
-        menu.wedge = menu.wedge_med;
-        menu.image_wedge_title = Engine.Prefab("Wedge Title", go =>
-        {
-            go.AddComponent<RectTransform>();
-            go.AddComponent<Image>();
-            go.AddComponent<CanvasGroup>();
-            pulsing_object pulse = go.AddComponent<pulsing_object>();
-            pulse.wedge_image = true;
-            pulse.local_scale_multiplier = 1;
-            MenuArt(pulse);
-            // child 0; the label image becomes child 1 (pulsing_object swaps the daily streak sprite there)
-            Make<Image>("Wedge Glow", go.transform);
-        });
-        menu.image_title_menus = Engine.Prefab("Wedge Label", go => { go.AddComponent<RectTransform>(); go.AddComponent<Image>(); }).GetComponent<Image>();
-        menu.content_paddle_index = Engine.Prefab("Paddle Indicators", go => { go.AddComponent<RectTransform>(); go.AddComponent<HorizontalLayoutGroup>(); });
-        menu.paddle_index_icon = Engine.Prefab("Paddle Icon", go =>
-        {
-            go.AddComponent<RectTransform>();
-            go.AddComponent<Image>();
-            go.AddComponent<Change_paddle_indicator_colour>().this_object_image = go;
-        });
-        menu.sub_menu_container_static = Engine.Prefab("Sub Menu", go =>
-        {
-            go.AddComponent<RectTransform>();
-            go.AddComponent<CanvasGroup>();
-            go.AddComponent<destroy_object>();
-            go.AddComponent<Change_Alpha>();
-        });
-        menu.sub_menu_container = Engine.Prefab("Sub Menu Wheel", go => { go.AddComponent<RectTransform>(); go.AddComponent<Rotate_main_menus>(); });
-        menu.scroller = Engine.Prefab("Paddle", go => { go.AddComponent<RectTransform>(); go.AddComponent<destroy_object>(); });
-        menu.title = Engine.Prefab("Paddle Title", go => { go.AddComponent<RectTransform>(); go.AddComponent<TextMeshProUGUI>(); }).GetComponent<TextMeshProUGUI>();
-        menu.main_menu_text = Engine.Prefab("Paddle Text", go => { go.AddComponent<RectTransform>(); go.AddComponent<TextMeshProUGUI>(); }).GetComponent<TextMeshProUGUI>();
-        menu.content_text = Engine.Prefab("Content Text", go => go.AddComponent<RectTransform>());
-
-        // A level button: children 0 and 1 icons, 4 the level number (Button_Controller_Play.lock_button).
-        GameObject levelButton = Engine.Prefab("Level", go =>
-        {
-            go.AddComponent<RectTransform>();
-            go.AddComponent<Image>();
-            go.AddComponent<Button>();
-            Button_Controller_Play play = go.AddComponent<Button_Controller_Play>();
-            MenuArt(play);
-            Make<Image>("Icon 1", go.transform);
-            Make<Image>("Icon 2", go.transform);
-            Make<Image>("Taps Badge", go.transform);
-            Make<Image>("Time Badge", go.transform);
-            Label("Level Number", go.transform);
-        });
-        GameObject lockedLevel = Engine.Prefab("Locked Level", go => { go.AddComponent<RectTransform>(); go.AddComponent<Image>(); });
-        menu.content_play = Engine.Prefab("Level Grid", go =>
-        {
-            go.AddComponent<RectTransform>();
-            go.AddComponent<GridLayoutGroup>();
-            Create_Buttons grid = go.AddComponent<Create_Buttons>();
-            grid.button = levelButton;
-            grid.button_locked = lockedLevel;
-        });
-
-        // A locked world: a padlock button (child 0 pulses), the cost in coins.
-        Button padlock = Engine.Prefab("Unlock World", go =>
-        {
-            go.AddComponent<RectTransform>();
-            go.AddComponent<Image>();
-            go.AddComponent<Button>();
-            Make<Image>("Padlock", go.transform).gameObject.AddComponent<pulsing_object>().world_padlock = true;
-        }).GetComponent<Button>();
-        Button padlockThemed = Engine.Prefab("Unlock Themed World", go =>
-        {
-            go.AddComponent<RectTransform>();
-            go.AddComponent<Image>();
-            go.AddComponent<Button>();
-            Make<Image>("Padlock Image", Make("Padlock", go.transform).transform);
-        }).GetComponent<Button>();
-        menu.content_menu_locked = Engine.Prefab("Locked World", go =>
-        {
-            go.AddComponent<RectTransform>();
-            go.AddComponent<destroy_object>();
-            Locked_World_Manager locked = go.AddComponent<Locked_World_Manager>();
-            locked.padlock_button = padlock;
-            locked.padlock_button_themed = padlockThemed;
-            locked.parent = go;
-            locked.COINS_generic = coinsPrefab;
-            locked.TEXT_generic = textPrefab;
-        });
-        MenuArt(menu);
+        OpenScene open = go.AddComponent<OpenScene>();
+        open.SceneToLoad = GAME_SCENE;
+        Set(open, "loadSceneMode", LoadSceneMode.Additive);
+        Set(open, "onSceneChange", new UnityEvent());
+        return open;
     }
 
-    static POP_UP_generic MenuBuildPopUps(GameObject scripts, GameObject popUpCanvas, GameObject tutorialCanvas, GameObject textPrefab, GameObject imagePrefab, GameObject coinsPrefab, GameObject likesPrefab, GameObject dynamicButton)
+    // The results screen: GameManager instantiates it into the game scene as its offline and online end-of-level
+    // UI; Win_Menu_Manager_2 hides itself in Start, opens on OnLevelCompleteEvent and goes with the game scene.
+    public static GameObject WinMenuPrefab()
     {
-        POP_UP_generic popUps = scripts.AddComponent<POP_UP_generic>();
-        popUps.parentCanvas = popUpCanvas;
-        popUps.tutorial_canvas = tutorialCanvas;
-        popUps.pop_up_back_fade = Engine.Prefab("Pop Up Fade", go => { go.AddComponent<RectTransform>(); go.AddComponent<CanvasGroup>(); });
-        popUps.pop_up_back_fade_empty = Engine.Prefab("Pop Up Fade Empty", go => { go.AddComponent<RectTransform>(); go.AddComponent<CanvasGroup>(); });
-        popUps.GenericText = textPrefab.GetComponent<TextMeshProUGUI>();
-        popUps.button_dynamic = dynamicButton;
-        popUps.COINS = coinsPrefab;
-        popUps.LIKES = likesPrefab;
-        MenuArt(popUps);
-        return popUps;
+        GameObject text = MenuPrefab("Text", typeof(TextMeshProUGUI));
+        GameObject image = MenuPrefab("Image", typeof(Image));
+        GameObject go = MenuPrefab("Results Screen", typeof(Canvas), typeof(CanvasScaler), typeof(Win_Menu_Manager_2));
+        Win_Menu_Manager_2 win = go.GetComponent<Win_Menu_Manager_2>();
+        win.parentCanvas = go;
+        win.canvas_win_menu = go;
+        win.openScene = MenuOpenScene(go);
+        win.coin_container = MenuChild("Coin Container", go);
+        win.TEXT_general = win.text_bestfit = text.GetComponent<TextMeshProUGUI>();
+        win.winTitleText = MenuPrefab("Results Title", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
+        win.level_title = MenuPrefab("Level Title", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
+        win.COINS = MenuCurrency("Coins", text, image, false);
+        win.rateScore = MenuCurrency("Rating", text, image, true);
+        win.winCoinText = MenuPrefab("Coin Bonus");
+        MenuChild("Coins", win.winCoinText, typeof(TextMeshProUGUI));
+        MenuChild("Coin", win.winCoinText, typeof(Image));
+        win.win_circle = MenuPrefab("Win Circle", typeof(Image));
+        win.win_circle_online = MenuPrefab("Win Circle Online", typeof(Image));
+        win.empty_win_circle = MenuPrefab("Empty Win Circle", typeof(Image));
+        win.tapsBackgroundSprite = MenuPrefab("Taps Circle", typeof(Image));
+        win.timeBackgroundSprite = MenuPrefab("Time Circle", typeof(Image));
+        // next level, like and daily reward: a button with an icon child; the next level and daily ones pulse
+        win.win_next_level_button = MenuPrefab("Next Level", typeof(Image), typeof(Button), typeof(pulsing_next_level_button));
+        win.win_like_button = MenuPrefab("Like", typeof(Image), typeof(Button));
+        win.win_daily_challenge_button = MenuPrefab("Daily Reward", typeof(Image), typeof(Button), typeof(pulsing_next_level_button));
+        foreach (GameObject b in new[] { win.win_next_level_button, win.win_like_button, win.win_daily_challenge_button })
+            MenuChild("Icon", b, typeof(Image));
+        win.Button_rate = MenuPrefab("Rate", typeof(Image), typeof(Button), typeof(Button_Controller_Rate));
+        win.Button_hide = MenuPrefab("Hide Results", typeof(Image), typeof(Button));
+        win.replay_button = MenuPrefab("Replay", typeof(Image), typeof(Button));
+        win.popup_background = win.popup_background_small = MenuPrefab("Results", typeof(CanvasGroup), typeof(Scroll_pop_ups), typeof(slide_menu_on_off));
+        win.popup_background_fade = MenuPrefab("Results Fade", typeof(CanvasGroup));
+        MenuArt(win);
+        return go;
     }
 
-    // Blank art for every Sprite, AudioClip and Material field the inspector would fill.
+    // A prefab with a RectTransform and these components.
+    static GameObject MenuPrefab(string name, params Type[] components)
+    {
+        return Engine.Prefab(name, go =>
+        {
+            go.AddComponent<RectTransform>();
+            foreach (Type t in components)
+                go.AddComponent(t);
+        });
+    }
+
+    // A child of a prefab (itself a prefab object, outside every scene).
+    static GameObject MenuChild(string name, GameObject parent, params Type[] components)
+    {
+        GameObject child = MenuPrefab(name, components);
+        child.transform.SetParent(parent.transform, false);
+        return child;
+    }
+
+    // The rest of the pop-up pieces the inspector gives POP_UP_generic, each a prefab named after its field:
+    // backgrounds that scroll in, buttons with an icon child, button grids, texts, images and input fields.
+    static void MenuFill(Component c)
+    {
+        foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+        {
+            if (f.GetValue(c) is UnityEngine.Object set && set != null)
+                continue;
+            string n = f.Name;
+            if (f.FieldType == typeof(GameObject))
+            {
+                GameObject go;
+                if (n.StartsWith("popup_background"))
+                    go = MenuPrefab(n, typeof(Image), typeof(CanvasGroup), typeof(Scroll_pop_ups));
+                else if (n.StartsWith("button") || n.StartsWith("Button"))
+                {
+                    go = MenuPrefab(n, typeof(Image), typeof(Button));
+                    MenuChild("Icon", go, typeof(Image));
+                }
+                else if (n.StartsWith("content"))
+                    go = MenuPrefab(n, typeof(Image), typeof(GridLayoutGroup), typeof(ToggleGroup));
+                else
+                    go = MenuPrefab(n);
+                f.SetValue(c, go);
+            }
+            else if (typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(LevelEditor))
+                f.SetValue(c, MenuPrefab(n, f.FieldType).GetComponent(f.FieldType));
+        }
+    }
+
+    // Blank art for every Sprite and AudioClip field the inspector would fill.
     static void MenuArt(Component c)
     {
         for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
@@ -320,83 +384,5 @@ public static partial class Scenes
                         sprites[i] = sprites[i] ?? Blank(f.Name + i);
             }
         }
-    }
-}
-
-public static partial class Scenes
-{
-    // The results screen: GameManager instantiates it into the game scene as its offline and online
-    // end-of-level UI; Win_Menu_Manager_2 hides itself in Start and opens on OnLevelCompleteEvent.
-    public static GameObject WinMenuPrefab()
-    {
-        GameObject text = MenuPrefab("Text", typeof(TextMeshProUGUI));
-        GameObject image = MenuPrefab("Image", typeof(Image));
-        GameObject coins = Engine.Prefab("Coins", go =>
-        {
-            go.AddComponent<RectTransform>();
-            COIN_generic_setup c = go.AddComponent<COIN_generic_setup>();
-            c.generic_text = text;
-            c.coin_image = image;
-            c.parent_container = go;
-        });
-        return Engine.Prefab("Results Screen", go =>
-        {
-            go.AddComponent<RectTransform>();
-            go.AddComponent<Canvas>();
-            go.AddComponent<CanvasScaler>();
-            OpenScene open = go.AddComponent<OpenScene>();
-            open.SceneToLoad = GAME_SCENE;
-            Set(open, "loadSceneMode", LoadSceneMode.Additive);
-            Set(open, "onSceneChange", new UnityEvent());
-            Win_Menu_Manager_2 win = go.AddComponent<Win_Menu_Manager_2>();
-            win.parentCanvas = go;
-            win.canvas_win_menu = go;
-            win.openScene = open;
-            win.coin_container = Make("Coin Container", go.transform);
-            win.TEXT_general = text.GetComponent<TextMeshProUGUI>();
-            win.winTitleText = MenuPrefab("Results Title", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
-            win.level_title = MenuPrefab("Level Title", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
-            win.text_bestfit = win.TEXT_general;
-            win.COINS = coins;
-            win.winCoinText = Engine.Prefab("Coin Bonus", b => { b.AddComponent<RectTransform>(); Label("Coins", b.transform); Make<Image>("Coin", b.transform); });
-            win.rateScore = Engine.Prefab("Rating", r =>
-            {
-                r.AddComponent<RectTransform>();
-                LIKES_generic_setup l = r.AddComponent<LIKES_generic_setup>();
-                l.generic_text = text;
-                l.like_image = image;
-                l.parent_container = r;
-            });
-            win.win_circle = MenuPrefab("Win Circle", typeof(Image));
-            win.win_circle_online = MenuPrefab("Win Circle Online", typeof(Image));
-            win.empty_win_circle = MenuPrefab("Empty Win Circle", typeof(Image));
-            win.tapsBackgroundSprite = MenuPrefab("Taps Circle", typeof(Image));
-            win.timeBackgroundSprite = MenuPrefab("Time Circle", typeof(Image));
-            // next level / like / daily: an Image button with an icon child; the next level and daily ones pulse
-            win.win_next_level_button = MenuPrefab("Next Level", typeof(Image), typeof(Button), typeof(pulsing_next_level_button));
-            Make<Image>("Icon", win.win_next_level_button.transform);
-            win.win_like_button = MenuPrefab("Like", typeof(Image), typeof(Button));
-            Make<Image>("Icon", win.win_like_button.transform);
-            win.win_daily_challenge_button = MenuPrefab("Daily Reward", typeof(Image), typeof(Button), typeof(pulsing_next_level_button));
-            Make<Image>("Icon", win.win_daily_challenge_button.transform);
-            win.Button_rate = MenuPrefab("Rate", typeof(Image), typeof(Button));
-            win.Button_hide = MenuPrefab("Hide Results", typeof(Image), typeof(Button));
-            win.replay_button = MenuPrefab("Replay", typeof(Image), typeof(Button));
-            win.popup_background = MenuPrefab("Results", typeof(CanvasGroup), typeof(Scroll_pop_ups), typeof(slide_menu_on_off));
-            win.popup_background_fade = MenuPrefab("Results Fade", typeof(CanvasGroup));
-            win.popup_background_small = win.popup_background;
-            MenuArt(win);
-        });
-    }
-
-    // A prefab with a RectTransform and these components.
-    static GameObject MenuPrefab(string name, params Type[] components)
-    {
-        return Engine.Prefab(name, go =>
-        {
-            go.AddComponent<RectTransform>();
-            foreach (Type t in components)
-                go.AddComponent(t);
-        });
     }
 }

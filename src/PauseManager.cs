@@ -278,6 +278,9 @@ public class PauseManager : SceneSingleton<PauseManager>
         {
             solution_text_canvas.GetComponent<CanvasScaler>().matchWidthOrHeight = 0f;
         }
+
+        // The overlay is built open, so its buttons are found; the level starts with it closed (Reset needs it so).
+        pauseUI.SetActive(false);
     }
 
     /// <summary>
