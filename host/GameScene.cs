@@ -50,6 +50,7 @@ public static partial class Scenes
         Transform ui = Make("Game UI", null, true).transform;
         ui.gameObject.AddComponent<Canvas>();
         ui.gameObject.AddComponent<CanvasScaler>();
+        GameScreen(ui);
         Image background = Make<Image>("Background", ui);
         GameObject inGameUI = Make("In Game UI", ui);
         Button pauseButton = MakeButton("Pause Button", inGameUI.transform);

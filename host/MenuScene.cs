@@ -14,24 +14,60 @@ public static partial class Scenes
 {
     static void BuildMenu()
     {
-        // The layout and colour statics are set first: Create_Main_Menu reads them in its Awake.
-        GameObject scripts = Make("Main Scripts", null, false);
-        UI_layout layout = scripts.AddComponent<UI_layout>();
-        Colours colours = scripts.AddComponent<Colours>();
-        colours.blockMaterials = new Material[8];
-        for (int i = 0; i < 8; i++)
-            colours.blockMaterials[i] = new Material();
-
+        GameObject scripts = BuildMenuScripts();
+        POP_UP_generic popUps = scripts.GetComponent<POP_UP_generic>();
         GameObject menuCanvas = MenuCanvas("Menu Canvas");
-        GameObject fixedCanvas = MenuCanvas("Fixed Canvas");
-        GameObject popUpCanvas = MenuCanvas("Pop Up Canvas");
-        GameObject editorCanvas = MenuCanvas("Editor Canvas");
-        GameObject tutorialCanvas = MenuCanvas("Tutorial Canvas");
+        GameObject fixedCanvas = scripts.GetComponent<UI_layout>().canvas_coins;
 
         GameObject camera = Make("Main Camera", null, false);
         Cam_Movements camMovements = camera.AddComponent<Cam_Movements>();
         camMovements.main_SCRIPTS = scripts;
         camMovements.this_cam = camera.AddComponent<Camera>();
+
+        Create_Main_Menu menu = scripts.AddComponent<Create_Main_Menu>();
+        MenuBuildWheel(menu, menuCanvas, fixedCanvas, popUps.GenericText.gameObject, popUps.COINS);
+        menu.manager_explore = scripts.GetComponent<GameSparksManager>().manager_explore;
+
+        // The title: the logo fades with Alpha_oco_title; the wheel's centre names the wedge turned to.
+        GameObject logo = Make("Title", menuCanvas.transform);
+        logo.AddComponent<Image>().sprite = Blank("title");
+        logo.AddComponent<CanvasGroup>();
+        logo.AddComponent<Alpha_oco_title>().main_oco_title = true;
+        change_title_text wheelTitle = Make("Wheel Title", fixedCanvas.transform).AddComponent<change_title_text>();
+        wheelTitle.generic_text = menu.title;
+        wheelTitle.this_parent = wheelTitle.gameObject;
+        scripts.AddComponent<INTRO_SEQUENCE>();
+        scripts.AddComponent<Menu_drag_to_rotate>();
+        BuildEditor(scripts.transform);
+
+        // The unlock sequence (a world bought on the wheel, shop items): a fade over the pop-ups, ripples on the wheel.
+        Congratulations congrats = scripts.AddComponent<Congratulations>();
+        congrats.canvas_parent = popUps.parentCanvas.GetComponent<Canvas>();
+        congrats.canvas_unlock_world_parent = menuCanvas.GetComponent<Canvas>();
+        congrats.back_fade = MenuPrefab("Unlock Fade", typeof(Image));
+        congrats.ripples_large = MenuPrefab("Ripples", typeof(Image));
+        MenuArt(congrats);
+    }
+
+    // "Main Scripts": the menu-wide singletons with their canvases, without the wheel, its camera and the intro.
+    // The wheel menu builds on it; the screen-stack menus' first scene holds it for the game scene and the pop-ups.
+    public static GameObject BuildMenuScripts()
+    {
+        // The layout and colour statics are set first: Create_Main_Menu reads them in its Awake.
+        GameObject scripts = Make("Main Scripts", null, false);
+        UI_layout layout = scripts.AddComponent<UI_layout>();
+        // RemoteVariables starts first: the pop-ups and the wheel read the prices it sets when they build their buttons.
+        scripts.AddComponent<RemoteVariables>();
+        Colours colours = scripts.AddComponent<Colours>();
+        colours.blockMaterials = new Material[8];
+        for (int i = 0; i < 8; i++)
+            colours.blockMaterials[i] = new Material();
+
+        GameObject fixedCanvas = MenuCanvas("Fixed Canvas");
+        GameObject popUpCanvas = MenuCanvas("Pop Up Canvas");
+        GameObject editorCanvas = MenuCanvas("Editor Canvas");
+        GameObject tutorialCanvas = MenuCanvas("Tutorial Canvas");
+
         GameObject editorCamera = Make("Editor Camera", null, false);
         editorCamera.SetActive(false);
 
@@ -79,20 +115,12 @@ public static partial class Scenes
         popUps.button_palette_colours = MenuPrefab("Palette Colour", typeof(Image), typeof(Toggle), typeof(change_toggle_selection));
         popUps.editor_level_name = MenuPrefab("Level Name", typeof(Image), typeof(Button));
         popUps.editor_play_button = MenuPrefab("Test Level", typeof(Image), typeof(Button));
+        // The name field of the name pop-ups (user, level, friend): an input with its placeholder and text children.
+        popUps.text_input = MenuPrefab("NameInput", typeof(Image), typeof(InputField)).GetComponent<InputField>();
+        MenuChild("Placeholder", popUps.text_input.gameObject, typeof(Text));
+        MenuChild("Text", popUps.text_input.gameObject, typeof(Text));
         MenuArt(popUps);
         MenuFill(popUps);
-
-        Create_Main_Menu menu = scripts.AddComponent<Create_Main_Menu>();
-        MenuBuildWheel(menu, menuCanvas, fixedCanvas, text, coins);
-
-        // The title: the logo fades with Alpha_oco_title; the wheel's centre names the wedge turned to.
-        GameObject logo = Make("Title", menuCanvas.transform);
-        logo.AddComponent<Image>().sprite = Blank("title");
-        logo.AddComponent<CanvasGroup>();
-        logo.AddComponent<Alpha_oco_title>().main_oco_title = true;
-        change_title_text wheelTitle = Make("Wheel Title", fixedCanvas.transform).AddComponent<change_title_text>();
-        wheelTitle.generic_text = menu.title;
-        wheelTitle.this_parent = wheelTitle.gameObject;
 
         Transition_Manager transition = scripts.AddComponent<Transition_Manager>();
         Set(transition, "openScene", MenuOpenScene(scripts));
@@ -106,10 +134,9 @@ public static partial class Scenes
         fixedSwitch.EDITOR_back_panel = editorBack;
         fixedSwitch.EDITOR_top_panel = editorTop;
 
-        foreach (Type t in new[] { typeof(set_frame_rate), typeof(RemoteVariables), typeof(NOTIFICATIONS), typeof(INTRO_SEQUENCE),
-            typeof(Menu_drag_to_rotate), typeof(TIMER_menu), typeof(DAILY_challenges), typeof(AUTO_POPUP_MANAGER), typeof(LIVE_EVENTS),
-            typeof(themed_world_unlock_process), typeof(ACHIEVEMENTS), typeof(LogInScreen), typeof(adverts),
-            typeof(Solution_Manager), typeof(android_back_button_controller) })
+        foreach (Type t in new[] { typeof(set_frame_rate), typeof(NOTIFICATIONS), typeof(TIMER_menu),
+            typeof(DAILY_challenges), typeof(AUTO_POPUP_MANAGER), typeof(LIVE_EVENTS), typeof(themed_world_unlock_process),
+            typeof(ACHIEVEMENTS), typeof(LogInScreen), typeof(adverts), typeof(Solution_Manager), typeof(android_back_button_controller) })
             scripts.AddComponent(t);
         Quality_Controller quality = scripts.AddComponent<Quality_Controller>();
         quality.canvas = popUpCanvas;
@@ -150,8 +177,11 @@ public static partial class Scenes
         // The online side: GameSparksManager creates the Explore_Manager from its prefab once signed in;
         // NetworkPrompt shows the busy screen while a request runs.
         GameObject explore = MenuPrefab("Explore Manager", typeof(Explore_Manager));
+        // It comes with the player's online name (username_controller reads it as it starts, after the sign-in).
+        username_controller userName = MenuChild("User Name", explore, typeof(username_controller)).GetComponent<username_controller>();
+        userName.text_generic = text;
+        userName.parent_container = userName.gameObject;
         scripts.AddComponent<GameSparksManager>().manager_explore = explore;
-        menu.manager_explore = explore;
         GameObject busy = Make("Network Busy", popUpCanvas.transform);
         network_busy_popup busyPopUp = busy.AddComponent<network_busy_popup>();
         busyPopUp.this_popup = busy;
@@ -160,6 +190,11 @@ public static partial class Scenes
         NetworkPrompt network = scripts.AddComponent<NetworkPrompt>();
         network.manager_explore = explore;
         Set(network, "networkBusyScreen", busy);
+        // An upload signs the player in by name first (registering one) and then asks for the level's name.
+        UploadManager upload = scripts.AddComponent<UploadManager>();
+        Set(upload, "afterLogIn", new UnityEvent());
+        Set(upload, "afterName", new UnityEvent());
+        return scripts;
     }
 
     // The title wheel with its wedges and the sub-menu pieces Create_Main_Menu instantiates.
@@ -302,9 +337,9 @@ public static partial class Scenes
         win.empty_win_circle = MenuPrefab("Empty Win Circle", typeof(Image));
         win.tapsBackgroundSprite = MenuPrefab("Taps Circle", typeof(Image));
         win.timeBackgroundSprite = MenuPrefab("Time Circle", typeof(Image));
-        // next level, like and daily reward: a button with an icon child; the next level and daily ones pulse
+        // next level, like and daily reward: a button with an icon child that pulses (the like one once the coins are counted)
         win.win_next_level_button = MenuPrefab("Next Level", typeof(Image), typeof(Button), typeof(pulsing_next_level_button));
-        win.win_like_button = MenuPrefab("Like", typeof(Image), typeof(Button));
+        win.win_like_button = MenuPrefab("Like", typeof(Image), typeof(Button), typeof(pulsing_next_level_button));
         win.win_daily_challenge_button = MenuPrefab("Daily Reward", typeof(Image), typeof(Button), typeof(pulsing_next_level_button));
         foreach (GameObject b in new[] { win.win_next_level_button, win.win_like_button, win.win_daily_challenge_button })
             MenuChild("Icon", b, typeof(Image));
@@ -349,7 +384,7 @@ public static partial class Scenes
             {
                 GameObject go;
                 if (n.StartsWith("popup_background"))
-                    go = MenuPrefab(n, typeof(Image), typeof(CanvasGroup), typeof(Scroll_pop_ups));
+                    go = MenuPrefab(n, typeof(Image), typeof(CanvasGroup), typeof(Scroll_pop_ups), typeof(audio_details_popup));
                 else if (n.StartsWith("button") || n.StartsWith("Button"))
                 {
                     go = MenuPrefab(n, typeof(Image), typeof(Button));

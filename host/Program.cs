@@ -8,6 +8,7 @@ public static class Program
     public static int Main(string[] args)
     {
         string scene = args.Length > 0 ? args[args.Length - 1] : Scenes.FIRST_SCENE;
+        UnityEngine.Engine.InternetReachable = Environment.GetEnvironmentVariable("GAME_OFFLINE") != "1"; // the device's network: GAME_OFFLINE=1 has none
         HostGame.Start(scene);
         string line;
         while ((line = Console.In.ReadLine()) != null)

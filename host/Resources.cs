@@ -42,6 +42,8 @@ public static partial class Scenes
         {
             SaveDataManager save = go.AddComponent<SaveDataManager>();
             save.instantiateObject = true;
+            // The inspector's current level: the daily challenge plays in OFFLINE mode, counted on the current level.
+            save.currentWorldIndex = save.currentLvlIndex = 0;
             Set(save, "worldData", WorldDefinitions);
             Set(save, "dailyWorldData", new[] { daily });
             Set(save, "reserveWorldData", new[] { reserve });

@@ -130,20 +130,15 @@ public static partial class Scenes
         Set(generation, "loadBackgroundLevel", false);
         // The slowly turning level behind the menus (UILevelGeneration.RotateLevel turns it).
         Make("Background Level", null, false).AddComponent<LevelSchematicManager>();
-        // The menu sounds (the shop's coin purchase plays one).
-        GameObject audio = Make("UI Audio", null, false);
-        AUDIO_UI_play_controller sounds = audio.AddComponent<AUDIO_UI_play_controller>();
-        foreach (string source in new[] { "UI_sound_effects", "UI_background", "UI_submenu_drone", "UI_details_drone", "UI_buttons_sounds" })
-            Set(sounds, source, audio.AddComponent<AudioSource>());
-        foreach (string clip in new[] { "unlock_world", "unlock_generic", "buy_money", "win_challenge", "drone_01", "submenu_clip_1", "submenu_clip_2",
-            "submenu_clip_3", "submenu_clip_4", "submenu_clip_5", "achievement_clip_1", "button_clip_1", "start_game", "complete_world" })
-            Set(sounds, clip, AudioClip.Create(clip, 1f));
     }
 
     // ---- Main menu screen ----
 
+    // It also holds the menu-wide singletons (sounds, pop-ups, buttons, colours, network), which the other screens, the pop-ups
+    // and the game scene find here.
     static void BuildMainMenuScreen()
     {
+        BuildMenuScripts();
         MainMenuScreen screen = Screen<MainMenuScreen>("Main Menu Screen");
         Transform t = screen.transform;
         Label("Title", t, "Main Menu");
@@ -197,7 +192,11 @@ public static partial class Scenes
         Set(screen, "parentRect", page);
         Set(screen, "worldNumberText", worldNumber);
         Footer(t);
-        NetworkPieces(t);
+        // NetworkPrompt, LogInScreen and GameSparksManager are the main menu's "Main Scripts". No code shows this screen
+        // (NetworkPrompt uses POP_UP_generic's refresh pop-up); it hides itself in Awake.
+        NetworkIssueScreen issue = Make<NetworkIssueScreen>("Network Issue", t);
+        Label("Network Issue Text", issue.transform, "No connection");
+        Set(issue, "confirmButton", Click("Retry", issue.transform, "Retry", issue.OnRetryPressed));
     }
 
     static UnlockedWorldSelectButton UnlockedWorldPrefab()
@@ -255,35 +254,6 @@ public static partial class Scenes
         Click("Editor", go.transform, "Editor", footer.OnEditorPressed);
     }
 
-    // NetworkPrompt (the footer's log-in and online checks) with its busy popup, the registration screen it answers to,
-    // the network issue screen, and the GameSparks manager with the explore manager it makes after a log-in.
-    static void NetworkPieces(Transform screen)
-    {
-        GameSparksManager gameSparks = Make("GameSparks", null, false).AddComponent<GameSparksManager>();
-        gameSparks.manager_explore = Engine.Prefab("Explore Manager", go => go.AddComponent<Explore_Manager>());
-        GameObject go = Make("Network", screen);
-        NetworkPrompt prompt = go.AddComponent<NetworkPrompt>();
-        prompt.manager_explore = gameSparks.manager_explore;
-        GameObject busy = Make("Network Busy", go.transform);
-        network_busy_popup popup = busy.AddComponent<network_busy_popup>();
-        popup.this_popup = busy;
-        popup.this_canvasgroup = busy.AddComponent<CanvasGroup>();
-        Label("Busy Text", busy.transform, "Connecting...");
-        busy.SetActive(false);
-        Set(prompt, "networkBusyScreen", busy);
-
-        // The registration screen: a name and a confirm button (GameSparks registration answers NetworkPrompt).
-        LogInScreen login = Make<LogInScreen>("Log In", go.transform);
-        Make<InputField>("Username", login.transform).onValueChanged.AddListener(login.OnTextEntryUpdated);
-        Set(login, "errorText", Label("Log In Error", login.transform));
-        Set(login, "confirmButton", Click("Register", login.transform, "Register", login.OnConfirmPressed));
-        Set(prompt, "registrationScreen", login);
-
-        NetworkIssueScreen issue = Make<NetworkIssueScreen>("Network Issue", go.transform);
-        Label("Network Issue Text", issue.transform, "No connection");
-        Set(issue, "confirmButton", Click("Retry", issue.transform, "Retry", issue.OnRetryPressed));
-    }
-
     // ---- Level select ----
 
     static void BuildLevelSelect()
@@ -305,6 +275,16 @@ public static partial class Scenes
         Set(screen, "worldProgressText", progress);
         Set(screen, "nextLevelSprite", Blank("next level"));
         Set(screen, "levelNumberText", levelNumber);
+    }
+
+    // GameScene calls this for its UI. Opened from Level Select, the game scene is a screen on the stack (GameUIScreen): its back
+    // button removes it, which unloads the game scene and brings Level Select back.
+    public static void GameScreen(Transform ui)
+    {
+        if (!Engine.Roots().Exists(go => go.scene.name == MAIN_MENU_SCREEN))
+            return;
+        Set(ui.gameObject.AddComponent<GameUIScreen>(), "OnScreenClose", new UnityEvent());
+        Back(ui);
     }
 
     static LevelSelectButton LevelButtonPrefab()
@@ -405,12 +385,13 @@ public static partial class Scenes
 
     // ---- Editor screens ----
 
-    // The editor screen. Its play button (POP_UP_generic's editor panel) asks for "GAME"; save, load and download open their
-    // screens on top. The editor proper (LevelEditorLevelGenerator, painting) is built into this scene by a later issue.
+    // The editor screen with the editor proper (host/EditorScene.cs: the ring, camera, painting). Its play button asks for
+    // "GAME"; save, load and download open their screens on top.
     static void BuildLevelEditorScreen()
     {
         LevelEditor screen = Screen<LevelEditor>("Level Editor Screen", false);
         Transform t = screen.transform;
+        BuildEditor(t);
         Back(t);
         Label("Editor Title", t, "Level Editor");
         Set(screen, "nextSceneOpenScene", Opener(screen.gameObject, GAME_SCENE));

@@ -497,15 +497,15 @@ public class PauseManager : SceneSingleton<PauseManager>
             butt_taps_solution.transform.GetChild(0).GetComponent<Image>().sprite = sprite_resume_button;
             // Listeners are cleared first so the purchase popup no longer fires alongside the
             // viewer after buying.
-            butt_taps_solution.GetComponentInChildren<Button>().onClick.RemoveAllListeners();
-            butt_taps_solution.GetComponentInChildren<Button>().onClick.AddListener(delegate { show_solution_taps(); });
+            butt_taps_solution.GetComponent<Button>().onClick.RemoveAllListeners();
+            butt_taps_solution.GetComponent<Button>().onClick.AddListener(delegate { show_solution_taps(); });
         }
 
         if (type == 2)
         {
             butt_time_solution.transform.GetChild(0).GetComponent<Image>().sprite = sprite_resume_button;
-            butt_time_solution.GetComponentInChildren<Button>().onClick.RemoveAllListeners();
-            butt_time_solution.GetComponentInChildren<Button>().onClick.AddListener(delegate { show_solution_time(); });
+            butt_time_solution.GetComponent<Button>().onClick.RemoveAllListeners();
+            butt_time_solution.GetComponent<Button>().onClick.AddListener(delegate { show_solution_time(); });
         }
     }
 

@@ -142,6 +142,7 @@ namespace UnityEngine
                 Each("FixedUpdate");
                 Time.inFixed = false;
                 Resume(Wait.Fixed);
+                DestroyPending(); // as Unity: delayed destroys also run at the fixed rate, so no second step reaches them
             }
             Each("Update");
             foreach (var iv in invokes.ToArray())
@@ -150,18 +151,23 @@ namespace UnityEngine
             Raise(() => Animator.Frame(Time.deltaTime));
             Each("LateUpdate");
             Resume(Wait.EndOfFrame);
-            while (pendingDestroy.Count > 0)
-            {
-                var l = pendingDestroy.ToArray();
-                pendingDestroy.Clear();
-                foreach (var o in l) DestroyNow(o);
-            }
+            DestroyPending();
             foreach (var op in pendingOps) op.isDone = true;
             pendingOps.Clear();
             allObjects.RemoveAll(g => g.destroyed);
             behaviours.RemoveAll(b => b.destroyed);
             Input.down = Input.up = false;
             Input.keys.Clear();
+        }
+
+        static void DestroyPending()
+        {
+            while (pendingDestroy.Count > 0)
+            {
+                var l = pendingDestroy.ToArray();
+                pendingDestroy.Clear();
+                foreach (var o in l) DestroyNow(o);
+            }
         }
 
         /// <summary>For tests: destroys everything, clears scenes, registrations, resources, time, input, quit flag and the PlayerPrefs cache.</summary>
@@ -174,7 +180,7 @@ namespace UnityEngine
             activeScene = NewUntitled(); ddolScene = new SceneData("DontDestroyOnLoad", -1) { loaded = true }; buildingScene = null; buildingPrefab = false;
             Time.Reset(); fixedAccum = 0; fixedStep = 0;
             inputSteps.Clear(); pendingKeys.Clear(); Input.Set(Vector2.zero, false); Input.down = Input.up = false; Input.keys.Clear();
-            PlayerPrefs.Drop(); QuitRequested = false;
+            PlayerPrefs.Drop(); QuitRequested = false; RemoteSettings.Reset();
         }
 
         static SceneData NewUntitled() { var s = new SceneData("Untitled", -1) { loaded = true }; scenes.Add(s); return s; }

@@ -59,6 +59,9 @@ namespace UnityEngine
             Debug.Log("RemoteSettings: updated (no remote values)");
             Updated();
         }
+
+        /// <summary>A fresh start (Engine.Reset): no subscribers, Updated not yet raised.</summary>
+        internal static void Reset() { raised = false; Updated = null; }
     }
 
     public static class QualitySettings

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -18,12 +19,36 @@ public abstract class GameTest : IDisposable
         Engine.PersistentDataPath = dataPath;
         Engine.LogSink = line => log.WriteLine(line);
         Engine.Reset();
+        foreach (KeyValuePair<FieldInfo, object> initial in initialStatics)
+            initial.Key.SetValue(null, Copy(initial.Value));
         Relaunch<SaveDataManager>();
         Relaunch<ColorManager>();
     }
 
+    // A fresh start, as a new app launch: the game's static fields go back to the values they had before any test ran.
+    static readonly Dictionary<FieldInfo, object> initialStatics = new Dictionary<FieldInfo, object>();
+
+    static GameTest()
+    {
+        foreach (Type type in typeof(GameManager).Assembly.GetTypes())
+            if (!type.ContainsGenericParameters)
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral && !f.IsInitOnly)
+                        initialStatics[f] = Copy(f.GetValue(null));
+    }
+
+    // A copy of an array, list or dictionary, so a test's changes don't reach the initial value.
+    static object Copy(object value)
+    {
+        if (value is Array array)
+            return array.Clone();
+        if (value is System.Collections.ICollection && value.GetType().IsGenericType)
+            return Activator.CreateInstance(value.GetType(), value);
+        return value;
+    }
+
     // A fresh start, as a new app launch: ResourcesSingleton stops loading for good once an instance was destroyed.
-    static void Relaunch<T>() where T : MonoBehaviour
+    protected static void Relaunch<T>() where T : MonoBehaviour
     {
         foreach (string field in new[] { "applicationIsQuitting", "_instance" })
             typeof(ResourcesSingleton<T>).GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, field == "_instance" ? null : (object)false);

@@ -12,6 +12,13 @@ public class ScreenStackTests : GameTest
         return Run("frames 30", "click Play", "frames 60", "show");
     }
 
+    string PlayToResults()
+    {
+        for (int i = 0; i < 30; i++)
+            Run("tap", "frames 40");
+        return Run("frames 300", "show");
+    }
+
     static bool Loaded(string scene)
     {
         return Engine.Roots().Exists(go => go.scene.name == scene);
@@ -48,22 +55,27 @@ public class ScreenStackTests : GameTest
     }
 
     [Fact]
-    public void Choosing_a_level_plays_that_level_in_the_game_scene()
+    public void The_chosen_level_plays_to_its_results_and_back_returns_to_level_select_with_the_next_level_open()
     {
         ToWorldSelect();
         LevelSelectManager.MINIMUM_LEVEL_UNLOCK_VALUE = 3;
         try
         {
             Run("click Open World", "frames 60");
-            Assert.True(Loaded("Level Select"));
             Buttons("Level(Clone)")[2].onClick.Invoke();
-            Run("frames 60");
+            Run("frames 150");
         }
         finally { LevelSelectManager.MINIMUM_LEVEL_UNLOCK_VALUE = 0; }
-        Assert.True(Loaded(Scenes.GAME_SCENE));
+        SaveDataManager save = ResourcesSingleton<SaveDataManager>.Instance;
+        Assert.Equal(2, save.currentLvlIndex);
         Assert.False(Loaded("UI Background"));
-        Assert.Equal(2, ResourcesSingleton<SaveDataManager>.Instance.currentLvlIndex);
-        Assert.Equal(GameManager.GAMEMODE.OFFLINE, GameManager.GAME_MODE);
+        Assert.Contains("complete!", PlayToResults());
+        string screen = Run("click Back", "frames 120", "show");
+        Assert.False(Loaded(Scenes.GAME_SCENE));
+        Assert.True(Loaded("UI Background"));
+        Assert.IsType<LevelSelectManager>(Singleton<ScreenStackManager>.Instance.GetActiveScreen());
+        Assert.True(save.GetEntryFromWorldAndLevel(0, 2).completed);
+        Assert.Equal(3, Buttons("Level(Clone)").Count); // the first, the one played and the one after it
     }
 
     [Fact]
@@ -88,13 +100,23 @@ public class ScreenStackTests : GameTest
     }
 
     [Fact]
-    public void Settings_opens_the_public_screen_for_players()
+    public void Settings_opens_the_public_screen_for_players_and_for_admins_the_developer_screen_whose_level_floor_opens_levels()
     {
         ToWorldSelect();
         string screen = Run("click Settings", "frames 60", "show");
         Assert.Contains("Settings Title: Settings", screen);
         Assert.DoesNotContain("Minimum World", screen);
         Assert.Contains("[Settings]", screen); // the footer followed the screen
+        GlobalSettings.IS_ADMIN = true;
+        try
+        {
+            screen = Run("click Back", "frames 60", "click Settings", "frames 60", "click Level Up", "click Level Up", "show");
+            Assert.Contains("Settings Title: Developer Settings", screen);
+            Assert.Contains("Minimum Level: 2", screen);
+            Run("click Back", "frames 60", "click Open World", "frames 60");
+            Assert.Equal(2, Buttons("Level(Clone)").Count);
+        }
+        finally { GlobalSettings.IS_ADMIN = false; LevelSelectManager.MINIMUM_LEVEL_UNLOCK_VALUE = 0; }
     }
 
     [Fact]
@@ -122,5 +144,50 @@ public class ScreenStackTests : GameTest
         Assert.False(Loaded("Level Editor"));
         Assert.True(Loaded("UI Background"));
         Assert.Contains("[Open World]", Run("show"));
+    }
+    [Fact]
+    public void Profile_registers_a_new_player_through_the_pop_up_and_later_logs_the_account_in()
+    {
+        ToWorldSelect();
+        string screen = Run("click Profile", "frames 60", "type NameInput(Clone) alice", "click Button(Clone) 2", "frames 120", "show");
+        Assert.Contains("Player Name: alice", screen);
+        Run("click Back", "frames 60");
+        Assert.Contains("Player Name: alice", Run("click Profile", "frames 120", "show"));
+        Assert.IsType<ProfileScreen>(Singleton<ScreenStackManager>.Instance.GetActiveScreen());
+        Assert.Contains("Authorising Player", log.ToString());
+    }
+
+    [Fact]
+    public void Online_without_a_connection_offers_a_refresh_that_opens_online_once_connected()
+    {
+        ToWorldSelect();
+        Engine.InternetReachable = false;
+        try { Assert.Contains("no internet", Run("click Online", "frames 60", "show")); }
+        finally { Engine.InternetReachable = true; }
+        Run("click Button(Clone) 2", "frames 60"); // refresh: logs in
+        Assert.Contains("Online Title: Online", Run("click Online", "frames 60", "show"));
+    }
+
+    [Fact]
+    public void Shared_levels_lists_the_uploads_and_loads_the_chosen_one_into_the_editor()
+    {
+        ToWorldSelect();
+        // Logged in, the player uploads from a level's results (the upload sends the best taps and time shown there).
+        Run("click Online", "frames 60", "click Back", "frames 60", "click Open World", "frames 60", "click Level(Clone)", "frames 150");
+        PlayToResults();
+        int[] first = new int[1500], second = new int[1500];
+        first[64] = 1;
+        second[70] = 2;
+        foreach ((string name, int[] level) in new[] { ("First", first), ("Second", second) })
+        {
+            SceneSingleton<NetworkPrompt>.Instance.AttemptNetworkOperation(NETWORK_OPERATIONS.UPLOAD, null, null, name, level);
+            Run("frames 30");
+        }
+        string screen = Run("click Back", "frames 60", "click Back", "frames 60", "click Editor", "frames 60", "click Download", "frames 30", "show");
+        Assert.Equal(2, Buttons("Shared Level(Clone)").Count);
+        Assert.Contains("Shared Level Name: Second", screen); // the newest first
+        Run("click Shared Level(Clone) 2", "frames 30");
+        Assert.False(Loaded("Shared Levels"));
+        Assert.Equal(first, SceneSingleton<LevelEditorLevelGenerator>.Instance.SaveLevelToArray());
     }
 }
