@@ -101,7 +101,7 @@ public static partial class Scenes
         GameObject winMenu = WinMenuPrefab();
         Set(gm, "offlineEndOfLevelUI", winMenu);
         Set(gm, "onlineEndOfLevelUI", winMenu);
-        Set(gm, "levelEditorEndOfGameUI", Engine.Prefab("Level Editor End Of Game UI", go => go.AddComponent<RectTransform>()));
+        Set(gm, "levelEditorEndOfGameUI", winMenu);
 
         managers.AddComponent<PhysicsAbilityManager>();
         managers.AddComponent<PreLevelManager>();

@@ -217,7 +217,7 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic> {
                 newButton.transform.SetParent(this_toggle_group_left.transform, false);
 
 
-                Toggle this_toggle = newButton.GetComponentInChildren<Toggle>();
+                Toggle this_toggle = newButton.GetComponent<Toggle>();
                 this_toggle.group = t_group;
 
                 newButton.GetComponent<change_toggle_selection>().set_up(index);
@@ -237,7 +237,7 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic> {
                 // The listener runs whenever the toggle changes, both when it is switched on and
                 // when it is switched off as another toggle in the group is chosen. this_bool is
                 // never read, so both cases set the tool and palette_colour_selected.
-                newButton.GetComponentInChildren<Toggle>().onValueChanged.AddListener(delegate (bool this_bool) {
+                newButton.GetComponent<Toggle>().onValueChanged.AddListener(delegate (bool this_bool) {
                     if (index == 0) {
                         ColorToggle.Instance.OnToggle(CELL_ID.NORMAL);
                     }
@@ -287,7 +287,7 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic> {
                 // Reads the cost with i while the other lines in this loop use index; both hold
                 // the same value here, so the captured cost is the one for this palette slot.
                 int cost_of_special_platform = RemoteVariables.SPECIAL_PLATFORMS_COSTS[i];
-                newButton.GetComponentInChildren<Button>().onClick.AddListener(() => {
+                newButton.GetComponent<Button>().onClick.AddListener(() => {
                     // Locked slots cannot be bought while a tutorial is running.
                     if (!TUTORIALS.tutorial_active) {
                         // Purchase type 5 is passed together with the slot and its cost. The

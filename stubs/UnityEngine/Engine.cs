@@ -140,8 +140,8 @@ namespace UnityEngine
                 fixedStep++;
                 Time.inFixed = true;
                 Each("FixedUpdate");
+                Resume(Wait.Fixed); // still the fixed step: deltaTime is fixedDeltaTime after WaitForFixedUpdate too
                 Time.inFixed = false;
-                Resume(Wait.Fixed);
                 DestroyPending(); // as Unity: delayed destroys also run at the fixed rate, so no second step reaches them
             }
             Each("Update");

@@ -18,6 +18,12 @@ public abstract class GameTest : IDisposable
         Directory.CreateDirectory(dataPath);
         Engine.PersistentDataPath = dataPath;
         Engine.LogSink = line => log.WriteLine(line);
+        Relaunch();
+    }
+
+    // A new app launch on the same save folder: a fresh engine, the initial statics, the Resources singletons loaded again.
+    protected static void Relaunch()
+    {
         Engine.Reset();
         foreach (KeyValuePair<FieldInfo, object> initial in initialStatics)
             initial.Key.SetValue(null, Copy(initial.Value));

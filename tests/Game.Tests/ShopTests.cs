@@ -41,22 +41,47 @@ public class ShopTests : GameTest
         Assert.Equal(coins + 200, Save.GetCurrencyCollected());
         Assert.Contains("[Flurry] ADS_reward_get_coins", log.ToString());
     }
-}
-public class ShopScratch : GameTest
-{
-    readonly Xunit.Abstractions.ITestOutputHelper o;
-    public ShopScratch(Xunit.Abstractions.ITestOutputHelper o) { this.o = o; }
+
     [Fact]
-    public void Scratch()
+    public void A_palette_slot_is_bought_with_coins_once_for_a_double_tap_and_unlocks()
     {
         HostGame.Start(Scenes.FIRST_SCENE);
         Run("frames 60", "tap 540 960", "frames 120", "click Wedge(Clone) 7", "frames 90", "click Wedge(Clone) 7", "frames 200", "click Button(Clone) 1", "frames 60");
-        ResourcesSingleton<SaveDataManager>.Instance.AddCoins(1000);
-        UI_Fixed_Switch_on_off.Instance.editor_left_on_off();
-        o.WriteLine(Run("frames 10", "click button_palette_colours_locked(Clone) 2", "frames 30", "click Button(Clone) 2", "click Button(Clone) 2", "frames 120", "show"));
-        o.WriteLine("coins " + ResourcesSingleton<SaveDataManager>.Instance.GetCurrencyCollected());
-        o.WriteLine(Run("click button_palette_colours_locked(Clone) 4", "frames 30", "click Button(Clone) 2", "frames 200", "show"));
-        o.WriteLine("coins " + ResourcesSingleton<SaveDataManager>.Instance.GetCurrencyCollected());
-        o.WriteLine(log.ToString());
+        Save.AddCoins(1000);
+        Run("click Pencil", "frames 10", "click button_palette_colours_locked(Clone) 2", "frames 30", "click Button(Clone) 2", "click Button(Clone) 2", "frames 120");
+        Assert.Equal(1000 - RemoteVariables.SPECIAL_PLATFORMS_COSTS[5], Save.GetCurrencyCollected());
+        Assert.Equal(500, RemoteVariables.SPECIAL_PLATFORMS_COSTS[5]);
+        Assert.Equal(1, PlayerPrefs.GetInt(SaveDataManager.palette_unlocked[5]));
+        Assert.Null(HostGame.Find("button_palette_colours_locked(Clone) 5")); // five locked slots before, four after
+    }
+
+    [Fact]
+    public void Between_levels_the_interstitial_shows_when_due_and_the_second_asks_to_remove_ads_which_the_store_declines()
+    {
+        HostGame.Start(Scenes.FIRST_SCENE);
+        Run("frames 60", "tap 540 960", "frames 120", "click Wedge(Clone)", "frames 120", "click Level(Clone)", "frames 150", "tap", "frames 30");
+        SaveDataManager.STATS_num_levels_completed = RemoteVariables.LVLS_BEFORE_ADS_FULL;
+        FieldInfo timer = typeof(adverts).GetField("timer", BindingFlags.NonPublic | BindingFlags.Instance);
+        for (int i = 0; i < 2; i++)
+        {
+            timer.SetValue(adverts.Instance, RemoteVariables.SECS_BETWEEN_ADS + 1f); // the play time since the last ad
+            Run("click Pause Button", "frames 60", "click Button(Clone) 2", "frames 60", "tap", "frames 30");
+        }
+        Assert.Equal(2, log.ToString().Split("[Flurry] ADS_interstitial").Length - 1);
+        Run("click Button(Clone) 2", "frames 30");
+        Assert.Contains("IAP purchase failed: coins_01 PaymentDeclined", log.ToString());
+        Assert.Equal(1, SaveDataManager.ads_showing);
+    }
+
+    [Fact]
+    public void New_likes_are_offered_after_the_intro_and_convert_to_coins_at_the_remote_rate()
+    {
+        PlayerPrefs.SetInt(SaveDataManager.total_likes, 5); // likes the server reported on the player's levels
+        PlayerPrefs.Save();
+        HostGame.Start(Scenes.FIRST_SCENE);
+        Run("frames 60", "tap 540 960", "frames 120", "click Button(Clone)", "frames 30");
+        Assert.Equal(5 * 20, Save.GetCurrencyCollected());
+        Assert.Equal(0, SaveDataManager.STATS_new_likes);
+        Assert.Contains("[Flurry] SHOP_convert_coins {number_likes_converted=5}", log.ToString());
     }
 }
