@@ -108,11 +108,9 @@ public static partial class Scenes
     }
 
     // The wheel menu's editor: the LevelEditor screen that opens "GAME" for a test, and the editor's pop-up pieces.
-    // The screen is the editor panel: it hides itself for the test and editor_UI_on shows it again on the way back.
     static void EditorPopUps(Transform parent, POP_UP_generic popUps, Camera cam)
     {
-        UI_Fixed_Switch_on_off panels = parent.GetComponent<UI_Fixed_Switch_on_off>();
-        LevelEditor screen = panels.EDITOR_main.AddComponent<LevelEditor>();
+        LevelEditor screen = Make<LevelEditor>("Level Editor Screen", parent);
         Set(screen, "OnScreenClose", new UnityEvent());
         OpenScene open = screen.gameObject.AddComponent<OpenScene>();
         open.SceneToLoad = GAME_SCENE;
@@ -125,6 +123,7 @@ public static partial class Scenes
         UI_layout layout = parent.GetComponent<UI_layout>();
         layout.editor_camera = cam;
         // The editor's own buttons: the pencil opens the palette, the options the menu; back returns to the title wheel.
+        UI_Fixed_Switch_on_off panels = parent.GetComponent<UI_Fixed_Switch_on_off>();
         MakeButton("Pencil", panels.EDITOR_top_panel.transform, "Palette").onClick.AddListener(panels.editor_left_on_off);
         MakeButton("Options", panels.EDITOR_top_panel.transform, "Options").onClick.AddListener(panels.editor_right_on_off);
         Button back = layout.editor_back_button.GetComponent<Button>() ?? layout.editor_back_button.AddComponent<Button>();

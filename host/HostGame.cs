@@ -164,8 +164,21 @@ public static class HostGame
         bool button = t.GetComponent<Button>() != null || t.GetComponent<Toggle>() != null;
         if (text != null || button)
             output.WriteLine(new string(' ', depth * 2) + (button ? "[" + t.gameObject.name + "]" : t.gameObject.name)
-                + (text != null ? ": " + text.Replace("\n", " ") : ""));
+                + (text != null ? ": " + text.Replace("\n", " ") : button && Picture(t) != null ? " (" + Picture(t) + ")" : ""));
         foreach (Transform child in t)
             Show(child, output, depth + 1);
+    }
+
+    // What a button without a text shows: the sprite of the first active image below it (a wedge's label, an icon).
+    static string Picture(Transform t)
+    {
+        foreach (Transform child in t)
+        {
+            Image image = child.GetComponent<Image>();
+            string name = !child.gameObject.activeInHierarchy ? null : image != null && image.sprite != null ? image.sprite.name : Picture(child);
+            if (name != null)
+                return name;
+        }
+        return null;
     }
 }

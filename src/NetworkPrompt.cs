@@ -375,6 +375,7 @@ public class NetworkPrompt : SceneSingleton<NetworkPrompt>
     private void OnDownloadFailed(string error)
     {
         Debug.LogError(error);
+        retryAction = AttemptLevelDownload;
         ShowNetworkIssueScreen();
     }
 

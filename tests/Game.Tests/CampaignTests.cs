@@ -7,13 +7,20 @@ public class CampaignTests : GameTest
 {
     static SaveDataManager Save => ResourcesSingleton<SaveDataManager>.Instance;
 
-    // From the title into world 1's level (the ones before it completed), and the tap that drops the player in.
-    void Reach(int level)
+    // From the title to world 1's level grid (its first levels completed), as shown.
+    string Grid(int completed = 0)
     {
         HostGame.Start(Scenes.FIRST_SCENE);
-        for (int i = 0; i < level - 1; i++)
+        for (int i = 0; i < completed; i++)
             Save.GetEntryFromWorldAndLevel(0, i).completed = true;
-        Run("frames 60", "tap 540 960", "frames 120", "click Wedge(Clone)", "frames 120", "click Level(Clone) " + level, "frames 150", "tap");
+        return Run("frames 60", "tap 540 960", "frames 120", "click Wedge(Clone)", "frames 120", "show");
+    }
+
+    // Into world 1's level, and the tap that drops the player in.
+    void Reach(int level)
+    {
+        Grid(level - 1);
+        Run("click Level(Clone) " + level, "frames 150", "tap");
     }
 
     [Fact]
@@ -29,12 +36,11 @@ public class CampaignTests : GameTest
         Assert.Equal(3 * 100 + 4, Save.GetCurrencyCollected()); // first win, taps and time rewards, and the 4 coins
         float time = entry.timeRecord;
 
-        HostGame.Quit();
+        HostGame.Quit();                                     // a new launch on the same save folder
         Engine.Reset();
         Relaunch<SaveDataManager>();
         Relaunch<ColorManager>();
-        HostGame.Start(Scenes.FIRST_SCENE);
-        string menu = Run("frames 60", "tap 540 960", "frames 120", "click Wedge(Clone)", "frames 120", "show");
+        string menu = Grid();
         Assert.Contains("Text(Clone): 304", menu);
         Assert.Contains("Level Number: 2", menu);            // unlocked by the saved win
         Assert.Equal(time, Save.GetEntryFromWorldAndLevel(0, 0).timeRecord);
@@ -60,7 +66,7 @@ public class CampaignTests : GameTest
     public void The_targets_decide_the_completion_flags_and_the_first_win_reward_is_paid_once()
     {
         Reach(1);
-        Run("frames 98", "tap", "frames 28", "tap", "frames 900");
+        Run("frames 98", "tap", "frames 28", "tap", "frames 900");  // two jumps on the way
         IndividualSaveDataEntry entry = Save.GetDataForCurrentLevel();
         Assert.True(entry.completed && entry.timeComplete);
         Assert.False(entry.tapsComplete);                    // more taps than the target of 1

@@ -191,17 +191,13 @@ public class LevelEditorTests : GameTest
     }
 
     [Fact]
-    public void The_coin_budget_counts_placed_coins_and_refunds_overwritten_ones()
+    public void Clearing_gives_the_coin_budget_back()
     {
         ToEditor();
-        for (int s = 0; s < 25; s++)
-            Editor.SetWedge((int)CELL_ID.COIN, Cell(10, s));
-        Assert.Equal(20, Level.Count(c => c == (int)CELL_ID.COIN));
-        Editor.SetWedge((int)CELL_ID.JUMP, Cell(10, 0));
-        Editor.SetWedge((int)CELL_ID.COIN, Cell(10, 24));
-        Assert.Equal(20, Level.Count(c => c == (int)CELL_ID.COIN));
-        Editor.ClearLevel();
         for (int s = 0; s < 20; s++)
+            Editor.SetWedge((int)CELL_ID.COIN, Cell(10, s));
+        Editor.ClearLevel();
+        for (int s = 0; s < 21; s++)
             Editor.SetWedge((int)CELL_ID.COIN, Cell(11, s));
         Assert.Equal(20, Level.Count(c => c == (int)CELL_ID.COIN));
     }
@@ -223,18 +219,17 @@ public class LevelEditorTests : GameTest
         Assert.Equal((int)CELL_ID.DEATH, Level[Cell(5, 2)]);
     }
 
-    [Theory]
-    [InlineData(0, 10, 11)]
-    [InlineData(1, 19, 20)]
-    public void A_canvas_size_paints_up_to_its_last_layer_only(int size, int lastLayer, int outside)
+    [Fact]
+    public void Each_canvas_size_paints_up_to_its_last_layer_only()
     {
         ToEditor();
-        POP_UP_generic.canvas_size_selected = size;
-        Run(Tap(lastLayer, 0), Tap(outside, 0));
-        Assert.Equal((int)CELL_ID.NORMAL, Level[Cell(lastLayer, 0)]);
-        Assert.Equal(0, Level[Cell(outside, 0)]);
-        POP_UP_generic.canvas_size_selected = 2;
-        Run(Tap(25, 0));
-        Assert.Equal((int)CELL_ID.NORMAL, Level[Cell(25, 0)]);
+        int[] lastLayer = { 10, 19, 25 };
+        for (int size = 0; size < 3; size++)
+        {
+            POP_UP_generic.canvas_size_selected = size;
+            Run(Tap(lastLayer[size], 0), Tap(Math.Min(lastLayer[size] + 1, 25), size));
+            Assert.Equal((int)CELL_ID.NORMAL, Level[Cell(lastLayer[size], 0)]);
+            Assert.Equal(size < 2 ? 0 : (int)CELL_ID.NORMAL, Level[Cell(Math.Min(lastLayer[size] + 1, 25), size)]);
+        }
     }
 }

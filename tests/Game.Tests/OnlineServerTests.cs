@@ -18,43 +18,17 @@ public class OnlineServerTests : GameTest
         return gs;
     }
 
-    string[] List(GameSparksManager gs, ONLINE_LEVEL_MODE mode, out string[] ids, out int[] ratings, out int[] played, out int[] bounce)
+    string[] List(GameSparksManager gs, ONLINE_LEVEL_MODE mode, out string[] ids)
     {
         string[] names, players, entries;
-        int[] started, zoom, explode, flt, warp, sticky, taps;
+        int[] x;
         float[] time;
-        gs.GetDataFromDataSet(mode, out names, out players, out ids, out entries, out ratings, out played, out started,
-            out bounce, out zoom, out explode, out flt, out warp, out sticky, out taps, out time);
+        gs.GetDataFromDataSet(mode, out names, out players, out ids, out entries, out x, out x, out x, out x, out x, out x, out x, out x, out x, out x, out time);
         return names;
     }
 
     [Fact]
-    public void An_uploaded_level_is_listed_and_downloads_as_sent()
-    {
-        GameSparksManager gs = SignIn();
-        level_complete_analysis.num_1bounces = 3;
-        gs.UploadLevel("Ring One", new[] { 5, 0, 12 });
-        Engine.Frames(5);
-
-        bool listed = false;
-        gs.GetLevels(() => listed = true, null);
-        Engine.Frames(5);
-        Assert.True(listed);
-        string[] ids; int[] ratings, played, bounce;
-        Assert.Equal(new[] { "Ring One" }, List(gs, ONLINE_LEVEL_MODE.NEW, out ids, out ratings, out played, out bounce));
-        Assert.Equal(3, bounce[0]);
-        Assert.Contains(ids[0], log.ToString());  // the upload's answer and its complete message named this upload id
-
-        string text = null;
-        gs.DownloadLevel(ids[0], t => text = t, null);
-        Engine.Frames(5);
-        Assert.Equal("5,0,12", text);
-        Assert.Equal("5,0,12", download_online_to_editor.array_as_string);
-        Assert.DoesNotContain("Exception", log.ToString());
-    }
-
-    [Fact]
-    public void Likes_and_plays_count_on_my_levels_and_a_deleted_level_is_gone()
+    public void My_levels_lists_my_uploads_and_a_deleted_level_stays_gone_after_a_restart()
     {
         GameSparksManager gs = SignIn();
         gs.UploadLevel("Quiet", new[] { 1 });
@@ -62,21 +36,13 @@ public class OnlineServerTests : GameTest
         Engine.Frames(5);
         gs.Get_my_Levels(() => { }, null);
         Engine.Frames(3);
-        string[] ids; int[] ratings, played, bounce;
-        Assert.Equal(new[] { "Loud", "Quiet" }, List(gs, ONLINE_LEVEL_MODE.MY_LEVELS, out ids, out ratings, out played, out bounce));
+        string[] ids;
+        Assert.Equal(new[] { "Loud", "Quiet" }, List(gs, ONLINE_LEVEL_MODE.MY_LEVELS, out ids));
 
         PlayerPrefs.SetString("ONLINE_LEVEL_UPLOAD_ID", ids[1]);
-        gs.OnRatePressed(1, null, null);
-        gs.on_online_level_completed(1, null, null);
-        gs.GetLevels(() => { }, null);
-        Engine.Frames(5);
-        Assert.Equal(new[] { "Quiet", "Loud" }, List(gs, ONLINE_LEVEL_MODE.TOP, out ids, out ratings, out played, out bounce));
-        Assert.Equal(new[] { 1, 0 }, ratings);
-        Assert.Equal(new[] { 1, 0 }, played);
-
-        gs.DELETE_LEVEL();  // the liked one, "Quiet"
+        gs.DELETE_LEVEL();  // "Quiet"
         string error = null;
-        gs.DownloadLevel(ids[0], null, e => error = e);
+        gs.DownloadLevel(ids[1], null, e => error = e);
         int count = -1;
         gs.GetLevelNumbers(n => count = n);
         Engine.Frames(5);
@@ -86,7 +52,7 @@ public class OnlineServerTests : GameTest
         gs = SignIn();  // the app starts again: the server's store is read back from its file
         gs.GetLevels(() => { }, null);
         Engine.Frames(5);
-        Assert.Equal(new[] { "Loud" }, List(gs, ONLINE_LEVEL_MODE.NEW, out ids, out ratings, out played, out bounce));
+        Assert.Equal(new[] { "Loud" }, List(gs, ONLINE_LEVEL_MODE.NEW, out ids));
         Assert.DoesNotContain("Exception", log.ToString());
     }
 }

@@ -35,6 +35,24 @@ public class WheelMenuTests : GameTest
             Run("tap", "frames 40");
     }
 
+    // Whether an active object of that name is on screen.
+    static bool Shown(string name)
+    {
+        return Engine.Roots().Exists(root => Shown(root.transform, name));
+    }
+
+    static bool Shown(Transform t, string name)
+    {
+        if (!t.gameObject.activeInHierarchy)
+            return false;
+        if (t.name == name)
+            return true;
+        foreach (Transform child in t)
+            if (Shown(child, name))
+                return true;
+        return false;
+    }
+
     void NoErrors()
     {
         Assert.DoesNotContain("[Error]", log.ToString());
@@ -45,6 +63,9 @@ public class WheelMenuTests : GameTest
     {
         ToMenu();
         Assert.Contains("Paddle Title(Clone): explore", Run("drag 800 1200 300 1200", "frames 120", "show"));
+        Assert.Contains("quit the game?", Run("back", "frames 60", "show"));
+        Run("click Button(Clone)", "frames 60"); // no
+        Assert.DoesNotContain("quit the game?", Run("show"));
         for (int wedge = 0; wedge < 7; wedge++)
         {
             OpenWedge(wedge);
@@ -52,8 +73,10 @@ public class WheelMenuTests : GameTest
             Run("click Wedge(Clone)", "frames 150");
             Assert.Equal((1, 1), (Create_Main_Menu.menu_type, Create_Main_Menu.current_menu_zoom_layer));
         }
-        Assert.Contains("quit the game?", Run("back", "frames 60", "show"));
-        Run("click Button(Clone) 4"); // yes (the create wedge's tutorial question is still open under it)
+        Save.save_total_number_of_likes(5, 1); // the server's count, as its player data brings it
+        OpenWedge(2);
+        Assert.Equal("5", Likes_UI.Instance.likes_text.text); // the store shows the new likes
+        Run("back", "frames 60", "click Button(Clone) 5"); // yes, under the create tutorial and new likes questions
         Assert.True(Engine.QuitRequested);
         NoErrors();
     }
@@ -135,7 +158,6 @@ public class WheelMenuTests : GameTest
         Run("frames 900", "click Button(Clone)", "frames 200"); // the results, then back to the menu
         Assert.Equal(9, SaveDataManager.STATS_num_jumps_total);
         Assert.Equal(9, ACHIEVEMENTS.achievements_easy_current_[0]);
-        File.WriteAllText("/tmp/wheel/ach.out", Run("show"));
         int coins = Save.GetCurrencyCollected();
         Assert.Contains("collector", Run("show"));
         Run("frames 60", "click Pop Up Fade(Clone)", "frames 60");
@@ -170,29 +192,136 @@ public class WheelMenuTests : GameTest
     }
 
     [Fact]
-    public void Tutorials_and_the_prompts_between_levels()
+    public void A_new_player_is_shown_where_to_tap_and_offered_the_solution_on_the_fourth_start()
     {
         ToMenu(2);
         OpenWedge(0);
-        string s = Run("click Level(Clone) 3", "frames 400", "show");
-        s += "\n===TAP\n" + Run("tap", "frames 30", "show");
-        s += "\n===RETRY\n" + Run("click Pause Button", "frames 60", "click Button(Clone) 2", "frames 120", "click Pause Button", "frames 60", "click Button(Clone) 2", "frames 120", "show");
-        File.WriteAllText("/tmp/wheel/tut.out", s);
+        Run("click Level(Clone) 3", "frames 400");
+        Assert.True(Shown("Tap Icon(Clone)"));
+        Run("tap", "frames 30");
+        Assert.False(Shown("Tap Icon(Clone)"));
+        for (int i = 0; i < 3; i++)
+            Run("click Pause Button", "frames 60", "click Button(Clone) 2", "frames 120"); // retry
+        Assert.Contains("unlock the taps solution?", Run("show"));
+        Assert.True(Shown("Skip Level Button"));
+        NoErrors();
     }
 
     [Fact]
-    public void World_complete_and_likes()
+    public void The_last_level_of_a_world_pays_the_world_reward_between_levels()
     {
         ToMenu(14);
-        OpenWedge(0);
-        string s = Run("show");
-        File.WriteAllText("/tmp/wheel/wc.out", s);
+        PlayLevel(15);
+        Assert.Contains("world complete!", Run("frames 900", "click Next Level(Clone)", "frames 200", "show"));
+        int coins = Save.GetCurrencyCollected();
+        Run("click Pop Up Fade(Clone)", "frames 60");
+        Assert.Equal(coins + RemoteVariables.WORLD_COMPLETE_REWARD, Save.GetCurrencyCollected());
+        NoErrors();
+    }
+
+    // The active objects with a playing AudioSource.
+    static int Playing()
+    {
+        int n = 0;
+        foreach (GameObject root in Engine.Roots())
+            n += Playing(root.transform);
+        return n;
+    }
+
+    static int Playing(Transform t)
+    {
+        int n = t.gameObject.activeInHierarchy && t.GetComponent<AudioSource>() != null && t.GetComponent<AudioSource>().isPlaying ? 1 : 0;
+        foreach (Transform child in t)
+            n += Playing(child);
+        return n;
     }
 
     [Fact]
-    public void Scratch()
+    public void Menu_music_and_the_level_sequencers_play_on_the_audio_clock()
     {
-        try { Tutorials_and_the_prompts_between_levels(); }
-        finally { File.WriteAllText("/tmp/wheel/scratch.out", log.ToString()); }
+        ToMenu();
+        PlayLevel(1);
+        Assert.True(Playing() > 0);
+        Assert.True(GameManager.level_complete);
+        NoErrors();
+    }
+
+    [Fact]
+    public void Slow_frames_in_the_first_levels_lower_the_graphics_quality()
+    {
+        ToMenu();
+        OpenWedge(0);
+        Run("click Level(Clone)", "frames 150");
+        Time.timeScale = 2; // 30 frames a second
+        Run("frames 700");
+        Assert.Equal(0, QualitySettings.GetQualityLevel());
+        Assert.Equal(0, PlayerPrefs.GetInt("setup_quality_setting"));
+    }
+
+    [Fact]
+    public void Each_locked_world_shows_its_price_and_the_themed_worlds_wait_for_worlds_2_to_6()
+    {
+        ToMenu();
+        OpenWedge(0);
+        string menu = Run("show");
+        int at = 0;
+        for (int world = 1; world < 9; world++)
+        {
+            at = menu.IndexOf("Text(Clone): " + RemoteVariables.UNLOCK_WORLD_COSTS[world], at);
+            Assert.True(at > 0, "price of world " + (world + 1));
+        }
+        for (int world = 1; world < 5; world++)
+            Save.unlock_world_saved_data(world);
+        themed_world_unlock_process.Instance.check_to_unlock_themed_worlds(1);
+        Assert.False(Create_Main_Menu.themes_unlocked);
+        Save.unlock_world_saved_data(5);
+        themed_world_unlock_process.Instance.check_to_unlock_themed_worlds(1);
+        Assert.True(Create_Main_Menu.themes_unlocked);
+    }
+
+    [Fact]
+    public void The_daily_goal_types_set_their_targets_and_going_over_the_taps_fails()
+    {
+        ToMenu();
+        DAILY_challenges daily = DAILY_challenges.Instance;
+        DAILY_challenges.perfect_taps = 4;
+        DAILY_challenges.perfect_time = 500;
+        daily.target_coins = 10;
+        DAILY_challenges.bits_multiplier = 2; // 0.75 of the coins
+        DAILY_challenges.target_type = 2; // 1.1 times the perfect score
+        DAILY_challenges.challenge_type = 1;
+        Assert.Equal(string.Format(Text_Data.DAILY_complete_in_01, 5), daily.get_level_description());
+        DAILY_challenges.challenge_type = 2;
+        Assert.Equal(string.Format(Text_Data.DAILY_complete_in_02, "00:05:53"), daily.get_level_description());
+        DAILY_challenges.challenge_type = 3;
+        Assert.Equal(string.Format(Text_Data.DAILY_collect_bits_in_01, 8, "00:05:53"), daily.get_level_description());
+
+        // today's challenge played as a taps goal of 1: the third tap fails it
+        OpenWedge(7);
+        Run("click Wedge(Clone) 8", "frames 200");
+        DAILY_challenges.challenge_type = 1;
+        DAILY_challenges.perfect_taps = 1;
+        DAILY_challenges.target_type = 1;
+        daily.get_level_description();
+        bool died = false;
+        EventsManager.AddListener<OnPlayerDeath>(e => died = true);
+        Run("tap", "frames 60");
+        for (int i = 0; i < 5 && !died; i++)
+            Run("tap", "frames 40");
+        Assert.True(died);
+        Assert.False(GameManager.level_complete);
+    }
+
+    [Fact]
+    public void A_world_counts_as_perfect_only_with_all_twelve_levels()
+    {
+        ToMenu();
+        for (int level = 0; level < 11; level++)
+            Save.GetEntryFromWorldAndLevel(0, level).tapsComplete = true;
+        ACHIEVEMENTS.Instance.check_achievements();
+        Assert.Equal(0, SaveDataManager.STATS_num_worlds_completed_perfect_taps);
+        Save.GetEntryFromWorldAndLevel(0, 11).tapsComplete = true;
+        ACHIEVEMENTS.Instance.check_achievements();
+        Assert.Equal(1, SaveDataManager.STATS_num_worlds_completed_perfect_taps);
     }
 }
