@@ -139,6 +139,8 @@ public class WheelMenuTests : GameTest
         Run("click Wedge(Clone) 8", "frames 200");
         Assert.True(DAILY_challenges.daily_challenge_gamemode);
         Assert.Equal(DateTime.Now.Day - 1, Save.current_daily_level);
+        Save.set_daily_world_and_level(0, 0, Save.current_daily_challenge_option); // the first day's level: one tap wins it
+        DAILY_challenges.Instance.set_daily_text();
         Run("tap", "frames 600");
         Assert.Equal(1, SaveDataManager.DAILY_challenge_complete);
         Assert.Equal(6, SaveDataManager.STATS_num_dailys_in_a_row);
