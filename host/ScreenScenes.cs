@@ -63,7 +63,7 @@ public static partial class Scenes
         if (animated)
         {
             Animator animator = go.AddComponent<Animator>();
-            animator.DefineState("Transition In", 0.1f, "StartTransitionIn");
+            animator.DefineState("Transition In", 0.1f, "StartTransitionIn;OnTransitionInFinished");
             animator.DefineState("Transition Out", 0.5f, "ReadyToRemoveScreen", "Transition Out");
             UniformScaleSetter scale = go.AddComponent<UniformScaleSetter>();
             Set(scale, "targetTransform", go.transform);
@@ -139,6 +139,7 @@ public static partial class Scenes
     static void BuildMainMenuScreen()
     {
         BuildMenuScripts();
+        Make("EventSystem", null, false).AddComponent<MyEventSystem>();
         MainMenuScreen screen = Screen<MainMenuScreen>("Main Menu Screen");
         Transform t = screen.transform;
         Label("Title", t, "Main Menu");

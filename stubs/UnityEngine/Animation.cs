@@ -48,7 +48,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Driving call for the start: a state whose clip lasts length seconds (scaled time) and then sends the
-        /// animation event eventFunction (may be null) to its GameObject; trigger, if given, enters it by SetTrigger.
+        /// animation event eventFunction (may be null; several separated by ';') to its GameObject; trigger, if given,
+        /// enters it by SetTrigger.
         /// </summary>
         public void DefineState(string state, float length, string eventFunction, string trigger = null)
         {
@@ -89,7 +90,7 @@ namespace UnityEngine
                 State done = a.state;
                 running.Remove(a);
                 a.state = null;
-                if (done.eventFunction != null) a.gameObject.SendMessage(done.eventFunction);
+                if (done.eventFunction != null) foreach (string f in done.eventFunction.Split(';')) a.gameObject.SendMessage(f);
             }
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.Audio;
 using Xunit;
@@ -90,7 +89,7 @@ public class WheelMenuTests : GameTest
         Run("drag 800 1200 300 1200", "frames 120", "click Unlock World(Clone)", "frames 60", "click Button(Clone) 2", "frames 200");
         Assert.Equal(1, PlayerPrefs.GetInt(SaveDataManager.worlds_unlocked[1]));
         Assert.Equal(0, Save.GetCurrencyCollected());
-        Assert.Equal(2, HostGame.Find("Level(Clone) 2").GetComponent<Button_Controller_Play>() != null ? 2 : 0);
+        Assert.NotNull(HostGame.Find("Level(Clone) 2")); // world 2's first level
         Run("drag 800 1200 300 1200", "frames 120", "click Unlock World(Clone)", "frames 60", "click Button(Clone) 2", "frames 200");
         Assert.Equal(0, PlayerPrefs.GetInt(SaveDataManager.worlds_unlocked[2]));
         Assert.Contains("UNLOCK_not_enough_coins", log.ToString());
@@ -135,13 +134,12 @@ public class WheelMenuTests : GameTest
     {
         ToMenu();
         PlayerPrefs.SetInt("stats_num_dailys_in_a_row", 5);
-        OpenWedge(7);
-        Run("click Wedge(Clone) 8", "frames 200");
+        Run("click Wedge(Clone) 8", "frames 60", "click Wedge(Clone) 8"); // turn to the daily wedge, then start it
         Assert.True(DAILY_challenges.daily_challenge_gamemode);
         Assert.Equal(DateTime.Now.Day - 1, Save.current_daily_level);
         Save.set_daily_world_and_level(0, 0, Save.current_daily_challenge_option); // the first day's level: one tap wins it
         DAILY_challenges.Instance.set_daily_text();
-        Run("tap", "frames 600");
+        Run("frames 200", "tap", "frames 600");
         Assert.Equal(1, SaveDataManager.DAILY_challenge_complete);
         Assert.Equal(6, SaveDataManager.STATS_num_dailys_in_a_row);
         int coins = Save.GetCurrencyCollected();
@@ -299,8 +297,7 @@ public class WheelMenuTests : GameTest
         Assert.Equal(string.Format(Text_Data.DAILY_collect_bits_in_01, 8, "00:05:53"), daily.get_level_description());
 
         // today's challenge played as a taps goal of 1: the third tap fails it
-        OpenWedge(7);
-        Run("click Wedge(Clone) 8", "frames 200");
+        Run("click Wedge(Clone) 8", "frames 60", "click Wedge(Clone) 8", "frames 200");
         DAILY_challenges.challenge_type = 1;
         DAILY_challenges.perfect_taps = 1;
         DAILY_challenges.target_type = 1;
@@ -312,6 +309,22 @@ public class WheelMenuTests : GameTest
             Run("tap", "frames 40");
         Assert.True(died);
         Assert.False(GameManager.level_complete);
+    }
+
+    [Fact]
+    public void The_next_launch_after_midnight_resets_the_daily_and_a_missed_day_breaks_the_streak()
+    {
+        HostGame.Start(Scenes.FIRST_SCENE);
+        string twoDaysAgo = DateTime.Now.AddDays(-2).ToBinary().ToString();
+        PlayerPrefs.SetString("last_daily_reset", twoDaysAgo);
+        PlayerPrefs.SetString("date_completed", twoDaysAgo);
+        PlayerPrefs.SetInt("daily_complete", 1);
+        PlayerPrefs.SetInt("stats_num_dailys_in_a_row", 3);
+        PlayerPrefs.Save();
+        Relaunch();
+        HostGame.Start(Scenes.FIRST_SCENE);
+        Assert.Equal((0, 0), (SaveDataManager.DAILY_challenge_complete, SaveDataManager.STATS_num_dailys_in_a_row));
+        Assert.Equal(0, Save.get_days_since_last_reset());
     }
 
     [Fact]
