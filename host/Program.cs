@@ -9,6 +9,7 @@ public static class Program
     {
         string scene = args.Length > 0 ? args[args.Length - 1] : Scenes.FIRST_SCENE;
         UnityEngine.Engine.InternetReachable = Environment.GetEnvironmentVariable("GAME_OFFLINE") != "1"; // the device's network: GAME_OFFLINE=1 has none
+        UnityEngine.Engine.DebugBuild = Environment.GetEnvironmentVariable("GAME_DEBUG_BUILD") == "1"; // a development build: the admin screens
         HostGame.Start(scene);
         string line;
         while ((line = Console.In.ReadLine()) != null)

@@ -130,7 +130,7 @@ public class wedge_button_control : MonoBehaviour
                 }
                 if (this_wedge_index == 2)
                 {
-                    menu_button_pressed = "achievements";
+                    menu_button_pressed = "shop";
                 }
                 if (this_wedge_index == 3)
                 {
@@ -138,7 +138,7 @@ public class wedge_button_control : MonoBehaviour
                 }
                 if (this_wedge_index == 4)
                 {
-                    menu_button_pressed = "shop";
+                    menu_button_pressed = "achievements";
                 }
                 if (this_wedge_index == 5)
                 {

@@ -39,6 +39,8 @@ namespace UnityEngine
         public static string PersistentDataPath { get => dataPath; set { dataPath = value; PlayerPrefs.Drop(); } }
         /// <summary>Application.internetReachability: ReachableViaLocalAreaNetwork when true (default), NotReachable when false.</summary>
         public static bool InternetReachable { get; set; } = true;
+        /// <summary>Debug.isDebugBuild: a development build (default false, as a user runs it).</summary>
+        public static bool DebugBuild { get; set; }
         /// <summary>Application.systemLanguage (default English).</summary>
         public static SystemLanguage Language { get; set; } = SystemLanguage.English;
         /// <summary>Where Debug.Log/LogWarning/LogError and print go (default Console.WriteLine); warnings and errors are prefixed "[Warning] "/"[Error] ".</summary>

@@ -72,7 +72,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool isDebugBuild => false;
+        public static bool isDebugBuild => Engine.DebugBuild;
         static string Text(object m) => m is null ? "Null" : m.ToString();
         public static void Log(object message) => Engine.LogSink?.Invoke(Text(message));
         public static void LogWarning(object message) => Engine.LogSink?.Invoke("[Warning] " + Text(message));

@@ -120,6 +120,22 @@ public class ScreenStackTests : GameTest
     }
 
     [Fact]
+    public void The_developer_settings_switch_a_track_off_and_reset_data_clears_the_save()
+    {
+        ToWorldSelect();
+        SaveDataManager save = ResourcesSingleton<SaveDataManager>.Instance;
+        save.AddCoins(50);
+        save.GetEntryFromWorldAndLevel(0, 0).completed = true;
+        GlobalSettings.IS_ADMIN = true; // a development build
+        Assert.Contains("Kick State: Off", Run("click Settings", "frames 60", "click Kick", "show"));
+        Assert.False(PlayerPrefsX.GetBool("KICK_DRUM_ENABLED", true));
+        Run("click Reset Data");
+        Assert.Equal(0, save.GetCurrencyCollected());
+        Assert.False(save.GetEntryFromWorldAndLevel(0, 0).completed);
+        Assert.False(PlayerPrefs.HasKey("KICK_DRUM_ENABLED"));
+    }
+
+    [Fact]
     public void Online_logs_in_and_turns_the_background_to_online_mode_and_back()
     {
         ToWorldSelect();

@@ -40,6 +40,7 @@ public class ShopTests : GameTest
         Run("click Product(Clone) 1", "frames 5");
         Assert.Equal(coins + 200, Save.GetCurrencyCollected());
         Assert.Contains("[Flurry] ADS_reward_get_coins", log.ToString());
+        Assert.Contains("[Flurry] MENU_type_entered {menu_type=shop}", log.ToString()); // the store wedge (index 2)
     }
 
     [Fact]
