@@ -110,7 +110,9 @@ public static partial class Scenes
     // The wheel menu's editor: the LevelEditor screen that opens "GAME" for a test, and the editor's pop-up pieces.
     static void EditorPopUps(Transform parent, POP_UP_generic popUps, Camera cam)
     {
-        LevelEditor screen = Make<LevelEditor>("Level Editor Screen", parent);
+        // The editor's canvas is the screen: it hides itself when the test opens "GAME"; Active_Inactive shows it again.
+        UI_layout layout = parent.GetComponent<UI_layout>();
+        LevelEditor screen = layout.canvas_editor.AddComponent<LevelEditor>();
         Set(screen, "OnScreenClose", new UnityEvent());
         OpenScene open = screen.gameObject.AddComponent<OpenScene>();
         open.SceneToLoad = GAME_SCENE;
@@ -120,7 +122,6 @@ public static partial class Scenes
         Set(screen, "adminControls", new GameObject[0]);
         Set(screen, "playerControls", new GameObject[0]);
         popUps.this_editor_object = screen;
-        UI_layout layout = parent.GetComponent<UI_layout>();
         layout.editor_camera = cam;
         // The editor's own buttons: the pencil opens the palette, the options the menu; back returns to the title wheel.
         UI_Fixed_Switch_on_off panels = parent.GetComponent<UI_Fixed_Switch_on_off>();

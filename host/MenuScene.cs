@@ -29,7 +29,8 @@ public static partial class Scenes
         menu.manager_explore = scripts.GetComponent<GameSparksManager>().manager_explore;
 
         // The title: the logo fades with Alpha_oco_title; the wheel's centre names the wedge turned to.
-        GameObject logo = Make("Title", menuCanvas.transform);
+        GameObject mainCanvas = MenuCanvas("Main Canvas");
+        GameObject logo = Make("Title", mainCanvas.transform);
         logo.AddComponent<Image>().sprite = Blank("title");
         logo.AddComponent<CanvasGroup>();
         logo.AddComponent<Alpha_oco_title>().main_oco_title = true;
@@ -39,6 +40,12 @@ public static partial class Scenes
         scripts.AddComponent<INTRO_SEQUENCE>();
         scripts.AddComponent<Menu_drag_to_rotate>();
         BuildEditor(scripts.transform);
+        // Hides the menu's canvases while a level plays (game_state 2), the editor's with its touch surface too. The wheel's
+        // canvas stays on: leaving a level rebuilds its paddle before game_state is 1 again. Pop-ups and coins stay on.
+        Active_Inactive canvases = scripts.AddComponent<Active_Inactive>();
+        canvases.main_canvas = mainCanvas;
+        canvases.fixed_canvas_menu = fixedCanvas;
+        canvases.fixed_canvas_editor = scripts.GetComponent<UI_layout>().canvas_editor;
 
         // The unlock sequence (a world bought on the wheel, shop items): a fade over the pop-ups, ripples on the wheel.
         Congratulations congrats = scripts.AddComponent<Congratulations>();

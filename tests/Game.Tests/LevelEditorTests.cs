@@ -162,6 +162,21 @@ public class LevelEditorTests : GameTest
     }
 
     [Fact]
+    public void A_tap_during_a_test_play_leaves_the_level_alone_and_after_the_exit_a_second_test_play_runs()
+    {
+        ToEditor();
+        for (int s = 0; s < 32; s++)
+            Run(Tap(6, s));
+        string tap = Tap(8, 3);
+        Run("click Test Level(Clone)", "frames 100", tap, "frames 30", "click Pause Button", "frames 60", "click Button(Clone) 1", "frames 300");
+        Assert.Equal(0, Level[Cell(8, 3)]);
+        Run(tap, "click Test Level(Clone)", "frames 100");
+        Assert.Equal((int)CELL_ID.NORMAL, Level[Cell(8, 3)]);
+        Assert.Equal(2, Create_Main_Menu.game_state);
+        Assert.DoesNotContain("[Error]", log.ToString());
+    }
+
+    [Fact]
     public void The_create_tutorial_starts_from_the_menu_and_moves_on_after_sixteen_cells()
     {
         ToEditor();
