@@ -41,9 +41,6 @@ namespace UnityEngine
         [NonSerialized] State state;
         [NonSerialized] float elapsed;
 
-        /// <summary>For the start and tests: the state last entered, null before any.</summary>
-        [field: NonSerialized] public string currentStateName { get; private set; }
-
         State Get(Func<State, bool> match) { foreach (State s in states) if (match(s)) return s; return null; }
 
         /// <summary>
@@ -72,7 +69,6 @@ namespace UnityEngine
 
         void Enter(string stateName)
         {
-            currentStateName = stateName;
             state = Get(s => s.name == stateName);
             elapsed = 0f;
             if (state != null && state.length > 0f && !running.Contains(this)) running.Add(this);

@@ -24,7 +24,6 @@ namespace UnityEngine
         static bool buildingPrefab;
         internal static SceneData CreationScene => buildingPrefab ? null : buildingScene ?? activeScene;
         static readonly Dictionary<string, (int index, Action build)> sceneNames = new Dictionary<string, (int, Action)>();
-        static readonly Dictionary<int, (string name, Action build)> sceneIndexes = new Dictionary<int, (string, Action)>();
         static readonly List<(string name, LoadSceneMode mode)> pendingLoads = new List<(string, LoadSceneMode)>();
         internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
 
@@ -41,8 +40,6 @@ namespace UnityEngine
         public static bool InternetReachable { get; set; } = true;
         /// <summary>Debug.isDebugBuild: a development build (default false, as a user runs it).</summary>
         public static bool DebugBuild { get; set; }
-        /// <summary>Application.systemLanguage (default English).</summary>
-        public static SystemLanguage Language { get; set; } = SystemLanguage.English;
         /// <summary>Where Debug.Log/LogWarning/LogError and print go (default Console.WriteLine); warnings and errors are prefixed "[Warning] "/"[Error] ".</summary>
         public static Action<string> LogSink { get; set; } = Console.WriteLine;
         /// <summary>True once Application.Quit was called.</summary>
@@ -53,11 +50,10 @@ namespace UnityEngine
         /// phase 0=start (at from) 1=move 2=end (at to; delta zero).</summary>
         public static event Action<Vector2, Vector2, int> Dragged;
 
-        /// <summary>Registers the builder of a scene: SceneManager.LoadScene(name or buildIndex) runs it on the next frame.</summary>
+        /// <summary>Registers the builder of a scene: SceneManager.LoadScene(name) runs it on the next frame.</summary>
         public static void RegisterScene(string name, int buildIndex, Action builder)
         {
             sceneNames[name] = (buildIndex, builder);
-            sceneIndexes[buildIndex] = (name, builder);
         }
 
         /// <summary>Registers an asset (a prefab from Prefab(), a ScriptableObject, a TextAsset) that Resources.Load(path) returns.</summary>
@@ -72,9 +68,6 @@ namespace UnityEngine
             try { var go = new GameObject(name); build?.Invoke(go); return go; }
             finally { buildingPrefab = prev; }
         }
-
-        /// <summary>Seeds UnityEngine.Random.</summary>
-        public static void Seed(int seed) => Random.rng = new System.Random(seed);
 
         /// <summary>Screen position of a one-frame press of mouse button 0 (touchCount 1), released on the following frame (raises Tapped then).</summary>
         public static void Tap(Vector2 screenPos)
@@ -108,9 +101,6 @@ namespace UnityEngine
             foreach (var go in allObjects) if (!go.destroyed && go.transform.parentT is null && go.InScene) r.Add(go);
             return r;
         }
-
-        /// <summary>Sends OnApplicationPause(paused) to the active behaviours.</summary>
-        public static void Pause(bool paused) { foreach (var b in behaviours.ToArray()) if (b.enableDone && !b.destroyed) Message(b, "OnApplicationPause", paused, true); }
 
         /// <summary>Application end: OnApplicationQuit to the active behaviours, then PlayerPrefs.Save().</summary>
         public static void Quit()
@@ -178,7 +168,7 @@ namespace UnityEngine
             foreach (var go in allObjects.ToArray()) if (go.transform.parentT is null) DestroyNow(go);
             allObjects.Clear(); behaviours.Clear(); pendingDestroy.Clear(); coroutines.Clear(); invokes.Clear();
             pendingOps.Clear(); deferred.Clear(); deferDepth = 0;
-            scenes.Clear(); sceneNames.Clear(); sceneIndexes.Clear(); pendingLoads.Clear(); resources.Clear();
+            scenes.Clear(); sceneNames.Clear(); pendingLoads.Clear(); resources.Clear();
             activeScene = NewUntitled(); ddolScene = new SceneData("DontDestroyOnLoad", -1) { loaded = true }; buildingScene = null; buildingPrefab = false;
             Time.Reset(); fixedAccum = 0; fixedStep = 0;
             inputSteps.Clear(); pendingKeys.Clear(); Input.Set(Vector2.zero, false); Input.down = Input.up = false; Input.keys.Clear();
@@ -396,7 +386,6 @@ namespace UnityEngine
         // ---- scenes ----
         internal static void QueueLoad(string name, LoadSceneMode mode) => pendingLoads.Add((name, mode));
         internal static bool Known(string name) => sceneNames.ContainsKey(name);
-        internal static string NameOf(int index) => sceneIndexes.TryGetValue(index, out var s) ? s.name : null;
 
         static void LoadPending()
         {

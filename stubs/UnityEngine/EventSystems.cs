@@ -3,11 +3,8 @@ namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour
     {
-        protected virtual void Awake() { }
         protected virtual void OnEnable() { }
-        protected virtual void Start() { }
         protected virtual void OnDisable() { }
-        protected virtual void OnDestroy() { }
     }
 
     /// <summary>The scene's input dispatcher: the first one enabled becomes current until it is disabled.</summary>

@@ -12,7 +12,6 @@ namespace UnityEngine
         internal SceneData sceneData;
         Transform tr;
 
-        public GameObject() : this("New Game Object") { }
         // Passing typeof(RectTransform) makes the object's transform a RectTransform (as Unity does); other types are added.
         public GameObject(string name, params Type[] components)
         {

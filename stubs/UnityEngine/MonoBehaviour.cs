@@ -28,9 +28,7 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(IEnumerator routine) => Engine.StopCos(this, c => c.root == routine);
-        public void StopCoroutine(Coroutine routine) => Engine.StopCos(this, c => c == routine);
         public void StopCoroutine(string methodName) => Engine.StopCos(this, c => c.method == methodName);
-        public void StopAllCoroutines() => Engine.StopCos(this, null);
 
         // Calls methodName after time seconds of scaled game time.
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.now + time));

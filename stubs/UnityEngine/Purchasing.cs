@@ -5,10 +5,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ProductUnavailable, UserCancelled, PaymentDeclined, Unknown }
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum ProductType { Consumable }
+    public enum InitializationFailureReason { }
+    public enum PurchaseFailureReason { ProductUnavailable, PaymentDeclined }
+    public enum PurchaseProcessingResult { Complete }
 
     public interface IPurchasingModule { }
     public interface IExtensionProvider { }
@@ -21,8 +21,7 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id { get; private set; }
-        public ProductType type { get; private set; }
-        public ProductDefinition(string id, ProductType type) { this.id = id; this.type = type; }
+        public ProductDefinition(string id) { this.id = id; }
     }
 
     public class Product
@@ -41,7 +40,7 @@ namespace UnityEngine.Purchasing
     {
         internal readonly List<ProductDefinition> products = new List<ProductDefinition>();
         public static ConfigurationBuilder Instance(IPurchasingModule module) { return new ConfigurationBuilder(); }
-        public ConfigurationBuilder AddProduct(string id, ProductType type) { products.Add(new ProductDefinition(id, type)); return this; }
+        public ConfigurationBuilder AddProduct(string id, ProductType type) { products.Add(new ProductDefinition(id)); return this; }
     }
 
     public interface IStoreListener
@@ -81,7 +80,7 @@ namespace UnityEngine.Purchasing
             public void InitiatePurchase(string productId)
             {
                 ProductDefinition definition = products.Find(p => p.id == productId);
-                Product product = new Product(definition ?? new ProductDefinition(productId, ProductType.Consumable));
+                Product product = new Product(definition ?? new ProductDefinition(productId));
                 Debug.Log("Purchasing: " + productId + (definition != null && testPurchasesSucceed ? " paid (test)" : " declined"));
                 if (definition == null)
                     listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable);

@@ -14,11 +14,9 @@ namespace UnityEngine
         internal static bool inFixed;
         public static float deltaTime => inFixed ? fixedDt : dt;
         public static float time => (float)now;
-        public static float unscaledTime => (float)unscaled;
         public static float realtimeSinceStartup => (float)unscaled;
         public static float fixedDeltaTime { get => fixedDt; set => fixedDt = value; }
         public static float timeScale { get => scale; set => scale = value; }
-        public static int frameCount => frames;
         internal static void Reset() { now = unscaled = 0; dt = 0; fixedDt = 0.02f; scale = 1f; frames = 0; inFixed = false; }
     }
 
@@ -27,7 +25,7 @@ namespace UnityEngine
         public static double dspTime => Time.unscaled;
     }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     // Fed by Engine.Tap / Engine.Drag / Engine.PressKey.
     public static class Input
@@ -46,23 +44,23 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 1080;
-        public static int height { get; set; } = 1920;
+        public static int width { get; } = 1080;
+        public static int height { get; } = 1920;
     }
 
-    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+    public enum NetworkReachability { NotReachable = 0, ReachableViaLocalAreaNetwork = 2 }
     public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
     public enum SystemLanguage
     {
         English = 10, French = 14, German = 15, Italian = 21, Japanese = 22, Korean = 23, Spanish = 34,
-        ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42
+        ChineseSimplified = 40, ChineseTraditional = 41
     }
 
     public static class Application
     {
         public static string persistentDataPath { get { Directory.CreateDirectory(Engine.PersistentDataPath); return Engine.PersistentDataPath; } }
         public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static SystemLanguage systemLanguage => Engine.Language;
+        public static SystemLanguage systemLanguage => SystemLanguage.English;
         public static NetworkReachability internetReachability => Engine.InternetReachable ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
         public static int targetFrameRate { get; set; } = -1;
         public static string version => "1.0";

@@ -16,7 +16,6 @@ namespace UnityEngine
         public Vector3 localScale { get => lscale; set => lscale = value; }
 
         public Transform parent { get => parentT; set => SetParent(value, true); }
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
 
@@ -124,7 +123,7 @@ namespace UnityEngine
                     var r = pr.rect;
                     w += r.width * (aMax.x - aMin.x); h += r.height * (aMax.y - aMin.y);
                 }
-                return new Rect(-w * piv.x, -h * piv.y, w, h);
+                return new Rect(w, h);
             }
         }
 
@@ -137,9 +136,7 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-        public float x { get; set; }
-        public float y { get; set; }
+        public Rect(float width, float height) { this.width = width; this.height = height; }
         public float width { get; set; }
         public float height { get; set; }
     }

@@ -9,8 +9,7 @@ namespace UnityEngine.UI
     /// <summary>Mesh builder handed to OnPopulateMesh; the stand-in draws nothing, so it only counts vertices.</summary>
     public class VertexHelper : IDisposable
     {
-        public int currentVertCount { get; private set; }
-        public void Clear() { currentVertCount = 0; }
+        public void Clear() { }
         public void Dispose() { Clear(); }
     }
 
@@ -197,7 +196,7 @@ namespace UnityEngine.UI
 
     public class ContentSizeFitter : UIBehaviour
     {
-        public enum FitMode { Unconstrained = 0, MinSize = 1, PreferredSize = 2 }
+        public enum FitMode { Unconstrained = 0, PreferredSize = 2 }
 
         [SerializeField] FitMode m_HorizontalFit;
         public FitMode horizontalFit { get { return m_HorizontalFit; } set { m_HorizontalFit = value; } }

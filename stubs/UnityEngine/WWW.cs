@@ -9,12 +9,10 @@ namespace UnityEngine
 {
     public class WWWForm
     {
-        /// <summary>For handlers: the text fields, by name.</summary>
-        public readonly Dictionary<string, string> Fields = new Dictionary<string, string>();
         /// <summary>For handlers: the binary parts, in the order added.</summary>
         public readonly List<(string fieldName, string fileName, byte[] contents)> BinaryData = new List<(string, string, byte[])>();
 
-        public void AddField(string fieldName, string value) { Fields[fieldName] = value; }
+        public void AddField(string fieldName, string value) { }
         public void AddBinaryData(string fieldName, byte[] contents, string fileName) { BinaryData.Add((fieldName, fileName, contents)); }
     }
 

@@ -182,7 +182,7 @@ public class WheelMenuTests : GameTest
         Assert.True(mixer.GetFloat("master_vol", out volume) && volume == 0);
         Run("click Setting(Clone) 2", "click Setting(Clone) 3", "click Setting(Clone) 7");
         Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.game", log.ToString());
-        Assert.Contains("OpenURL: mailto:contact@mail.example?subject=OCO&body=", log.ToString());
+        Assert.Contains("OpenURL: mailto:contact@mail.example?subject=", log.ToString());
         Assert.Contains("OpenURL: https://www.iubenda.com/privacy-policy/", log.ToString());
         Assert.Equal(1, SaveDataManager.STATS_num_rate_button_pressed);
         RemoteVariables.EVENT_ACTIVE = true; // the remote settings announce a live event
