@@ -148,20 +148,9 @@ public static partial class Scenes
         next.AddComponent<CanvasGroup>();
         Set(screen, "nextScreen", next);
         // Once its transition is over the main menu opens World Select (the name its button asks for).
-        OpenScene open = Opener(screen.gameObject, WORLD_SELECT);
-        ((UnityEvent)Get(screen, "OnScreenClose")).AddListener(open.OpenNewScene);
-    }
-
-    static object Get(object target, string field)
-    {
-        for (Type type = target.GetType(); type != null; type = type.BaseType)
-        {
-            System.Reflection.FieldInfo f = type.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic
-                | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly);
-            if (f != null)
-                return f.GetValue(target);
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
+        UnityEvent close = new UnityEvent();
+        close.AddListener(Opener(screen.gameObject, WORLD_SELECT).OpenNewScene);
+        Set(screen, "OnScreenClose", close);
     }
 
     // ---- World select ----
@@ -184,8 +173,24 @@ public static partial class Scenes
         Set(fading, "colorTags", tags);
         scroll.onValueChanged.AddListener(fading.OnValueUpdated);
 
-        Set(screen, "unlockedWorldButton", UnlockedWorldPrefab());
-        Set(screen, "lockedWorldButton", LockedWorldPrefab());
+        Set(screen, "unlockedWorldButton", Card<UnlockedWorldSelectButton>("World", go =>
+        {
+            UnlockedWorldSelectButton prefab = go.AddComponent<UnlockedWorldSelectButton>();
+            Set(prefab, "backgroundImage", Img("Background", go.transform));
+            Set(prefab, "overallProgressImage", Img("Progress Ring", go.transform));
+            Set(prefab, "backgroundTapsRing", Img("Taps Ring", go.transform));
+            Set(prefab, "backgroundTimeRing", Img("Time Ring", go.transform));
+            Set(prefab, "currentWorldSprite", Blank("current world"));
+            Set(prefab, "worldProgress", Label("World Progress", go.transform));
+            Set(prefab, "worldNumberText", Label("World Name", go.transform));
+            MakeButton("Open World", go.transform);
+        }));
+        Set(screen, "lockedWorldButton", Card<LockedWorldSelectButton>("Locked World", go =>
+        {
+            LockedWorldSelectButton prefab = go.AddComponent<LockedWorldSelectButton>();
+            Set(prefab, "worldNumberText", Label("Locked World Number", go.transform));
+            Set(prefab, "worldLevelsRequiredText", Label("Levels Required", go.transform));
+        }));
         Set(screen, "scrollParent", content);
         Set(screen, "snapHelper", scroll.GetComponent<ScrollRectSnapHelper>());
         Set(screen, "openScene", Opener(screen.gameObject, LEVEL_SELECT));
@@ -200,38 +205,15 @@ public static partial class Scenes
         Set(issue, "confirmButton", Click("Retry", issue.transform, "Retry", issue.OnRetryPressed));
     }
 
-    static UnlockedWorldSelectButton UnlockedWorldPrefab()
+    // A carousel card prefab of the world and level select: CARD-sized, grows when centred; fill adds its T and parts.
+    static T Card<T>(string name, Action<GameObject> fill) where T : Component
     {
-        UnlockedWorldSelectButton prefab = null;
-        Engine.Prefab("World", go =>
+        return Engine.Prefab(name, go =>
         {
             Rect(go, CARD);
             go.AddComponent<ScaleWhenCentred>();
-            prefab = go.AddComponent<UnlockedWorldSelectButton>();
-            Set(prefab, "backgroundImage", Img("Background", go.transform));
-            Set(prefab, "overallProgressImage", Img("Progress Ring", go.transform));
-            Set(prefab, "backgroundTapsRing", Img("Taps Ring", go.transform));
-            Set(prefab, "backgroundTimeRing", Img("Time Ring", go.transform));
-            Set(prefab, "currentWorldSprite", Blank("current world"));
-            Set(prefab, "worldProgress", Label("World Progress", go.transform));
-            Set(prefab, "worldNumberText", Label("World Name", go.transform));
-            MakeButton("Open World", go.transform);
-        });
-        return prefab;
-    }
-
-    static LockedWorldSelectButton LockedWorldPrefab()
-    {
-        LockedWorldSelectButton prefab = null;
-        Engine.Prefab("Locked World", go =>
-        {
-            Rect(go, CARD);
-            go.AddComponent<ScaleWhenCentred>();
-            prefab = go.AddComponent<LockedWorldSelectButton>();
-            Set(prefab, "worldNumberText", Label("Locked World Number", go.transform));
-            Set(prefab, "worldLevelsRequiredText", Label("Levels Required", go.transform));
-        });
-        return prefab;
+            fill(go);
+        }).GetComponent<T>();
     }
 
     // The footer shared by the menu screens (SharedUI moves it onto the screen that becomes active).
@@ -267,8 +249,20 @@ public static partial class Scenes
         Make<TapsForWorldUI>("Taps Objectives", t).gameObject.AddComponent<TextMeshProUGUI>();
         Make<TimeForWorldUI>("Time Objectives", t).gameObject.AddComponent<TextMeshProUGUI>();
         ScrollRect scroll = Carousel(t, out RectTransform page, out RectTransform content);
-        Set(screen, "levelSelectButton", LevelButtonPrefab());
-        Set(screen, "lockedLevelPrefab", LockedLevelPrefab());
+        Set(screen, "levelSelectButton", Card<LevelSelectButton>("Level", go =>
+        {
+            go.AddComponent<Image>();
+            LevelSelectButton prefab = go.AddComponent<LevelSelectButton>();
+            go.AddComponent<Button>().onClick.AddListener(prefab.OnSelected);
+            Set(prefab, "tapsTakenImage", Img("Taps Taken", go.transform));
+            Set(prefab, "timeTakenImage", Img("Time Taken", go.transform));
+        }));
+        Set(screen, "lockedLevelPrefab", Card<OfflineLevelSelectButtonBase>("Locked Level", go =>
+        {
+            go.AddComponent<Image>();
+            go.AddComponent<OfflineLevelSelectButtonBase>();
+            Label("Locked", go.transform, "Locked");
+        }));
         Set(screen, "pageCanvas", page);
         Set(screen, "scrollViewContent", content);
         Set(screen, "scrollRect", scroll);
@@ -286,36 +280,6 @@ public static partial class Scenes
             return;
         Set(ui.gameObject.AddComponent<GameUIScreen>(), "OnScreenClose", new UnityEvent());
         Back(ui);
-    }
-
-    static LevelSelectButton LevelButtonPrefab()
-    {
-        LevelSelectButton prefab = null;
-        Engine.Prefab("Level", go =>
-        {
-            Rect(go, CARD);
-            go.AddComponent<ScaleWhenCentred>();
-            go.AddComponent<Image>();
-            prefab = go.AddComponent<LevelSelectButton>();
-            go.AddComponent<Button>().onClick.AddListener(prefab.OnSelected);
-            Set(prefab, "tapsTakenImage", Img("Taps Taken", go.transform));
-            Set(prefab, "timeTakenImage", Img("Time Taken", go.transform));
-        });
-        return prefab;
-    }
-
-    static OfflineLevelSelectButtonBase LockedLevelPrefab()
-    {
-        OfflineLevelSelectButtonBase prefab = null;
-        Engine.Prefab("Locked Level", go =>
-        {
-            Rect(go, CARD);
-            go.AddComponent<ScaleWhenCentred>();
-            go.AddComponent<Image>();
-            prefab = go.AddComponent<OfflineLevelSelectButtonBase>();
-            Label("Locked", go.transform, "Locked");
-        });
-        return prefab;
     }
 
     // ---- Shop, settings, profile, online ----

@@ -8,7 +8,6 @@ public class LIKES_generic_setup : MonoBehaviour
     public GameObject parent_container;
     GameObject this_like_text;
     GameObject this_like_image;
-    public int this_type;
 
     void Awake()
     {
@@ -27,7 +26,7 @@ public class LIKES_generic_setup : MonoBehaviour
         this_like_image = Instantiate(like_image, new Vector3(-15f, 0f, 0f), Quaternion.Euler(0.0f, 0.0f, 0.0f));
         this_like_image.transform.SetParent(this_like_text.transform, false);
 
-        set_up(this_type);
+        set_up(0);
     }
 
     /// <summary>
@@ -36,17 +35,15 @@ public class LIKES_generic_setup : MonoBehaviour
     /// </summary>
     public void set_up(int type)
     {
-        this_type = type;
-
         this_like_text.GetComponent<TMPro.TextMeshProUGUI>().color = Colours.UI_explore;
         this_like_image.GetComponent<UnityEngine.UI.Image>().color = Colours.UI_explore;
 
-        if (this_type == 0)
+        if (type == 0)
         {
             this_like_text.GetComponent<RectTransform>().pivot = new Vector2(0.5f, 0.5f);
         }
 
-        if (this_type == 1)
+        if (type == 1)
         {
             this_like_text.GetComponent<RectTransform>().pivot = new Vector2(1, 0.5f);
         }
