@@ -97,7 +97,8 @@ public static partial class Scenes
 
         GameManager gm = managers.AddComponent<GameManager>();
         Set(gm, "background", background);
-        // The results screen (host/MenuScene.cs builds it); the level editor's end screen is a later issue.
+        // The results screen (host/MenuScene.cs builds it) for all three modes: Win_Menu_Manager_2 has the LEVEL_EDITOR
+        // branches, so EndOfGameLevelEditor, the lesser copy, stays unbuilt.
         GameObject winMenu = WinMenuPrefab();
         Set(gm, "offlineEndOfLevelUI", winMenu);
         Set(gm, "onlineEndOfLevelUI", winMenu);

@@ -20,7 +20,6 @@ public static partial class Scenes
     public const int WORLDS = 10;
 
     static readonly string[] LEVELS = { "Levels/level_01", "Levels/level_02", "Levels/level_03", "Levels/level_04" };
-    static readonly string[] LEVEL_NAMES = { "loop", "walls", "drop", "steps" };
 
     // The play worlds, for a scene builder's UILevelGeneration.worldLevelDefinition.
     public static WorldLevelDefinitions[] WorldDefinitions;
@@ -52,8 +51,7 @@ public static partial class Scenes
         Engine.RegisterResource(typeof(ColorManager).ToString(), Engine.Prefab("ColorManager",
             go => Set(go.AddComponent<ColorManager>(), "colorCombinations", Palette())));
 
-        // -1: no world chosen yet (daily, online or editor play from a fresh start).
-        for (int w = -1; w < WORLDS; w++)
+        for (int w = 0; w < WORLDS; w++)
         {
             WorldTrackBank bank = ScriptableObject.CreateInstance<WorldTrackBank>();
             bank.bassAudioClips = Clips("bass " + w + " ", 8, GlobalSettings.NORMAL_LOOP_LENGTH / 2);

@@ -169,7 +169,7 @@ public class AUTO_POPUP_MANAGER : SceneSingleton<AUTO_POPUP_MANAGER>
             bool btaps_solution_seen = false;
             if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE) btaps_solution_seen = ResourcesSingleton<SaveDataManager>.Instance.GetEntryFromWorldAndLevel(ResourcesSingleton<SaveDataManager>.Instance.currentWorldIndex, ResourcesSingleton<SaveDataManager>.Instance.currentLvlIndex).tapsSolution;
 
-            IndividualSaveDataEntry level_data = GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE ? ResourcesSingleton<SaveDataManager>.Instance.GetDataForCurrentLevel() : null;
+            IndividualSaveDataEntry level_data = ResourcesSingleton<SaveDataManager>.Instance.GetDataForCurrentLevel();
             
 
             // Only offered before the player has ever unlocked a solution, in normal mode, and

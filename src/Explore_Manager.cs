@@ -28,7 +28,7 @@ public class Explore_Manager : SceneSingleton<Explore_Manager>
 
     /// <summary>The other columns of each page's list, indexed [page][button], as GetDataFromDataSet gives them.</summary>
     public static string[][] levelNames = new string[8][], playerNames = new string[8][], uploadIds = new string[8][];
-    public static int[][] ratings = new int[8][], played = new int[8][],
+    public static int[][] ratings = new int[8][],
         contains1_bounce = new int[8][], contains2_zoom = new int[8][], contains3_explode = new int[8][],
         contains4_float = new int[8][], contains5_warp = new int[8][], contains6_sticky = new int[8][];
 
@@ -88,10 +88,10 @@ public class Explore_Manager : SceneSingleton<Explore_Manager>
     void store(ONLINE_LEVEL_MODE mode, int page)
     {
         string[] entryIds;
-        int[] started, upload_taps;
+        int[] played, started, upload_taps;
         float[] upload_time;
         Singleton<GameSparksManager>.Instance.GetDataFromDataSet(mode, out levelNames[page], out playerNames[page], out uploadIds[page], out entryIds,
-            out ratings[page], out played[page], out started, out contains1_bounce[page], out contains2_zoom[page], out contains3_explode[page],
+            out ratings[page], out played, out started, out contains1_bounce[page], out contains2_zoom[page], out contains3_explode[page],
             out contains4_float[page], out contains5_warp[page], out contains6_sticky[page], out upload_taps, out upload_time);
 
         uploadIdsNEW = uploadIds[0];

@@ -126,8 +126,6 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic> {
 		if (purchase_type == 10) {
 			this_confirm = BUTTONS.Instance.make_dynamic_button (1, 2, 2, 1, 2, false, new_background_confirm_purchase);
 			this_confirm.GetComponentInChildren<Button> ().onClick.AddListener (() => {
-				// As the outside tap: ignored unless the pop-up is fully open, so a second tap while it closes can't pay twice.
-				if (new_background_confirm_purchase.GetComponent<CanvasGroup>().alpha < 1f) return;
 				check_enough_coins (purchase_type, index_of_purchase_button, cost_coins, likes_are_this_currency);
 				currency_alpha.Instance.hide_currency_coins();
 			});
@@ -144,7 +142,6 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic> {
 				this_confirm.GetComponent<Image>().color = Colours.UI_explore;
 			}
 			this_confirm.GetComponentInChildren<Button> ().onClick.AddListener (() => {
-				if (new_background_confirm_purchase.GetComponent<CanvasGroup>().alpha < 1f) return;
 				print("pop up check: purchase type= " + purchase_type + " index_of_purchase_button = " + index_of_purchase_button + " cost_coins = " + cost_coins);
 				check_enough_coins(purchase_type,index_of_purchase_button,cost_coins, likes_are_this_currency);
                 if (Rotate_main_menus.current_main_menu_index == 6)

@@ -15,8 +15,8 @@ public static class Utilities
     public static WaitForFixedUpdate waitForFixedUpdate = new WaitForFixedUpdate();
 
     /// <summary>
-    /// Layers at or beyond LAYER_RESOLUTION_CUTOFF use SEGMENTS_IN_HIGHER_LAYER segments, and
-    /// inner layers use SEGMENTS_IN_LOWER_LAYER. Abs makes negative layers mirror positive
+    /// Layers at or beyond starting_layer_of_extra_resolution use wrap_around_target segments, and
+    /// inner layers use starting_wrap_around_target. Abs makes negative layers mirror positive
     /// ones.
     /// </summary>
     public static int GetNumberOfSegmentsInLayer(int layerNumber)
@@ -32,8 +32,8 @@ public static class Utilities
     }
 
     /// <summary>
-    /// Indexes inside the inner block of LAYER_RESOLUTION_CUTOFF *
-    /// SEGMENTS_IN_LOWER_LAYER cells report the inner segment count.
+    /// Indexes inside the inner block of starting_layer_of_extra_resolution *
+    /// starting_wrap_around_target cells report the inner segment count.
     /// </summary>
     public static int GetNumberOfSegmentsFromIndex(int index)
     {
@@ -448,7 +448,7 @@ public static class Utilities
         // Flattening z measures the distance in the XY plane only.
         worldPosition.z = 0.0f;
 
-        // Layer boundaries sit 0.25 further out. With LAYER_THICKNESS 0.5, a distance of 1.3
+        // Layer boundaries sit 0.25 further out. With height_per_layer 0.5, a distance of 1.3
         // gives 1.05/0.5 = 2.1, which is layer 2.
         float distanceFromCentre = Mathf.Abs(Vector3.Distance(centre, worldPosition)) - 0.25f;
 

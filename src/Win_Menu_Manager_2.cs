@@ -2447,7 +2447,7 @@ public class Win_Menu_Manager_2 : SceneSingleton<Win_Menu_Manager_2>
     void set_button_colour()
     {
         // The world index chooses the colour from Colours.PLAY_menu_colour_.
-        button_colour_index = Mathf.Max(0, ResourcesSingleton<SaveDataManager>.Instance.currentWorldIndex);
+        button_colour_index = ResourcesSingleton<SaveDataManager>.Instance.currentWorldIndex;
 
     }
 

@@ -11,7 +11,7 @@ public class skip_level_controller : SceneSingleton<skip_level_controller>
 
   public void check_if_skip_should_be_visible()
   {
-    var config = GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE ? ResourcesSingleton<SaveDataManager>.Instance.GetDataForCurrentLevel() : null;
+    var config = ResourcesSingleton<SaveDataManager>.Instance.GetDataForCurrentLevel();
 
     permanently_hide = false;
 

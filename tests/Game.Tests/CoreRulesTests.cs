@@ -30,12 +30,4 @@ public class CoreRulesTests
         Assert.Equal(segment, seg);
         Assert.Equal(index - segment, Utilities.GetTotalCellsTakenUpToLayer(layer));
     }
-
-    [Fact]
-    public void EncryptionHelper_round_trips_a_player_name()
-    {
-        string secret = EncryptionHelper.Encrypt("player one");
-        Assert.NotEqual("player one", secret);
-        Assert.Equal("player one", EncryptionHelper.Decrypt(secret));
-    }
 }

@@ -3,11 +3,10 @@ using Xunit;
 public class HostTests : GameTest
 {
     [Fact]
-    public void The_start_opens_the_first_scene_runs_frames_and_answers_quit()
+    public void The_start_opens_the_wheel_menu_shows_its_wedges_and_answers_quit()
     {
         HostGame.Start(Scenes.FIRST_SCENE);
-        Assert.Contains(UnityEngine.Engine.Roots(), go => go.scene.name == Scenes.FIRST_SCENE);
-        Run("frames 10", "show");
+        Assert.Contains("[Wedge(Clone)] (play)", Run("frames 10", "show"));  // the wheel menu's title
         Assert.False(HostGame.Command("quit", new System.IO.StringWriter()));
     }
 }

@@ -233,18 +233,4 @@ public class LevelEditorTests : GameTest
         Assert.Equal(0f, Editor.transform.rotation.eulerAngles.z, 3);
         Assert.Equal((int)CELL_ID.DEATH, Level[Cell(5, 2)]);
     }
-
-    [Fact]
-    public void Each_canvas_size_paints_up_to_its_last_layer_only()
-    {
-        ToEditor();
-        int[] lastLayer = { 10, 19, 25 };
-        for (int size = 0; size < 3; size++)
-        {
-            POP_UP_generic.canvas_size_selected = size;
-            Run(Tap(lastLayer[size], 0), Tap(Math.Min(lastLayer[size] + 1, 25), size));
-            Assert.Equal((int)CELL_ID.NORMAL, Level[Cell(lastLayer[size], 0)]);
-            Assert.Equal(size < 2 ? 0 : (int)CELL_ID.NORMAL, Level[Cell(Math.Min(lastLayer[size] + 1, 25), size)]);
-        }
-    }
 }

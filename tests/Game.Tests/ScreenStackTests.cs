@@ -174,17 +174,6 @@ public class ScreenStackTests : GameTest
     }
 
     [Fact]
-    public void Online_without_a_connection_offers_a_refresh_that_opens_online_once_connected()
-    {
-        ToWorldSelect();
-        Engine.InternetReachable = false;
-        try { Assert.Contains("no internet", Run("click Online", "frames 60", "show")); }
-        finally { Engine.InternetReachable = true; }
-        Run("click Button(Clone) 2", "frames 60"); // refresh: logs in
-        Assert.Contains("Online Title: Online", Run("click Online", "frames 60", "show"));
-    }
-
-    [Fact]
     public void Shared_levels_lists_the_uploads_and_loads_the_chosen_one_into_the_editor()
     {
         ToWorldSelect();

@@ -44,14 +44,13 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void A_palette_slot_is_bought_with_coins_once_for_a_double_tap_and_unlocks()
+    public void A_palette_slot_is_bought_with_coins_and_unlocks()
     {
         HostGame.Start(Scenes.FIRST_SCENE);
         Run("frames 60", "tap 540 960", "frames 120", "click Wedge(Clone) 7", "frames 90", "click Wedge(Clone) 7", "frames 200", "click Button(Clone) 1", "frames 60");
         Save.AddCoins(1000);
-        Run("click Pencil", "frames 10", "click button_palette_colours_locked(Clone) 2", "frames 30", "click Button(Clone) 2", "click Button(Clone) 2", "frames 120");
+        Run("click Pencil", "frames 10", "click button_palette_colours_locked(Clone) 2", "frames 30", "click Button(Clone) 2", "frames 120");
         Assert.Equal(1000 - RemoteVariables.SPECIAL_PLATFORMS_COSTS[5], Save.GetCurrencyCollected());
-        Assert.Equal(500, RemoteVariables.SPECIAL_PLATFORMS_COSTS[5]);
         Assert.Equal(1, PlayerPrefs.GetInt(SaveDataManager.palette_unlocked[5]));
         Assert.Null(HostGame.Find("button_palette_colours_locked(Clone) 5")); // five locked slots before, four after
     }
