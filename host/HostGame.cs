@@ -63,9 +63,13 @@ public static class HostGame
                 Engine.Frames(1);
                 break;
             case "type":
-                string[] t = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
-                if (!Type(t[1], t.Length > 2 ? t[2] : ""))
-                    output.WriteLine("no active input field named " + t[1]);
+                // The name is the fewest leading words that name an active input field (names may hold spaces, as for click).
+                string t = line.Trim().Substring(4).Trim();
+                int cut = t.IndexOf(' ');
+                while (cut >= 0 && !Type(t.Substring(0, cut), t.Substring(cut + 1)))
+                    cut = t.IndexOf(' ', cut + 1);
+                if (cut < 0 && !Type(t, ""))
+                    output.WriteLine("no active input field named " + t);
                 Engine.Frames(1);
                 break;
             case "back":

@@ -356,7 +356,7 @@ public static partial class Scenes
     {
         LevelEditor screen = Screen<LevelEditor>("Level Editor Screen", false);
         Transform t = screen.transform;
-        BuildEditor(t);
+        LevelEditorLevelGenerator generator = BuildEditor(t).GetComponent<LevelEditorLevelGenerator>();
         Back(t);
         Label("Editor Title", t, "Level Editor");
         Set(screen, "nextSceneOpenScene", Opener(screen.gameObject, GAME_SCENE));
@@ -365,7 +365,10 @@ public static partial class Scenes
         Click("Save", player.transform, "Save", save.OpenNewScene);
         Click("Load", player.transform, "Load", load.OpenNewScene);
         Click("Download", player.transform, "Download", shared.OpenNewScene);
-        Click("Test Level", player.transform, "Play", () => screen.StartTransitionToNewScene(GAME_SCENE));
+        // As the wheel editor's play (POP_UP_generic): the level is saved for the test, GAME opens, the solution is recorded.
+        Button play = Click("Test Level", player.transform, "Play", generator.SaveLevelForTesting);
+        play.onClick.AddListener(() => screen.StartTransitionToNewScene(GAME_SCENE));
+        play.onClick.AddListener(() => SceneSingleton<Solution_Manager>.Instance.start_recording());
         GameObject admin = Make("Admin Controls", t);
         Set(screen, "playerControls", new[] { player });
         Set(screen, "adminControls", new[] { admin });

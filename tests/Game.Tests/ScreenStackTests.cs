@@ -162,6 +162,21 @@ public class ScreenStackTests : GameTest
         Assert.Contains("[Open World]", Run("show"));
     }
     [Fact]
+    public void The_editor_screen_saves_a_level_under_a_typed_name_and_its_play_tests_the_level_being_edited()
+    {
+        ToWorldSelect();
+        Run("click Editor", "frames 60", "tap 540 700", "click Save", "frames 5", "click Slot(Clone)",
+            "type Level Name Input My First Ring", "click Use Name", "frames 5");
+        Assert.Equal("My First Ring", ResourcesSingleton<SaveDataManager>.Instance.LoadUserLevelFromSlot(0).levelName);
+        int[] level = SceneSingleton<LevelEditorLevelGenerator>.Instance.SaveLevelToArray();
+        Assert.Contains(1, level);
+        Run("click Test Level", "frames 120");
+        Assert.True(Loaded(Scenes.GAME_SCENE));
+        Assert.Equal(level, SceneSingleton<LevelGenerator>.Instance.LoadArrayFromEditor());
+        Assert.True(Solution_Manager.solution_recording);
+    }
+
+    [Fact]
     public void Profile_registers_a_new_player_through_the_pop_up_and_later_logs_the_account_in()
     {
         ToWorldSelect();
