@@ -128,6 +128,8 @@ public static partial class Scenes
         MenuChild("Text", popUps.text_input.gameObject, typeof(Text));
         MenuArt(popUps);
         MenuFill(popUps);
+        // The tutorial hints' background holds its box first (the smaller hints resize it).
+        MenuChild("Box", popUps.popup_background_tutorial, typeof(Image));
 
         Transition_Manager transition = scripts.AddComponent<Transition_Manager>();
         Set(transition, "openScene", MenuOpenScene(scripts));

@@ -204,6 +204,11 @@ public class WheelMenuTests : GameTest
             Run("click Pause Button", "frames 60", "click Button(Clone) 2", "frames 120"); // retry
         Assert.Contains("unlock the taps solution?", Run("show"));
         Assert.True(Shown("Skip Level Button"));
+        // yes: the hint points at the pause menu, whose taps solution now plays for free
+        Run("click Button(Clone) 2", "frames 120", "click Pause Button", "frames 60", "click Button(Clone) 4", "frames 60", "tap");
+        Assert.True(Solution_Manager.solution_playback_time); // the taps and time solutions are the same
+        Assert.True(Save.GetEntryFromWorldAndLevel(0, 2).tapsSolution);
+        Assert.Equal(1, SaveDataManager.STATS_num_solutions_unlocked);
         NoErrors();
     }
 
