@@ -1,6 +1,8 @@
 // Stand-ins for Unity's online services (UnityEngine.Advertisements, RemoteSettings) and
 // QualitySettings: plain local answers that let the code run; each call is logged.
 using System;
+using System.IO;
+using Newtonsoft.Json.Linq;
 
 namespace UnityEngine.Advertisements
 {
@@ -38,16 +40,24 @@ namespace UnityEngine.Advertisements
 
 namespace UnityEngine
 {
-    /// <summary>No remote values: each Get returns its default. Updated is raised once, on the first frame after start.</summary>
+    /// <summary>The game's remote values are the keys of remote_settings.json in the save folder, when it exists; any
+    /// other key returns its default. Updated is raised once, on the first frame after start.</summary>
     public static class RemoteSettings
     {
         public delegate void UpdatedEventHandler();
 
         public static event UpdatedEventHandler Updated;
 
-        public static int GetInt(string key, int defaultValue) { return defaultValue; }
-        public static string GetString(string key, string defaultValue) { return defaultValue; }
-        public static bool GetBool(string key, bool defaultValue) { return defaultValue; }
+        public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
+        public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
+        public static bool GetBool(string key, bool defaultValue) { return Get(key, defaultValue); }
+
+        static T Get<T>(string key, T defaultValue)
+        {
+            string file = Path.Combine(Application.persistentDataPath, "remote_settings.json");
+            JToken value = File.Exists(file) ? JObject.Parse(File.ReadAllText(file))[key] : null;
+            return value == null ? defaultValue : value.ToObject<T>();
+        }
 
         static bool raised;
 
@@ -56,7 +66,7 @@ namespace UnityEngine
         {
             if (raised || Updated == null) return;
             raised = true;
-            Debug.Log("RemoteSettings: updated (no remote values)");
+            Debug.Log("RemoteSettings: updated");
             Updated();
         }
 

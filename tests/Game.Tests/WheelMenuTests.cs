@@ -172,6 +172,8 @@ public class WheelMenuTests : GameTest
     [Fact]
     public void Settings_mute_rate_contact_privacy_and_the_live_event_code()
     {
+        // the game's remote settings announce a live event
+        System.IO.File.WriteAllText(System.IO.Path.Combine(dataPath, "remote_settings.json"), "{\"event_active\": true, \"event_code\": \"RING24\"}");
         ToMenu();
         OpenWedge(3);
         float volume;
@@ -185,8 +187,10 @@ public class WheelMenuTests : GameTest
         Assert.Contains("OpenURL: mailto:contact@mail.example?subject=", log.ToString());
         Assert.Contains("OpenURL: https://www.iubenda.com/privacy-policy/", log.ToString());
         Assert.Equal(1, SaveDataManager.STATS_num_rate_button_pressed);
-        RemoteVariables.EVENT_ACTIVE = true; // the remote settings announce a live event
-        Run("click Setting(Clone) 8", "frames 60", "type NameInput(Clone) " + RemoteVariables.EVENT_CODE, "click Button(Clone) 2", "frames 60");
+        Run("click Setting(Clone) 8", "frames 60", "type NameInput(Clone) RING25", "click Button(Clone) 2", "frames 60");
+        Assert.Contains("incorrect code", Run("show"));
+        Assert.False(LIVE_EVENTS.live_event_mode_active);
+        Run("type NameInput(Clone) RING24", "click Button(Clone) 2", "frames 60");
         Assert.True(LIVE_EVENTS.live_event_mode_active);
         NoErrors();
     }
