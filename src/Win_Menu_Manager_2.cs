@@ -772,7 +772,7 @@ public class Win_Menu_Manager_2 : SceneSingleton<Win_Menu_Manager_2>
             }
             if (world_no == 9)
             {
-                Singleton<AnalyticsManager>.Instance.SendEvent(ANALYTIC_ID.PLAY_level_completed_world_06, event_1);
+                Singleton<AnalyticsManager>.Instance.SendEvent(ANALYTIC_ID.PLAY_level_completed_world_09, event_1);
             }
             if (world_no == 10)
             {
@@ -816,7 +816,7 @@ public class Win_Menu_Manager_2 : SceneSingleton<Win_Menu_Manager_2>
             }
             if (world_no == 9)
             {
-                Singleton<AnalyticsManager>.Instance.SendEvent(ANALYTIC_ID.PLAY_level_completed_world_06, event_time);
+                Singleton<AnalyticsManager>.Instance.SendEvent(ANALYTIC_ID.PLAY_level_completed_world_09, event_time);
             }
             if (world_no == 10)
             {
@@ -858,7 +858,7 @@ public class Win_Menu_Manager_2 : SceneSingleton<Win_Menu_Manager_2>
             }
             if (world_no == 9)
             {
-                Singleton<AnalyticsManager>.Instance.SendEvent(ANALYTIC_ID.PLAY_level_completed_world_06, event_coins);
+                Singleton<AnalyticsManager>.Instance.SendEvent(ANALYTIC_ID.PLAY_level_completed_world_09, event_coins);
             }
             if (world_no == 10)
             {
