@@ -201,8 +201,6 @@ public class AudioSourceSequencer : MonoBehaviour
         gameStarted = false;
 
         PauseMusic(false);
-        // NaN end tick means no end time is set for sources queued after a reset.
-        endTick = double.NaN;
         muted = false;
 
         timer = 0f;
@@ -240,7 +238,6 @@ public class AudioSourceSequencer : MonoBehaviour
 
     private int currentSegment = -1;
     private int previousSegment = -1;
-    double endTick = double.NaN;
 
     private void FixedUpdate()
     {
@@ -287,7 +284,7 @@ public class AudioSourceSequencer : MonoBehaviour
 
                 audioSourceSequence[targetSegment][j].alreadyQueued = true;
 
-                ScheduledAudioSource newQueuedAudio = new ScheduledAudioSource(channel, endTick);
+                ScheduledAudioSource newQueuedAudio = new ScheduledAudioSource(channel, time_to_start);
 
                 // Clears the flag after one segment, so the entry can be scheduled again when the
                 // loop next reaches this segment.
@@ -300,6 +297,7 @@ public class AudioSourceSequencer : MonoBehaviour
 
     double time_since_last_sample = 0;
     double previous_sample = 0;
+    double time_to_start;
 
     private AudioSource InstantiateNewSoundEffect(AudioClip clipToUse)
     {
@@ -326,7 +324,7 @@ public class AudioSourceSequencer : MonoBehaviour
 
         // Starts on the DSP-clock sample boundary published by AUDIO_TIME_SETTER, which gives
         // sample-accurate timing instead of frame timing.
-        double time_to_start = AUDIO_TIME_SETTER.next_sample_time + note_delay;
+        time_to_start = AUDIO_TIME_SETTER.next_sample_time + note_delay;
 
         source.PlayScheduled(time_to_start);
 

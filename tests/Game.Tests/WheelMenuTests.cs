@@ -256,6 +256,20 @@ public class WheelMenuTests : GameTest
     }
 
     [Fact]
+    public void A_note_due_as_the_game_pauses_plays_on_resume()
+    {
+        ToMenu();
+        OpenWedge(0);
+        Run("click Level(Clone)", "frames 150");
+        for (int i = 0; i < 4; i++)
+            Run("tap", "frames 40"); // a note of the level's music is due as the pause comes
+        Run("click Pause Button", "frames 60", "click Button(Clone) 3"); // resume
+        while (Time.timeScale == 0)
+            Run("frames 1");
+        Assert.True(Playing() > 0);
+    }
+
+    [Fact]
     public void Slow_frames_in_the_first_levels_lower_the_graphics_quality()
     {
         ToMenu();
