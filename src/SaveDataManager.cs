@@ -2004,13 +2004,12 @@ public class SaveDataManager : ResourcesSingleton<SaveDataManager>
     public void reset_dailys_in_a_row()
     {
         STATS_num_dailys_in_a_row = PlayerPrefs.GetInt("stats_num_dailys_in_a_row");
-        // Only the in-a-row streak should drop to zero here, yet the total is also cleared by the
-        // call below. Today is stamped so the day counts restart from now.
+        // Only the in-a-row streak drops to zero here; the total is kept. Today is stamped so the
+        // day counts restart from now.
         STATS_num_dailys_in_a_row = 0;
         PlayerPrefs.SetInt("stats_num_dailys_in_a_row", STATS_num_dailys_in_a_row);
 
 
-        reset_dailys_in_a_row_TOTAL();
         set_daily_last_completed_to_today();
     }
 

@@ -146,6 +146,7 @@ public class WheelMenuTests : GameTest
         Run("frames 400", "click Daily Reward(Clone)", "frames 30");
         Assert.Equal(coins + RemoteVariables.DAILY_WIN_COIN_REWARD, Save.GetCurrencyCollected());
         Assert.Equal((2, 0), (SaveDataManager.DAILY_challenge_complete, SaveDataManager.STATS_num_dailys_in_a_row));
+        Assert.Equal(1, SaveDataManager.STATS_num_dailys_in_a_row_TOTAL); // the total of dailies is kept
         NoErrors();
     }
 
