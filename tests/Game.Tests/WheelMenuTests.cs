@@ -146,6 +146,7 @@ public class WheelMenuTests : GameTest
         Run("frames 400", "click Daily Reward(Clone)", "frames 30");
         Assert.Equal(coins + RemoteVariables.DAILY_WIN_COIN_REWARD, Save.GetCurrencyCollected());
         Assert.Equal((2, 0), (SaveDataManager.DAILY_challenge_complete, SaveDataManager.STATS_num_dailys_in_a_row));
+        Assert.Equal(1, SaveDataManager.STATS_num_dailys_in_a_row_TOTAL); // the total of dailies is kept
         NoErrors();
     }
 
@@ -172,6 +173,8 @@ public class WheelMenuTests : GameTest
     [Fact]
     public void Settings_mute_rate_contact_privacy_and_the_live_event_code()
     {
+        // the game's remote settings announce a live event
+        System.IO.File.WriteAllText(System.IO.Path.Combine(dataPath, "remote_settings.json"), "{\"event_active\": true, \"event_code\": \"RING24\"}");
         ToMenu();
         OpenWedge(3);
         float volume;
@@ -185,8 +188,10 @@ public class WheelMenuTests : GameTest
         Assert.Contains("OpenURL: mailto:contact@mail.example?subject=", log.ToString());
         Assert.Contains("OpenURL: https://www.iubenda.com/privacy-policy/", log.ToString());
         Assert.Equal(1, SaveDataManager.STATS_num_rate_button_pressed);
-        RemoteVariables.EVENT_ACTIVE = true; // the remote settings announce a live event
-        Run("click Setting(Clone) 8", "frames 60", "type NameInput(Clone) " + RemoteVariables.EVENT_CODE, "click Button(Clone) 2", "frames 60");
+        Run("click Setting(Clone) 8", "frames 60", "type NameInput(Clone) RING25", "click Button(Clone) 2", "frames 60");
+        Assert.Contains("incorrect code", Run("show"));
+        Assert.False(LIVE_EVENTS.live_event_mode_active);
+        Run("type NameInput(Clone) RING24", "click Button(Clone) 2", "frames 60");
         Assert.True(LIVE_EVENTS.live_event_mode_active);
         NoErrors();
     }
@@ -204,6 +209,11 @@ public class WheelMenuTests : GameTest
             Run("click Pause Button", "frames 60", "click Button(Clone) 2", "frames 120"); // retry
         Assert.Contains("unlock the taps solution?", Run("show"));
         Assert.True(Shown("Skip Level Button"));
+        // yes: the hint points at the pause menu, whose taps solution now plays for free
+        Run("click Button(Clone) 2", "frames 120", "click Pause Button", "frames 60", "click Button(Clone) 4", "frames 60", "tap");
+        Assert.True(Solution_Manager.solution_playback_time); // the taps and time solutions are the same
+        Assert.True(Save.GetEntryFromWorldAndLevel(0, 2).tapsSolution);
+        Assert.Equal(1, SaveDataManager.STATS_num_solutions_unlocked);
         NoErrors();
     }
 
@@ -244,6 +254,20 @@ public class WheelMenuTests : GameTest
         Assert.True(Playing() > 0);
         Assert.True(GameManager.level_complete);
         NoErrors();
+    }
+
+    [Fact]
+    public void A_note_due_as_the_game_pauses_plays_on_resume()
+    {
+        ToMenu();
+        OpenWedge(0);
+        Run("click Level(Clone)", "frames 150");
+        for (int i = 0; i < 4; i++)
+            Run("tap", "frames 40"); // a note of the level's music is due as the pause comes
+        Run("click Pause Button", "frames 60", "click Button(Clone) 3"); // resume
+        while (Time.timeScale == 0)
+            Run("frames 1");
+        Assert.True(Playing() > 0);
     }
 
     [Fact]
