@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine.SceneManagement;
 
@@ -55,6 +56,10 @@ namespace UnityEngine
         {
             sceneNames[name] = (buildIndex, builder);
         }
+
+        /// <summary>The project's Script Execution Order: scripts of a type with a higher number awake after those of a lower one
+        /// (default 0) when a scene or a copy is built.</summary>
+        public static readonly Dictionary<Type, int> ExecutionOrder = new Dictionary<Type, int>();
 
         /// <summary>Registers an asset (a prefab from Prefab(), a ScriptableObject, a TextAsset) that Resources.Load(path) returns.</summary>
         public static void RegisterResource(string path, Object asset) => resources[path] = asset;
@@ -168,7 +173,7 @@ namespace UnityEngine
             foreach (var go in allObjects.ToArray()) if (go.transform.parentT is null) DestroyNow(go);
             allObjects.Clear(); behaviours.Clear(); pendingDestroy.Clear(); coroutines.Clear(); invokes.Clear();
             pendingOps.Clear(); deferred.Clear(); deferDepth = 0;
-            scenes.Clear(); sceneNames.Clear(); pendingLoads.Clear(); resources.Clear();
+            scenes.Clear(); sceneNames.Clear(); pendingLoads.Clear(); resources.Clear(); ExecutionOrder.Clear();
             activeScene = NewUntitled(); ddolScene = new SceneData("DontDestroyOnLoad", -1) { loaded = true }; buildingScene = null; buildingPrefab = false;
             Time.Reset(); fixedAccum = 0; fixedStep = 0;
             inputSteps.Clear(); pendingKeys.Clear(); Input.Set(Vector2.zero, false); Input.down = Input.up = false; Input.keys.Clear();
@@ -267,7 +272,7 @@ namespace UnityEngine
         {
             while (deferDepth == 0 && deferred.Count > 0)
             {
-                var l = deferred.ToArray();
+                var l = deferred.OrderBy(b => ExecutionOrder.TryGetValue(b.GetType(), out int o) ? o : 0).ToArray();
                 deferred.Clear();
                 foreach (var b in l) { b.refreshQueued = false; Refresh(b); }
             }
