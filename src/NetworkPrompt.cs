@@ -95,6 +95,7 @@ public class NetworkPrompt : SceneSingleton<NetworkPrompt>
                 }
                 else
                 {
+                    Singleton<GameSparksManager>.Instance.onAuthenticationResponse += OnAuthenticationResponse;
                     if (Singleton<GameSparksManager>.Instance.CheckLocalConnection())
                     {
                         Singleton<GameSparksManager>.Instance.LogPlayerIn();
