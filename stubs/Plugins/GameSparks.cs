@@ -20,7 +20,8 @@ namespace GameSparks.Core
 
     class StandInPlatform : IGSPlatform { }
 
-    /// <summary>The SDK's entry point. It starts initialised and connected (the in-process server is always reachable).</summary>
+    /// <summary>The SDK's entry point. It starts initialised and connected; the in-process server is reachable while the device
+    /// has a network (Application.internetReachability).</summary>
     public static class GS
     {
         static Action<bool> availableHandlers;
@@ -28,12 +29,12 @@ namespace GameSparks.Core
 
         public static IGSPlatform GSPlatform { get; private set; } = new StandInPlatform();
 
-        internal static bool Available { get { return connected; } }
+        internal static bool Available { get { return connected && Application.internetReachability != NetworkReachability.NotReachable; } }
 
-        /// <summary>Raised when the connection comes up or drops; a subscriber added while connected hears true on the next frame.</summary>
+        /// <summary>Raised when the connection comes up or drops; a subscriber added while available hears true on the next frame.</summary>
         public static event Action<bool> GameSparksAvailable
         {
-            add { GSServer.EnsurePump(); availableHandlers += value; if (connected) GSServer.Post(() => value(true)); }
+            add { GSServer.EnsurePump(); availableHandlers += value; if (Available) GSServer.Post(() => value(true)); }
             remove { availableHandlers -= value; }
         }
 

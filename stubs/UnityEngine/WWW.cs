@@ -1,5 +1,5 @@
 // Stand-in for Unity's WWW and WWWForm (UnityEngine): file:// URLs are read from disk; any other URL goes to
-// the pluggable WWW.Handler (the GameSparks stand-in's upload store), else it fails with "no connection".
+// the pluggable WWW.Handler (the GameSparks stand-in's upload store) while the device has a network, else it fails with "no connection".
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,7 +39,7 @@ namespace UnityEngine
                     if (File.Exists(path)) t = File.ReadAllText(path);
                     else e = "Cannot connect to destination host";
                 }
-                else if (Handler != null) (t, e) = Handler(url, form);
+                else if (Handler != null && Engine.InternetReachable) (t, e) = Handler(url, form);
                 else e = "no connection";
             }
             catch (Exception ex) { e = ex.Message; }
