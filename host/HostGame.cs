@@ -75,6 +75,9 @@ public static class HostGame
             case "show":
                 Show(output);
                 break;
+            case "network":
+                Engine.InternetReachable = words[1] == "on"; // the device's network mid-run: "network off" / "network on"
+                break;
             case "quit":
                 return false;
             default:

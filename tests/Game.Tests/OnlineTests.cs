@@ -81,6 +81,18 @@ public class OnlineTests : GameTest
     }
 
     [Fact]
+    public void After_a_restart_the_explore_wedge_signs_in_as_the_game_wakes_and_opens_the_explore_pages()
+    {
+        HostGame.Start(Scenes.FIRST_SCENE);
+        Run(Explore);  // the first launch connects
+        HostGame.Quit();
+        Relaunch();
+        HostGame.Start(Scenes.FIRST_SCENE);
+        Assert.Contains("Paddle Title(Clone): my levels", Run(Explore.Take(5).Concat(new[] { "frames 120", "show" }).ToArray()));
+        Assert.DoesNotContain("Exception", log.ToString());
+    }
+
+    [Fact]
     public void An_editor_level_uploads_under_a_new_user_name_that_signs_in_after_a_restart_and_no_other_device_can_take()
     {
         HostGame.Start(Scenes.FIRST_SCENE);
@@ -143,10 +155,10 @@ public class OnlineTests : GameTest
             Assert.Contains(Text_Data.POPUPS_no_internet, Run(Explore.Concat(new[] { "show" }).ToArray()));
             Run("click Button(Clone) 2", "frames 30");  // refresh: still offline, the pop-up stays
             Assert.Contains(Text_Data.POPUPS_no_internet, Run("show"));
-            Engine.InternetReachable = true;
-            Run("click Button(Clone) 2", "frames 60");
+            string shown = Run("network on", "click Button(Clone) 2", "frames 120", "show");
             Assert.True(Singleton<GameSparksManager>.Instance.DeviceAuthenticatedToOnlineServices);
-            Assert.DoesNotContain(Text_Data.POPUPS_no_internet, Run("show"));
+            Assert.DoesNotContain(Text_Data.POPUPS_no_internet, shown);
+            Assert.Contains("Paddle Title(Clone): my levels", shown);  // the explore pages
         }
         finally
         {
