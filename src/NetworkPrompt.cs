@@ -221,6 +221,9 @@ public class NetworkPrompt : SceneSingleton<NetworkPrompt>
 
 
         print("login success");
+        // The name label under the explore menu comes with the explore manager, once the device is signed in.
+        if (GameSparksManager.explore_manager_loaded)
+            SceneSingleton<username_controller>.Instance.refresh_user_name(Singleton<GameSparksManager>.Instance.playerName);
         POP_UP_generic.user_name_registered = true;
         if (POP_UP_generic.level_upload_step == 1)
         {

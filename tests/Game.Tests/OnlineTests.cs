@@ -108,7 +108,7 @@ public class OnlineTests : GameTest
         ResourcesSingleton<SaveDataManager>.Instance.save_uploaded_level_names("Old");
         Run("click Button(Clone) 3", "frames 60", "click Button(Clone) 3", "frames 60", "click Button(Clone) 2");
         Assert.DoesNotContain("Registering Player", log.ToString());
-        Run("type NameInput(Clone) Ann", "click Button(Clone) 2", "frames 60");
+        Assert.Contains("Text(Clone): Ann", Run("type NameInput(Clone) Ann", "click Button(Clone) 2", "frames 60", "show"));  // username_controller
         Assert.Contains(Text_Data.EDITOR_add_different_level_name, Run("type NameInput(Clone) Old", "click Button(Clone) 2", "show"));
         Assert.Contains(Text_Data.EDITOR_are_you_ready_to_upload, Run("type NameInput(Clone) MyRing", "click Button(Clone) 2", "frames 60", "show"));
         Assert.Contains(Text_Data.EDITOR_level_uploaded, Run("click Button(Clone) 2", "frames 60", "show"));
