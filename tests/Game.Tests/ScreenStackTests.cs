@@ -139,7 +139,7 @@ public class ScreenStackTests : GameTest
     public void Online_logs_in_and_turns_the_background_to_online_mode_and_back()
     {
         ToWorldSelect();
-        string screen = Run("click Online", "frames 30", "click Online", "frames 60", "show");
+        string screen = Run("click Online", "frames 60", "show");
         Assert.Contains("Online Title: Online", screen);
         Assert.True(UILevelGeneration.IS_IN_ONLINE_MODE);
         Run("click Back", "frames 60");
