@@ -55,6 +55,13 @@ public static partial class Scenes
         GameObject inGameUI = Make("In Game UI", ui);
         Button pauseButton = MakeButton("Pause Button", inGameUI.transform);
         Button skipButton = MakeButton("Skip Level Button", inGameUI.transform);
+        // An online level: its uploader may delete it, an admin may clear its reports (both ask first).
+        Button deleteButton = MakeButton("Delete Level", inGameUI.transform, "delete");
+        deleteButton.onClick.AddListener(() => Singleton<GameSparksManager>.Instance.confirm_delete_pop_up());
+        deleteButton.gameObject.SetActive(GameManager.GAME_MODE == GameManager.GAMEMODE.ONLINE && Explore_Manager.my_level);
+        Button levelOkButton = MakeButton("Level OK", inGameUI.transform, "level OK");
+        levelOkButton.onClick.AddListener(() => Singleton<GameSparksManager>.Instance.confirm_level_not_offensive_popup());
+        levelOkButton.gameObject.SetActive(GameManager.GAME_MODE == GameManager.GAMEMODE.ONLINE && GlobalSettings.IS_ADMIN);
         Button endButton = MakeButton("End Celebration Button", ui);
         endButton.gameObject.SetActive(false);
         GameObject solutionText = Make("Solution Text", ui);

@@ -27,6 +27,10 @@ public static partial class Scenes
         Create_Main_Menu menu = scripts.AddComponent<Create_Main_Menu>();
         MenuBuildWheel(menu, menuCanvas, fixedCanvas, popUps.GenericText.gameObject, popUps.COINS);
         menu.manager_explore = scripts.GetComponent<GameSparksManager>().manager_explore;
+        // Admins (a development build) list the reported levels on the explore search page, once signed in.
+        Button reported = MakeButton("Reported Levels", popUps.parentCanvas.transform, "reported");
+        reported.onClick.AddListener(scripts.GetComponent<GameSparksManager>().DEBUG_find_reported_levels);
+        reported.gameObject.SetActive(GlobalSettings.IS_ADMIN);
 
         // The title: the logo fades with Alpha_oco_title; the wheel's centre names the wedge turned to.
         GameObject mainCanvas = MenuCanvas("Main Canvas");
@@ -254,6 +258,10 @@ public static partial class Scenes
         menu.content_store = MenuGrid("Shop", product, null);
         menu.content_music = MenuGrid("Music Packs", null, null);
         menu.content_empty = MenuGrid("Empty", null, null);
+        // A friend's panel asks for a friend's name (Text_Data.FRIENDS_add_friend).
+        GameObject addFriend = MenuPrefab("Add Friend", typeof(Image), typeof(Button));
+        MenuChild("Text", addFriend, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>().text = "add friend";
+        menu.content_empty.GetComponent<Create_Buttons>().button_add_friend = addFriend;
         menu.content_create = MenuPrefab("Create");
 
         // A locked world: the padlock button (its child pulses when affordable) and the cost in coins.

@@ -3,7 +3,8 @@ using TMPro;
 
 /// <summary>
 /// Fills the grid of one sub-menu paddle with its buttons. Each content prefab carries this with
-/// the button prefab of its menu; a content without one (music, empty panels) gets no buttons here.
+/// the button prefab of its menu; a content without one (music, empty panels) gets no buttons here,
+/// except a friend's panel, which gets its add friend button.
 /// </summary>
 public class Create_Buttons : MonoBehaviour
 {
@@ -15,9 +16,13 @@ public class Create_Buttons : MonoBehaviour
     public GameObject button;
     // play menu only: shown for a level not reached yet
     public GameObject button_locked;
+    // friends menu only: the one button of a friend's panel, which asks for a friend's name
+    public GameObject button_add_friend;
 
     public void setup_object(int menu_type, int number_of_buttons, GameObject parent, int paddle_number)
     {
+        if (menu_type == 7)
+            create_button(button_add_friend, parent).GetComponent<UnityEngine.UI.Button>().onClick.AddListener(SceneSingleton<POP_UP_generic>.Instance.create_add_friend_popup);
         if (button == null)
             return;
 
@@ -52,9 +57,10 @@ public class Create_Buttons : MonoBehaviour
             if (menu_type == 3 || menu_type == 7)
             {
                 new_button.transform.GetChild(4).GetComponent<TextMeshProUGUI>().text = Explore_Manager.levelNames[page][i];
-                // The abilities a level holds can lock it (setup_object), so the text is set first.
+                // The abilities a level holds can lock it (setup_object), so the text is set first. A level
+                // among the player's uploads (the my levels page) is the player's own.
                 new_button.GetComponent<Button_Controller_Play>().setup_object(paddle_number, i, Explore_Manager.playerNames[page][i], Explore_Manager.levelNames[page][i],
-                    Explore_Manager.ratings[page][i].ToString(), page == 5,
+                    Explore_Manager.ratings[page][i].ToString(), System.Array.IndexOf(Explore_Manager.uploadIdsMY, Explore_Manager.uploadIds[page][i]) >= 0,
                     Explore_Manager.contains1_bounce[page][i], Explore_Manager.contains2_zoom[page][i], Explore_Manager.contains3_explode[page][i],
                     Explore_Manager.contains4_float[page][i], Explore_Manager.contains5_warp[page][i], Explore_Manager.contains6_sticky[page][i]);
             }

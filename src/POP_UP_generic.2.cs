@@ -441,6 +441,33 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic>
     }
 
     /// <summary>
+    /// Friend pop-up: the friend's name is typed into currentName, confirm adds the friend
+    /// (GameSparksManager.add_new_friend closes it); an empty name asks for another.
+    /// </summary>
+    public void create_add_friend_popup()
+    {
+        currentName = string.Empty;
+        TextMeshProUGUI title = null;
+        title = create_name_input_popup(Text_Data.FRIENDS_add_friend, delegate (string new_name) { currentName = new_name; }, () =>
+        {
+            if (string.IsNullOrEmpty(currentName))
+            {
+                title.text = Text_Data.FRIENDS_add_diff_friend_name;
+                return;
+            }
+            Singleton<GameSparksManager>.Instance.add_new_friend();
+        }, null);
+        new_background_add_lv_name = title.transform.parent.gameObject;
+
+        TextMeshProUGUI details = Instantiate(GenericText, new Vector3(0, -60, 0), Quaternion.Euler(0f, 0f, 0f));
+        details.transform.SetParent(new_background_add_lv_name.transform, false);
+        details.fontSize = UI_layout.fontsize_medium_canvas;
+        details.characterSpacing = UI_layout.main_font_kerning;
+        details.color = Colours.white;
+        details.text = Text_Data.FRIENDS_add_friend_name;
+    }
+
+    /// <summary>
     /// No-connection notice on the notifications frame. Refresh retries the stored network step once
     /// the device is connected again, as NetworkIssueScreen does; X gives the attempt up.
     /// </summary>

@@ -57,26 +57,42 @@ public class OnlineTests : GameTest
     [Fact]
     public void An_explore_level_downloads_plays_online_to_its_results_counts_its_start_play_and_like_and_is_reported()
     {
-        SeedAndStart("Ring One");
+        GlobalSettings.IS_ADMIN = true;  // a development build
+        SeedAndStart("Ring One", "Bob");
         Assert.Contains("Level Number: Ring One", Run(Explore.Concat(new[] { "show" }).ToArray()));
         Run("click Level(Clone)", "frames 200");
         Assert.Equal(GameManager.GAMEMODE.ONLINE, GameManager.GAME_MODE);
+        Assert.DoesNotContain("[Delete Level]", Run("show"));  // another player's level
         for (int i = 0; i < 30; i++)
             Run("tap", "frames 40");
         Run("frames 300", "click Rate(Clone)", "frames 5");
         Assert.Contains("Results Title(Clone): complete!", Run("show"));
         Assert.Equal(new[] { "1", "1", "1" }, Listed(ONLINE_LEVEL_MODE.NEW).Skip(2).Take(3));  // like, completed play, start
 
-        // The results' report button and its "yes"; the admin's reported list has it until it is confirmed not offensive.
+        // The results' report button and its "yes"; the admin's reported list has it until the admin's level OK in the
+        // level's game (played again) and its "yes".
         Run("click Button(Clone) 4", "frames 30", "click Button(Clone) 2", "frames 30");
-        Singleton<GameSparksManager>.Instance.DEBUG_find_reported_levels();
-        Run("frames 10");
+        Run("click Reported Levels", "frames 10");
         Assert.Equal(new[] { "Ring One" }, Explore_Manager.levelNames[4]);
-        Singleton<GameSparksManager>.Instance.confirm_level_not_offensive_popup();
-        Run("frames 30", "click Button(Clone) 2", "frames 30");
-        Singleton<GameSparksManager>.Instance.DEBUG_find_reported_levels();
-        Run("frames 10");
+        Run("click Button(Clone) 2", "frames 200");  // the results' retry
+        Run("click Level OK", "frames 30", "click Button(Clone) 2", "frames 30", "click Reported Levels", "frames 10");
         Assert.Empty(Explore_Manager.levelNames[4]);
+        Assert.DoesNotContain("[Error]", log.ToString());
+    }
+
+    [Fact]
+    public void My_levels_list_my_uploads_and_one_deleted_from_its_game_stays_gone_after_a_restart()
+    {
+        SeedAndStart("Ring One");  // uploaded by this device on an earlier run
+        Run(Explore);
+        Assert.Equal(new[] { "Ring One" }, Explore_Manager.levelNames[5]);  // my levels
+        Run("click Level(Clone)", "frames 200", "click Delete Level", "frames 30", "click Button(Clone) 2", "frames 30");  // "yes"
+        HostGame.Quit();
+        Relaunch();
+        HostGame.Start(Scenes.FIRST_SCENE);
+        Run(Explore.Take(5).Concat(new[] { "frames 120" }).ToArray());
+        Assert.Empty(Explore_Manager.levelNames[5]);
+        Assert.Empty(Explore_Manager.levelNames[0]);
         Assert.DoesNotContain("[Error]", log.ToString());
     }
 
@@ -138,8 +154,7 @@ public class OnlineTests : GameTest
     {
         SeedAndStart("Bobs Ring", "Bob");
         Run("frames 60", "tap 540 960", "frames 120", "click Wedge(Clone) 6", "frames 60", "click Wedge(Clone) 6", "frames 120");
-        POP_UP_generic.currentName = "Bob";  // typed into the friend's name pop-up
-        Singleton<GameSparksManager>.Instance.add_new_friend();
+        Run("click Add Friend(Clone)", "frames 30", "type NameInput(Clone) Bob", "click Button(Clone) 2");
         Assert.Contains("Paddle Title(Clone): Bob", Run("frames 60", "show"));
         Assert.Equal(new[] { "Bobs Ring" }, Explore_Manager.levelNames[7]);  // the friends page's levels
         Assert.DoesNotContain("[Error]", log.ToString());
