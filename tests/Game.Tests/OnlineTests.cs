@@ -17,9 +17,9 @@ public class OnlineTests : GameTest
     // start of the wheel menu.
     void SeedAndStart(string name, string creator = null)
     {
-        new GameObject("Win Menu").AddComponent<Win_Menu_Manager_2>();
+        HostGame.Start(Scenes.FIRST_SCENE);
+        Run("frames 60", "tap 540 960", "frames 120", "click Wedge(Clone)", "frames 120", "click Level(Clone)", "frames 150");  // its results send the best taps and time
         GameSparksManager gs = Singleton<GameSparksManager>.Instance;
-        gs.manager_explore = new GameObject("explore manager");
         gs.start_GameSparks();
         Engine.Frames(3);
         if (creator != null)
@@ -31,7 +31,10 @@ public class OnlineTests : GameTest
         }
         gs.UploadLevel(name, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources/Levels/level_01.txt")).Replace("\n", "").Replace("\r", ""));
         Engine.Frames(5);
-        GameSparksManager.explore_manager_loaded = false;
+        bool admin = GlobalSettings.IS_ADMIN;  // a development build stays one on the next launch
+        HostGame.Quit();
+        Relaunch();
+        GlobalSettings.IS_ADMIN = admin;
         HostGame.Start(Scenes.FIRST_SCENE);
     }
 
