@@ -431,13 +431,7 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic>
             SceneSingleton<LogInScreen>.Instance.OnConfirmPressed();
         }, () => SceneSingleton<NetworkPrompt>.Instance.OnUserCancellRegistration());
         new_background_add_user_name = title.transform.parent.gameObject;
-
-        TextMeshProUGUI details = Instantiate(GenericText, new Vector3(0, -60, 0), Quaternion.Euler(0f, 0f, 0f));
-        details.transform.SetParent(new_background_add_user_name.transform, false);
-        details.fontSize = UI_layout.fontsize_medium_canvas;
-        details.characterSpacing = UI_layout.main_font_kerning;
-        details.color = Colours.white;
-        details.text = Text_Data.EDITOR_add_user_name_details;
+        create_name_input_details(new_background_add_user_name, Text_Data.EDITOR_add_user_name_details);
     }
 
     /// <summary>
@@ -458,13 +452,7 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic>
             Singleton<GameSparksManager>.Instance.add_new_friend();
         }, null);
         new_background_add_lv_name = title.transform.parent.gameObject;
-
-        TextMeshProUGUI details = Instantiate(GenericText, new Vector3(0, -60, 0), Quaternion.Euler(0f, 0f, 0f));
-        details.transform.SetParent(new_background_add_lv_name.transform, false);
-        details.fontSize = UI_layout.fontsize_medium_canvas;
-        details.characterSpacing = UI_layout.main_font_kerning;
-        details.color = Colours.white;
-        details.text = Text_Data.FRIENDS_add_friend_name;
+        create_name_input_details(new_background_add_lv_name, Text_Data.FRIENDS_add_friend_name);
     }
 
     /// <summary>
@@ -556,6 +544,17 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic>
         }
 
         return title;
+    }
+
+    /// <summary>The details line under a name pop-up's input field.</summary>
+    void create_name_input_details(GameObject background, string the_details)
+    {
+        TextMeshProUGUI details = Instantiate(GenericText, new Vector3(0, -60, 0), Quaternion.Euler(0f, 0f, 0f));
+        details.transform.SetParent(background.transform, false);
+        details.fontSize = UI_layout.fontsize_medium_canvas;
+        details.characterSpacing = UI_layout.main_font_kerning;
+        details.color = Colours.white;
+        details.text = the_details;
     }
 
 }
