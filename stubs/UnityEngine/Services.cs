@@ -52,10 +52,16 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
         public static bool GetBool(string key, bool defaultValue) { return Get(key, defaultValue); }
 
+        static JObject values;  // the file's keys, read on the first Get after a start
+
         static T Get<T>(string key, T defaultValue)
         {
-            string file = Path.Combine(Application.persistentDataPath, "remote_settings.json");
-            JToken value = File.Exists(file) ? JObject.Parse(File.ReadAllText(file))[key] : null;
+            if (values == null)
+            {
+                string file = Path.Combine(Application.persistentDataPath, "remote_settings.json");
+                values = File.Exists(file) ? JObject.Parse(File.ReadAllText(file)) : new JObject();
+            }
+            JToken value = values[key];
             return value == null ? defaultValue : value.ToObject<T>();
         }
 
@@ -70,8 +76,8 @@ namespace UnityEngine
             Updated();
         }
 
-        /// <summary>A fresh start (Engine.Reset): no subscribers, Updated not yet raised.</summary>
-        internal static void Reset() { raised = false; Updated = null; }
+        /// <summary>A fresh start (Engine.Reset): no subscribers, Updated not yet raised, the file read again.</summary>
+        internal static void Reset() { raised = false; Updated = null; values = null; }
     }
 
     public static class QualitySettings
