@@ -267,6 +267,7 @@ public static partial class Scenes
         GameObject addFriend = MenuPrefab("Add Friend", typeof(Image), typeof(Button));
         MenuChild("Text", addFriend, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>().text = "add friend";
         menu.content_empty.GetComponent<Create_Buttons>().button_add_friend = addFriend;
+        menu.content_empty.GetComponent<Create_Buttons>().button_level = level;
         menu.content_create = MenuPrefab("Create");
 
         // A locked world: the padlock button (its child pulses when affordable) and the cost in coins.

@@ -4,7 +4,8 @@ using TMPro;
 /// <summary>
 /// Fills the grid of one sub-menu paddle with its buttons. Each content prefab carries this with
 /// the button prefab of its menu; a content without one (music, empty panels) gets no buttons here,
-/// except a friend's panel, which gets its add friend button.
+/// except a friend's panel, which gets its add friend button, and the explore and friends pages
+/// without a grid, which list their levels with button_level.
 /// </summary>
 public class Create_Buttons : MonoBehaviour
 {
@@ -18,17 +19,26 @@ public class Create_Buttons : MonoBehaviour
     public GameObject button_locked;
     // friends menu only: the one button of a friend's panel, which asks for a friend's name
     public GameObject button_add_friend;
+    // empty content only: the explore grid's level button, for explore pages 4 to 6 and a friend's panel,
+    // which list every level downloaded for them
+    public GameObject button_level;
 
     public void setup_object(int menu_type, int number_of_buttons, GameObject parent, int paddle_number)
     {
         if (menu_type == 7)
             create_button(button_add_friend, parent).GetComponent<UnityEngine.UI.Button>().onClick.AddListener(SceneSingleton<POP_UP_generic>.Instance.create_add_friend_popup);
-        if (button == null)
-            return;
 
         // Explore pages follow the paddles, friends use page 7; a page shows only the levels
         // Explore_Manager has downloaded for it.
         int page = menu_type == 7 ? 7 : paddle_number;
+        GameObject prefab = button;
+        if ((menu_type == 3 || menu_type == 7) && button_level != null)
+        {
+            prefab = button_level;
+            number_of_buttons = int.MaxValue;  // the whole page, cut to its length below
+        }
+        if (prefab == null)
+            return;
         if (menu_type == 3 || menu_type == 7)
         {
             if (Explore_Manager.levelNames[page] == null)
@@ -39,6 +49,11 @@ public class Create_Buttons : MonoBehaviour
 
         for (int i = 0; i < number_of_buttons; i++)
         {
+            // A friend's panel lists the friends page's levels made by that friend; each button
+            // keeps its index in the page (uploadIds_FRIENDS).
+            if (menu_type == 7 && Explore_Manager.playerNames[page][i] != ResourcesSingleton<SaveDataManager>.Instance.get_friend_name(paddle_number))
+                continue;
+
             if (menu_type == 2 && !level_unlocked(paddle_number, i))
             {
                 if (button_locked != null)
@@ -46,7 +61,7 @@ public class Create_Buttons : MonoBehaviour
                 continue;
             }
 
-            GameObject new_button = create_button(button, parent);
+            GameObject new_button = create_button(prefab, parent);
 
             // Child 4 holds the level text (see Button_Controller_Play.lock_button).
             if (menu_type == 2)
@@ -57,10 +72,11 @@ public class Create_Buttons : MonoBehaviour
             if (menu_type == 3 || menu_type == 7)
             {
                 new_button.transform.GetChild(4).GetComponent<TextMeshProUGUI>().text = Explore_Manager.levelNames[page][i];
-                // The abilities a level holds can lock it (setup_object), so the text is set first. A level
-                // among the player's uploads (the my levels page) is the player's own.
+                // The abilities a level holds can lock it (setup_object), so the text is set first. An explore
+                // level among the player's uploads (the my levels page, downloaded with the explore pages) is
+                // the player's own; a friend's level is not.
                 new_button.GetComponent<Button_Controller_Play>().setup_object(paddle_number, i, Explore_Manager.playerNames[page][i], Explore_Manager.levelNames[page][i],
-                    Explore_Manager.ratings[page][i].ToString(), System.Array.IndexOf(Explore_Manager.uploadIdsMY, Explore_Manager.uploadIds[page][i]) >= 0,
+                    Explore_Manager.ratings[page][i].ToString(), menu_type == 3 && System.Array.IndexOf(Explore_Manager.uploadIdsMY, Explore_Manager.uploadIds[page][i]) >= 0,
                     Explore_Manager.contains1_bounce[page][i], Explore_Manager.contains2_zoom[page][i], Explore_Manager.contains3_explode[page][i],
                     Explore_Manager.contains4_float[page][i], Explore_Manager.contains5_warp[page][i], Explore_Manager.contains6_sticky[page][i]);
             }

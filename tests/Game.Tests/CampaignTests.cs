@@ -76,4 +76,12 @@ public class CampaignTests : GameTest
         Assert.True(entry.tapsComplete);
         Assert.Equal(coins + 100 + 4, Save.GetCurrencyCollected());     // the taps reward and the coins, no second win
     }
+
+    [Fact]
+    public void The_results_share_button_shares_the_levels_text_and_its_screenshot()
+    {
+        Reach(1);
+        Run("frames 600", "click Button(Clone) 3", "frames 30");  // results: the share button
+        Assert.Contains("[NativeShare]  | " + string.Format(Text_Data.SHARE_completed_offline, 1) + " |  (with image)", log.ToString());
+    }
 }

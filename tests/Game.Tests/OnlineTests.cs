@@ -87,9 +87,9 @@ public class OnlineTests : GameTest
     public void My_levels_list_my_uploads_and_one_deleted_from_its_game_stays_gone_after_a_restart()
     {
         SeedAndStart("Ring One");  // uploaded by this device on an earlier run
-        Run(Explore);
-        Assert.Equal(new[] { "Ring One" }, Explore_Manager.levelNames[5]);  // my levels
-        Run("click Level(Clone)", "frames 200", "click Delete Level", "frames 30", "click Button(Clone) 2", "frames 30");  // "yes"
+        Assert.Matches(@"Ring One\s+Paddle Title\(Clone\): my levels", Run(Explore.Concat(new[] { "show" }).ToArray()));
+        // Its button on the my levels page (after those of the new and random pages), and "yes" to deleting it.
+        Run("click Level(Clone) 3", "frames 200", "click Delete Level", "frames 30", "click Button(Clone) 2", "frames 30");
         HostGame.Quit();
         Relaunch();
         HostGame.Start(Scenes.FIRST_SCENE);
@@ -153,13 +153,15 @@ public class OnlineTests : GameTest
     }
 
     [Fact]
-    public void A_friend_added_by_name_on_the_friends_wedge_gets_their_levels()
+    public void A_friend_added_by_name_on_the_friends_wedge_lists_their_levels_and_one_plays_online()
     {
         SeedAndStart("Bobs Ring", "Bob");
         Run("frames 60", "tap 540 960", "frames 120", "click Wedge(Clone) 6", "frames 60", "click Wedge(Clone) 6", "frames 120");
         Run("click Add Friend(Clone)", "frames 30", "type NameInput(Clone) Bob", "click Button(Clone) 2");
-        Assert.Contains("Paddle Title(Clone): Bob", Run("frames 60", "show"));
-        Assert.Equal(new[] { "Bobs Ring" }, Explore_Manager.levelNames[7]);  // the friends page's levels
+        Assert.Matches(@"Bobs Ring\s+Paddle Title\(Clone\): Bob", Run("frames 60", "show"));  // Bob's paddle lists his level
+        Run("click Level(Clone)", "frames 200");
+        Assert.Equal(GameManager.GAMEMODE.ONLINE, GameManager.GAME_MODE);
+        Assert.Equal(Explore_Manager.uploadIds_FRIENDS[0], ResourcesSingleton<SaveDataManager>.Instance.current_online_id);
         Assert.DoesNotContain("[Error]", log.ToString());
     }
 
