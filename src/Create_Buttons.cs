@@ -32,20 +32,18 @@ public class Create_Buttons : MonoBehaviour
         // Explore_Manager has downloaded for it.
         int page = menu_type == 7 ? 7 : paddle_number;
         GameObject prefab = button;
-        if ((menu_type == 3 || menu_type == 7) && button_level != null)
-        {
-            prefab = button_level;
-            number_of_buttons = int.MaxValue;  // the whole page, cut to its length below
-        }
-        if (prefab == null)
-            return;
         if (menu_type == 3 || menu_type == 7)
         {
             if (Explore_Manager.levelNames[page] == null)
                 return;
-            if (Explore_Manager.levelNames[page].Length < number_of_buttons)
+            // The empty content lists the whole page, the explore grid up to its count.
+            if (button_level != null)
+                prefab = button_level;
+            if (button_level != null || Explore_Manager.levelNames[page].Length < number_of_buttons)
                 number_of_buttons = Explore_Manager.levelNames[page].Length;
         }
+        if (prefab == null)
+            return;
 
         for (int i = 0; i < number_of_buttons; i++)
         {
