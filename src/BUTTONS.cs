@@ -33,9 +33,8 @@ public class BUTTONS : SceneSingleton<BUTTONS>
     public GameObject LIKES;
     public TextMeshProUGUI generic_text;
     /// <summary>
-    /// Both fields are instance fields on the singleton, so they keep the text and image from an
-    /// earlier make_dynamic_button call until another content code overwrites them. Colour code 7
-    /// reads both fields, so it can recolour a label or icon that was built for a previous button.
+    /// Both fields are instance fields on the singleton, cleared on each make_dynamic_button call,
+    /// so colour code 7 only recolours a label or icon that was built for this button.
     /// </summary>
     TextMeshProUGUI solution;
     Image butt_image;
@@ -76,6 +75,8 @@ public class BUTTONS : SceneSingleton<BUTTONS>
         int destroy_button_width_position_rootthreehalf = 76;
 
         GameObject destroy_button = Instantiate(button_dynamic, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0));
+        solution = null;
+        butt_image = null;
         
         // The false argument keeps local values instead of world values, so the anchors and
         // offsets set below are measured in the parent's space.
@@ -571,10 +572,9 @@ public class BUTTONS : SceneSingleton<BUTTONS>
         {
             destroy_button.GetComponent<Image>().color = Colours.default_button;
         }
-        // Colour code 7 also tints the stored solution label and butt_image. butt_image is
-        // dereferenced without a null check, so this code throws if no content code has ever set
-        // butt_image on this instance. If the game mode is neither PLAY nor ONLINE, only the white
-        // override below can apply.
+        // Colour code 7 also tints the solution label and butt_image, when this call's content
+        // code set them. If the game mode is neither PLAY nor ONLINE, only the white override
+        // below can apply.
         if (type_colour == 7)
         {
             if (GameManager.GAME_MODE == GameManager.GAMEMODE.OFFLINE)
@@ -582,13 +582,13 @@ public class BUTTONS : SceneSingleton<BUTTONS>
                 // currentWorldIndex must be a valid index into PLAY_menu_colour_.
                 destroy_button.GetComponent<Image>().color = Colours.PLAY_menu_colour_[ResourcesSingleton<SaveDataManager>.Instance.currentWorldIndex];
                 if (solution != null) solution.color = Colours.PLAY_menu_colour_[ResourcesSingleton<SaveDataManager>.Instance.currentWorldIndex];
-                butt_image.color = Colours.PLAY_menu_colour_[ResourcesSingleton<SaveDataManager>.Instance.currentWorldIndex];
+                if (butt_image != null) butt_image.color = Colours.PLAY_menu_colour_[ResourcesSingleton<SaveDataManager>.Instance.currentWorldIndex];
             }
             if (GameManager.GAME_MODE == GameManager.GAMEMODE.ONLINE)
             {
                 destroy_button.GetComponent<Image>().color = Colours.UI_explore;
                 if (solution != null) solution.color = Colours.UI_explore;
-                butt_image.color = Colours.UI_explore;
+                if (butt_image != null) butt_image.color = Colours.UI_explore;
             }
             // The resume and unlocked-solution icons stay white on the coloured fill. This runs
             // after the mode branches so that it overrides them.
