@@ -58,7 +58,7 @@ public class BaseUIScreen : MonoBehaviour
         if (!removingScreen)
         {
             removingScreen = true;
-            remove = true;
+            remove = toRemoveFromStack;
         }
     }
 
