@@ -45,9 +45,9 @@ public class BaseXPhysicsHandler : MonoBehaviour
         int numberOfCellsToCheckNext = 0;
         int numberOfCellsToCheckCurrent = 0;
 
-        // Lookahead counts are only computed for negative speed, so for positive speed both loops
+        // Lookahead counts are only computed for a non-zero speed, so for zero speed both loops
         // run exactly once.
-        if (speedSign == -1)
+        if (speed != 0f)
         {
             numberOfCellsToCheckNext = LevelSchematicManager.Instance.GetTargetSegmentWithSpeed(speed, 0, transformToTrack.position.y, 0, 1);
             numberOfCellsToCheckCurrent = LevelSchematicManager.Instance.GetTargetSegmentWithSpeed(speed, 0, transformToTrack.position.y, 0, 0);
