@@ -124,9 +124,8 @@ public class BaseYPhysicsHandler : MonoBehaviour
                 sticky_trans = 0;
             }
             transformToTrack.position = new Vector3(transformToTrack.position.x, -y_trans + sticky_trans, 0);
-            // Multiplies by its own negative, so the result is never positive and checkPosY is
-            // nudged downward whenever frameDifference is nonzero.
-            frameDifference *= -frameDifference;
+            // Flips the sign, so checkPosY is nudged the mirrored way below the centre.
+            frameDifference *= -1;
         }
         // Ability cell check
 
