@@ -85,17 +85,15 @@ public class BassTrackManager : MonoBehaviour
         EventsManager.AddListener<SpecialAbilityEvent>(OnSpecialAbilityActivated);
         EventsManager.AddListener<ResetEvent>(OnResetEvent);
 
-        // 24 slots hold three copies of the bank back to back, so this assumes the bank has at
-        // most 8 clips. Any more would overrun the array.
+        // 24 slots hold copies of the bank back to back, repeated until every slot is filled, so
+        // this assumes the bank has at most 8 clips. Any more would be cut short.
         AudioClip[] newClipsioss = new AudioClip[24];
 
         sequencer.SetEmptySequence(AudioSequencerTrack.BASS);
 
-        for (int i = 0; i < audioClips.Length; i++)
+        for (int i = 0; i < newClipsioss.Length; i++)
         {
-            newClipsioss[i] = audioClips[i];
-            newClipsioss[i + audioClips.Length] = audioClips[i];
-            newClipsioss[i + (audioClips.Length * 2)] = audioClips[i];
+            newClipsioss[i] = audioClips[i % audioClips.Length];
         }
 
         audioClips = newClipsioss;
