@@ -169,9 +169,9 @@ public class Camera_Movements_2 : SceneSingleton<Camera_Movements_2>
 	{
 		dist_game_state_target = preGameCameraDistance;
 		state_dist_smoothing = 20f;
-		// gameStarted is set here so the player-height term keeps updating while the whole level
+		// gameStarted is cleared here so the player-height term holds still while the whole level
 		// is on show.
-		gameStarted = true;
+		gameStarted = false;
 	}
 
 	void InGameRoutine()
@@ -180,6 +180,7 @@ public class Camera_Movements_2 : SceneSingleton<Camera_Movements_2>
 		// -42.
 		dist_game_state_target = (minDistance - (1.9f * maxLayer));
 		state_dist_smoothing = 20f;
+		gameStarted = true;
 	}
 
 	void EndOfGameRoutine()
