@@ -174,7 +174,9 @@ public static partial class Scenes
         CelebrationManager celebration = managers.AddComponent<CelebrationManager>();
         Set(celebration, "endButton", endButton.gameObject);
         Set(celebration, "cameraObject", cameraObject);
-        Set(celebration, "effectPoolManager", managers.AddComponent<CelebrationEffectPoolManager>());
+        CelebrationEffectPoolManager ripplePool = managers.AddComponent<CelebrationEffectPoolManager>();
+        Set(ripplePool, "ripplePoolDefinitions", new List<CelebrationRipplePoolDefinition>());
+        Set(celebration, "effectPoolManager", ripplePool);
         endButton.onClick.AddListener(celebration.EndCelebration);
     }
 

@@ -25,13 +25,25 @@ public class CelebrationEffectPoolManager : MonoBehaviour {
 	private Dictionary<AudioSequencerTrack, List<create_ripples>> dict = new Dictionary<AudioSequencerTrack, List<create_ripples>>();
 	
 	private void Awake() {
+		for (int i = 0; i < ripplePoolDefinitions.Count; ++i) {
+			CelebrationRipplePoolDefinition definition = ripplePoolDefinitions[i];
+			if (!dict.ContainsKey(definition.ripplesTrack)) {
+				dict.Add(definition.ripplesTrack, new List<create_ripples>());
+			}
+			for (int j = 0; j < definition.ripplesCount; ++j) {
+				create_ripples ripples = Instantiate(definition.ripplesPrefab);
+				ripples.transform.parent = transform;
+				ripples.gameObject.SetActive(false);
+				dict[definition.ripplesTrack].Add(ripples);
+			}
+		}
 	}
 
 	public create_ripples GetRipples(AudioSequencerTrack track, float delay) {
 		create_ripples currentRipples;
 
-		// Throws if the track has no list in dict; nothing shown here adds keys, only the finished
-		// callback adds to an existing list.
+		// Throws if the track has no list in dict; Awake adds a list for each defined track, and the
+		// finished callback adds to an existing list.
 		if (dict[track].Count > 0) {
 			currentRipples = dict[track][0];
 			dict[track].RemoveAt(0);
