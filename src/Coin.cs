@@ -60,7 +60,7 @@ public class Coin : MonoBehaviour
         // Mathf.Abs after % folds negative angles; e.g. a sum of -30 gives 30.
         this_angle = Mathf.Abs((LevelSchematicManager.rotation_of_level + this_start_angle - 180) % 360); // 360 is full rotation
         // smaller angle (higher block), larger the angle offset is
-        angle_offset = 5.0f / this_layer + 3.5f;
+        angle_offset = 5.0f / Mathf.Max(this_layer, 1f) + 3.5f;
         
         // Zone: within angle_offset of 0/360 or of 180. With this_layer 1, offset is 8.5, so below
         // 8.5, above 351.5, or between 171.5 and 188.5.
