@@ -122,11 +122,6 @@ public class CoinTrackManager : MonoBehaviour
 
         int targetSegment = (AUDIO_TIME_SETTER.active_audio_segment + 1) % GlobalSettings.NUMBER_OF_SEGMENTS_IN_TRACK;
 
-        // This is read before the late-frame shift below, so it tests the unshifted segment, while
-        // the entries are written to the shifted one.
-        bool alreadyOccupied = occupiedIndexes.Contains(targetSegment);
-
-
         AudioClip audioToUse = masterSynthBank.GetSynthAudio(layerOfSegment);
 
         if (AUDIO_TIME_SETTER.fixed_frame_count >= 10)
@@ -138,6 +133,10 @@ public class CoinTrackManager : MonoBehaviour
         {
             targetSegment = 0;
         }
+
+        // This is read after the late-frame shift above, so it tests the same segment the entries
+        // are written to.
+        bool alreadyOccupied = occupiedIndexes.Contains(targetSegment);
 
         coins.SetIndividualEntry(audioToUse, targetSegment);
 
