@@ -967,8 +967,11 @@ public class Create_Main_Menu : SceneSingleton<Create_Main_Menu>
         if (menu_type == 2)
         {
             //refresh theme worlds
+            text_for_play(6);
             create_menu_panel(6, this_text, this_colour, menu_offset_angle[6], menu_type, newWheel_sub.transform);
+            text_for_play(7);
             create_menu_panel(7, this_text, this_colour, menu_offset_angle[7], menu_type, newWheel_sub.transform);
+            text_for_play(8);
             create_menu_panel(8, this_text, this_colour, menu_offset_angle[8], menu_type, newWheel_sub.transform);
         }
     }
