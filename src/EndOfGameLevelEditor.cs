@@ -83,8 +83,8 @@ public class EndOfGameLevelEditor : SceneSingleton<EndOfGameLevelEditor> {
     }
 
     private void OnUploadCompleted() {
-	    // Passes itself as the upload callback, so each completed upload starts another.
-	    SceneSingleton<UploadManager>.Instance.AttemptUpload(OnUploadCompleted);
+	    // Starts the upload once the network check succeeds; completion needs no further action.
+	    SceneSingleton<UploadManager>.Instance.AttemptUpload(() => { });
     }
     
     public void OnRetryPressed() {
