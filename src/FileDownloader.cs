@@ -46,9 +46,8 @@ public class FileDownloader : BaseUIScreen
         // The snap helper needs one page per item so it snaps onto each card.
         helper.NumberOfScreens = data.Count;
 
-        // Example: 5 levels gives a spacing of 0.25. A single level divides by zero and gives
-        // infinity.
-        normalizedDistanceBetweenObjects = 1.0f / (float)(data.Count - 1);
+        // Example: 5 levels gives a spacing of 0.25. A single level uses a spacing of 1.
+        normalizedDistanceBetweenObjects = data.Count > 1 ? 1.0f / (float)(data.Count - 1) : 1.0f;
 
         playerNamesArray = new string[data.Count];
         levelNamesArray = new string[data.Count];
@@ -83,13 +82,15 @@ public class FileDownloader : BaseUIScreen
 
     public void OnScroll(Vector2 normalizedPos)
     {
+        if (playerNamesArray.Length == 0)
+            return;
+
         // Adding half a step rounds to the nearest card: with a spacing of 0.25, x = 0.6 becomes
         // 0.725 and index 2.
         float normalizedXPosition = normalizedPos.x + normalizedDistanceBetweenObjects / 2.0f;
 
-        // Needs the normalized x to stay below 1 plus half a step; with no data the arrays are
-        // empty and this throws.
-        int index = (int)(normalizedXPosition / normalizedDistanceBetweenObjects);
+        // The index is kept within the arrays; with no data the method returns early.
+        int index = Mathf.Clamp((int)(normalizedXPosition / normalizedDistanceBetweenObjects), 0, playerNamesArray.Length - 1);
 
         if (playerNamesArray[index] != null)
             playerNameText.text = playerNamesArray[index];
