@@ -668,13 +668,14 @@ public class GameSparksManager : Singleton<GameSparksManager> {
         {
             Debug.Log("File Location: " + response.Url);
             StartCoroutine(UploadAFile(response.Url,dir,levelName));
+            return;
         }
         else
         {
             Debug.Log("Error!" + response.Errors.JSON);
         }
-        // This fires when the upload URL request finishes, not when the file upload in UploadAFile
-        // completes. A success here does not mean the file reached the server.
+        // This fires here only when the upload URL request fails. UploadAFile reports the outcome
+        // of the file upload itself.
         if (onUploadCompleteResponse != null) {
             string error = response.HasErrors ? response.Errors.JSON : string.Empty;
             onUploadCompleteResponse(!response.HasErrors,error,response.Errors);
@@ -694,7 +695,7 @@ public class GameSparksManager : Singleton<GameSparksManager> {
         WWW w = new WWW(uploadUrl, form);
         yield return w;
 
-        // The outcome of the file upload is only logged. Nothing is reported to callers.
+        // The outcome of the file upload is logged and then reported to callers.
         if (w.error != null)
         {
             Debug.Log(w.error);
@@ -703,6 +704,8 @@ public class GameSparksManager : Singleton<GameSparksManager> {
         {
             Debug.Log(w.text);
         }
+        if (onUploadCompleteResponse != null)
+            onUploadCompleteResponse(w.error == null, w.error ?? string.Empty, null);
     }
 
     public void GetUploadMessage(GSMessage message)
@@ -712,12 +715,17 @@ public class GameSparksManager : Singleton<GameSparksManager> {
 
     public void DownloadLevel(string uploadId, Action<string> downloadSuccessful, Action<string> downloadFailed)
     {
-        // The file download starts without checking response.HasErrors, so a failed lookup passes
-        // its Url to DownloadFile.
+        // A failed lookup is reported to downloadFailed and no file download is started.
         new GetUploadedRequest()
             .SetUploadId(uploadId)
             .Send((response) =>
             {
+                if (response.HasErrors)
+                {
+                    if (downloadFailed != null)
+                        downloadFailed(response.Errors.JSON);
+                    return;
+                }
                 StartCoroutine(DownloadFile(response.Url,downloadSuccessful,downloadFailed));
             });
     }
