@@ -19,8 +19,8 @@ public class GlitchHitLevelAnalysis : MonoBehaviour {
         for (int i = 0; i < numberOfSegments; i++)
         {
             // Searches from layer 25 down for the highest layer with a solid cell in column i.
-            // Layers of 64 cells use two cells per column. The search skips to startingCellOfLayer
-            // + 1 for the second cell, but does not double i.
+            // Layers of 64 cells use two cells per column. The search doubles i for those layers
+            // and checks the following cell as the second.
             for (int layerIndex = 25; layerIndex >= 0; layerIndex--)
             {
                 int startingCellOfLayer = Utilities.GetStartingCellOfLayer(layerIndex);
@@ -29,7 +29,7 @@ public class GlitchHitLevelAnalysis : MonoBehaviour {
 
                 if (Utilities.GetNumberOfSegmentsInLayer(layerIndex) == 64)
                 {
-                    if (CheckSegment(levelData, startingCellOfLayer) || CheckSegment(levelData, startingCellOfLayer + 1))
+                    if (CheckSegment(levelData, startingCellOfLayer + i) || CheckSegment(levelData, startingCellOfLayer + i + 1))
                     {
                         highestSegmentPerIndex[i] = layerIndex;
                         break;
