@@ -107,7 +107,7 @@ public class LevelEditorSaveLoad : BaseUIScreen
         float normalizedXPosition = normalizedPos.x + normalizedDistanceBetweenObjects / 2.0f;
 
         // Example: x = 0.5 plus 1/22 divided by 1/11 gives slot 6.
-        int index = (int)(normalizedXPosition / normalizedDistanceBetweenObjects);
+        int index = Mathf.Clamp((int)(normalizedXPosition / normalizedDistanceBetweenObjects), 0, levelEntries.Length - 1);
 
         if (levelEntries[index] != null)
         {
