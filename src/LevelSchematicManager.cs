@@ -174,12 +174,12 @@ public class LevelSchematicManager : SceneSingleton<LevelSchematicManager>
     public CELL_ID GetCellAtTargetIndex(int targetIndex, bool log = false)
     {
         // Indexes above 1024, below 64, or beyond the array count as empty. An index equal to
-        // levelArray.Length still passes this check.
+        // levelArray.Length is beyond the array too.
         if (targetIndex > 1024)
         {
             return CELL_ID.NONE;
         }
-        if (targetIndex < 64 || targetIndex > levelArray.Length)
+        if (targetIndex < 64 || targetIndex >= levelArray.Length)
         {
             return CELL_ID.NONE;
         }
