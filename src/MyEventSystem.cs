@@ -6,6 +6,7 @@ public class MyEventSystem : EventSystem
     {
         if (EventSystem.current == null)
         {
+            base.OnEnable();
             EventSystem.current = this;
             transform.parent = null;
         }
