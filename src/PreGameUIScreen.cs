@@ -34,9 +34,11 @@ public class PreGameUIScreen : BaseUIScreen
     {
         base.Start();
 
-        // Runs in Start, after the additive load from Awake, so the generator instance should
-        // exist by then.
-        if (onlineScene)
+        // Runs in Start; the additive load from Awake may not have completed yet, in which case
+        // the new generator reads the static mode flag itself.
+        if (SceneSingleton<UILevelGeneration>.Instance == null)
+            UILevelGeneration.IS_IN_ONLINE_MODE = onlineScene;
+        else if (onlineScene)
             SceneSingleton<UILevelGeneration>.Instance.SwitchToOnlineMode();
         else
             SceneSingleton<UILevelGeneration>.Instance.SwitchToOfflineMode();
