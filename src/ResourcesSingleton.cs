@@ -23,7 +23,7 @@ public class ResourcesSingleton<T> : MonoBehaviour where T : MonoBehaviour
     {
         get
         {
-            // Once any instance has been destroyed, this returns null for the rest of the session
+            // Once the application is quitting, this returns null for the rest of the session
             // and never loads again.
             if (applicationIsQuitting)
             {
@@ -70,6 +70,12 @@ public class ResourcesSingleton<T> : MonoBehaviour where T : MonoBehaviour
     private static bool applicationIsQuitting = false;
 
     public virtual void OnDestroy()
+    {
+        if (_instance == this)
+            _instance = null;
+    }
+
+    private void OnApplicationQuit()
     {
         applicationIsQuitting = true;
     }
