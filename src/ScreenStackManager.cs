@@ -40,16 +40,16 @@ public class ScreenStackManager : Singleton<ScreenStackManager>
     }
 
     /// <summary>
-    /// Destroy takes the component, not its GameObject, and the list is never cleared, so stale
-    /// entries remain.
+    /// Destroys each screen's GameObject and then clears the list.
     /// </summary>
     public void ResetStack()
     {
         for (int i = 0; i < screensInList.Count; i++)
         {
             screensInList[i].OnScreenRemovedFromStack();
-            Destroy(screensInList[i]);
+            Destroy(screensInList[i].gameObject);
         }
+        screensInList.Clear();
     }
 
     /// <summary>
