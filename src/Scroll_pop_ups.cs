@@ -449,6 +449,8 @@ public class Scroll_pop_ups : MonoBehaviour
 
       }
 
+      transition_type = 0;
+
 
 
     }
