@@ -42,12 +42,12 @@ public class UnlockedWorldSelectButton : OfflineWorldSelectButtonBase
 
         int tapsComplete, totalTaps;
         ResourcesSingleton<SaveDataManager>.Instance.GetTapObjectiveComplete(worldIndex, out tapsComplete, out totalTaps);
-        int timeComplete;
-        // totalTaps is overwritten here with the time total, so both rings below are divided by
-        // that same value.
-        ResourcesSingleton<SaveDataManager>.Instance.GetTimeObjectiveComplete(worldIndex, out timeComplete, out totalTaps);
+        int timeComplete, totalTime;
+        // The time total is read into its own value, so each ring below is divided by its own
+        // objective total.
+        ResourcesSingleton<SaveDataManager>.Instance.GetTimeObjectiveComplete(worldIndex, out timeComplete, out totalTime);
         backgroundTapsRing.fillAmount = ((float)tapsComplete / (float)totalTaps);
-        backgroundTimeRing.fillAmount = ((float)timeComplete / (float)totalTaps);
+        backgroundTimeRing.fillAmount = ((float)timeComplete / (float)totalTime);
 
         Initialize(focussed, worldIndex);
     }
