@@ -1402,12 +1402,14 @@ public class Win_Menu_Manager_2 : SceneSingleton<Win_Menu_Manager_2>
         //secret daily button
         if (SaveDataManager.STATS_num_dailys_in_a_row >= 6)
         {
+            bool daily_reward_collected = false;
             win_daily_button.GetComponent<Button>().onClick.AddListener(() =>
             {
                 // final_time is set to 576 steps in SCORE_SEQUENCE. The reward works only after
                 // the sequence has run past that point, when the last segment has started pulsing.
-                if (timer2 > final_time)
+                if (timer2 > final_time && daily_reward_collected == false)
                 {
+                    daily_reward_collected = true;
                     ResourcesSingleton<SaveDataManager>.Instance.daily_challenge_complete(2);
 
                     daily_coins.GetComponentInChildren<TMPro.TextMeshProUGUI>().color = Colours.default_button;

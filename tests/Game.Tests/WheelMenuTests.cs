@@ -143,8 +143,8 @@ public class WheelMenuTests : GameTest
         Assert.Equal(1, SaveDataManager.DAILY_challenge_complete);
         Assert.Equal(6, SaveDataManager.STATS_num_dailys_in_a_row);
         int coins = Save.GetCurrencyCollected();
-        Run("frames 400", "click Daily Reward(Clone)", "frames 30");
-        Assert.Equal(coins + RemoteVariables.DAILY_WIN_COIN_REWARD, Save.GetCurrencyCollected());
+        Run("frames 400", "click Daily Reward(Clone)", "frames 30", "click Daily Reward(Clone)", "frames 30");
+        Assert.Equal(coins + RemoteVariables.DAILY_WIN_COIN_REWARD, Save.GetCurrencyCollected()); // paid once, however often tapped
         Assert.Equal((2, 0), (SaveDataManager.DAILY_challenge_complete, SaveDataManager.STATS_num_dailys_in_a_row));
         Assert.Equal(1, SaveDataManager.STATS_num_dailys_in_a_row_TOTAL); // the total of dailies is kept
         NoErrors();
