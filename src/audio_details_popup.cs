@@ -10,13 +10,14 @@ public class audio_details_popup : MonoBehaviour {
     public bool achievment_detail;
 
     /// <summary>
-    /// Read when the object is created, so the screen height is not updated after a resize.
+    /// Read in Start, so the screen height is not updated after a resize.
     /// </summary>
-    float float_screen_height = Screen.height;
+    float float_screen_height;
 
 
     void Start ()
     {
+        float_screen_height = Screen.height;
         // Scales to a 1136 pixel reference height, e.g. 568 gives 2.
         scale_factor = (1136 / float_screen_height); // scale factor all the buttons, and also the start position
         screen_start = ((-(float_screen_height)) * scale_factor); // screen start line is the same for everything         
