@@ -200,7 +200,7 @@ public class GameManager : SceneSingleton<GameManager> {
 
         DefaultYPhysicsHandler.y_scale_for_effects = 0;
 
-        SpecialAbilityEvent.cell_index = 0;
+        SpecialAbilityEvent.cell_index = -1;
         PlayerController.special_platform_type = CELL_ID.NONE;
         SpecialAbilityEvent.cell_id = CELL_ID.NONE;
         SpecialAbilityEvent.float_pulse_status =  0;

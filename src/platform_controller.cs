@@ -258,6 +258,6 @@ public class platform_controller : MonoBehaviour
         change_colour_now = true;
         timer_pulse = 50;    
         // Clearing the cell index stops the same tile re-triggering the flash next frame.
-        SpecialAbilityEvent.cell_index = 0;
+        SpecialAbilityEvent.cell_index = -1;
     }
 }
