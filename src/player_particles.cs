@@ -25,12 +25,14 @@ public class player_particles : SceneSingleton<player_particles>
     void Start()
     {
         EventsManager.AddListener<OnPlayerDeath>(On_Death);
+        EventsManager.AddListener<OnCeilingOrFloorHit>(OnFloorOrCeilingHit);
         reset_particles();
     }
 
     void OnDestroy()
     {
         EventsManager.RemoveListener<OnPlayerDeath>(On_Death);
+        EventsManager.RemoveListener<OnCeilingOrFloorHit>(OnFloorOrCeilingHit);
     }
 
     /// <summary>
