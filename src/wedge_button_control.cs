@@ -110,7 +110,7 @@ public class wedge_button_control : MonoBehaviour
                 }
 
 
-                if (this_wedge_index == 6)//create
+                if (this_wedge_index == 6 && previous_index == Create_Main_Menu.index_to_rotate_to)//create
                 {
                     SaveDataManager.Instance.num_create_button_pressed_add_one();
                     currency_alpha.Instance.hide_currency_coins();

@@ -75,7 +75,7 @@ public class WheelMenuTests : GameTest
         Save.save_total_number_of_likes(5, 1); // the server's count, as its player data brings it
         OpenWedge(2);
         Assert.Equal("5", Likes_UI.Instance.likes_text.text); // the store shows the new likes
-        Run("back", "frames 60", "click Button(Clone) 5"); // yes, under the create tutorial and new likes questions
+        Run("back", "frames 60", "click Button(Clone) 3"); // yes, under the create intro and the new likes question
         Assert.True(Engine.QuitRequested);
         NoErrors();
     }
