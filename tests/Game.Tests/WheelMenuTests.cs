@@ -75,7 +75,7 @@ public class WheelMenuTests : GameTest
         Save.save_total_number_of_likes(5, 1); // the server's count, as its player data brings it
         OpenWedge(2);
         Assert.Equal("5", Likes_UI.Instance.likes_text.text); // the store shows the new likes
-        Run("back", "frames 60", "click Button(Clone) 5"); // yes, under the create tutorial and new likes questions
+        Run("back", "frames 60", "click Button(Clone) 3"); // yes, under the create intro and the new likes question
         Assert.True(Engine.QuitRequested);
         NoErrors();
     }
@@ -143,8 +143,8 @@ public class WheelMenuTests : GameTest
         Assert.Equal(1, SaveDataManager.DAILY_challenge_complete);
         Assert.Equal(6, SaveDataManager.STATS_num_dailys_in_a_row);
         int coins = Save.GetCurrencyCollected();
-        Run("frames 400", "click Daily Reward(Clone)", "frames 30");
-        Assert.Equal(coins + RemoteVariables.DAILY_WIN_COIN_REWARD, Save.GetCurrencyCollected());
+        Run("frames 400", "click Daily Reward(Clone)", "frames 30", "click Daily Reward(Clone)", "frames 30");
+        Assert.Equal(coins + RemoteVariables.DAILY_WIN_COIN_REWARD, Save.GetCurrencyCollected()); // paid once, however often tapped
         Assert.Equal((2, 0), (SaveDataManager.DAILY_challenge_complete, SaveDataManager.STATS_num_dailys_in_a_row));
         Assert.Equal(1, SaveDataManager.STATS_num_dailys_in_a_row_TOTAL); // the total of dailies is kept
         NoErrors();
