@@ -87,16 +87,16 @@ public class BassTrackManager : MonoBehaviour
 
         // 24 slots hold copies of the bank back to back, repeated until every slot is filled, so
         // this assumes the bank has at most 8 clips. Any more would be cut short.
-        AudioClip[] newClipsioss = new AudioClip[24];
+        AudioClip[] newClips = new AudioClip[24];
 
         sequencer.SetEmptySequence(AudioSequencerTrack.BASS);
 
-        for (int i = 0; i < newClipsioss.Length; i++)
+        for (int i = 0; i < newClips.Length; i++)
         {
-            newClipsioss[i] = audioClips[i % audioClips.Length];
+            newClips[i] = audioClips[i % audioClips.Length];
         }
 
-        audioClips = newClipsioss;
+        audioClips = newClips;
     }
 
     private void OnResetEvent(ResetEvent evt)
