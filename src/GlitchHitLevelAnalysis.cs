@@ -9,9 +9,7 @@ public class GlitchHitLevelAnalysis : MonoBehaviour {
         sequenceRightToLeft = new bool[GlobalSettings.NUMBER_OF_SEGMENTS_IN_TRACK];
         sequenceLayerArray = new int[GlobalSettings.NUMBER_OF_SEGMENTS_IN_TRACK];
 
-        // Hard-coded to 32 and expected to equal NUMBER_OF_SEGMENTS_IN_TRACK, because the results
-        // are written into arrays of that size.
-        int numberOfSegments = 32;
+        int numberOfSegments = GlobalSettings.NUMBER_OF_SEGMENTS_IN_TRACK;
 
 
         int[] highestSegmentPerIndex = new int[numberOfSegments];

@@ -30,7 +30,7 @@ public class LevelEditorSaveLoad : BaseUIScreen
     /// <summary>
     /// The array length must match the twelve slots built in LoadScreen and the spacing of 1/11.
     /// </summary>
-    private IndividualUserGeneratedLevelEntry[] levelEntries = new IndividualUserGeneratedLevelEntry[12];
+    private IndividualUserGeneratedLevelEntry[] levelEntries = new IndividualUserGeneratedLevelEntry[GlobalSettings.PLAYER_LEVEL_SLOTS];
 
     [SerializeField]
     private bool load = false;
@@ -48,12 +48,12 @@ public class LevelEditorSaveLoad : BaseUIScreen
     {
         HorizontalLayoutGroup horizontalLayout = scrollViewContent.GetComponent<HorizontalLayoutGroup>();
         ScrollRectSnapHelper helper = scrollRect.GetComponent<ScrollRectSnapHelper>();
-        helper.NumberOfScreens = 12;
+        helper.NumberOfScreens = GlobalSettings.PLAYER_LEVEL_SLOTS;
 
-        normalizedDistanceBetweenObjects = 1.0f / (float)(12 - 1);
+        normalizedDistanceBetweenObjects = 1.0f / (GlobalSettings.PLAYER_LEVEL_SLOTS - 1);
 
 
-        for (int i = 0; i < 12; i++)
+        for (int i = 0; i < GlobalSettings.PLAYER_LEVEL_SLOTS; i++)
         {
             // The loop variable is copied so each click lambda captures its own slot number rather
             // than the last one.
