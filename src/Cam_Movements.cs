@@ -270,19 +270,19 @@ public class Cam_Movements : SceneSingleton<Cam_Movements>
         
         //zooming in
         if (cam_z_target < (cam_z))
-            cam_z -= (float)(cam_z - cam_z_target) * delta_multiplier / zoom_speed;
+            cam_z -= (cam_z - cam_z_target) * delta_multiplier / zoom_speed;
 
         //zooming out
         if (cam_z_target > (cam_z))
-            cam_z += (float)(cam_z_target - cam_z) * delta_multiplier / zoom_speed;
+            cam_z += (cam_z_target - cam_z) * delta_multiplier / zoom_speed;
 
         //zooming in
         if (cam_y_target < (cam_y))
-            cam_y -= (float)(cam_y - cam_y_target) * delta_multiplier / zoom_speed;
+            cam_y -= (cam_y - cam_y_target) * delta_multiplier / zoom_speed;
 
         //zooming out
         if (cam_y_target > (cam_y))
-            cam_y += (float)(cam_y_target - cam_y) * delta_multiplier / zoom_speed;
+            cam_y += (cam_y_target - cam_y) * delta_multiplier / zoom_speed;
 
 
 

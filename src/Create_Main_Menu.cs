@@ -928,7 +928,7 @@ public class Create_Main_Menu : SceneSingleton<Create_Main_Menu>
 
     public void refresh_user_name(string the_name)
     {
-        ((TMPro.TMP_Text)user_name).text = Singleton<GameSparksManager>.Instance.playerName;
+        user_name.text = Singleton<GameSparksManager>.Instance.playerName;
     }
     public void refresh_this_paddle()
     {

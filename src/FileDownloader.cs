@@ -47,7 +47,7 @@ public class FileDownloader : BaseUIScreen
         helper.NumberOfScreens = data.Count;
 
         // Example: 5 levels gives a spacing of 0.25. A single level uses a spacing of 1.
-        normalizedDistanceBetweenObjects = data.Count > 1 ? 1.0f / (float)(data.Count - 1) : 1.0f;
+        normalizedDistanceBetweenObjects = data.Count > 1 ? 1.0f / (data.Count - 1) : 1.0f;
 
         playerNamesArray = new string[data.Count];
         levelNamesArray = new string[data.Count];

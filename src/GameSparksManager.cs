@@ -1024,7 +1024,7 @@ public class GameSparksManager : Singleton<GameSparksManager> {
                 upload_taps[i] = 55555;
 
             if (uploadedData.GetFloat("upload_time") != null)
-                upload_time[i] = (float)((float)uploadedData.GetFloat("upload_time"));
+                upload_time[i] = (float)uploadedData.GetFloat("upload_time");
 
             if (uploadedData.GetInt("upload_time") == null)
             upload_time[i] = 55555;

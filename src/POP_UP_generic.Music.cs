@@ -23,7 +23,7 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic>
 		quaternion = Quaternion.Euler(0f, 0f, 0f);
 		this.new_background_music = UnityEngine.Object.Instantiate<GameObject>(this.popup_background_large, position, quaternion);
 		this.new_background_music.transform.SetParent(this.new_back_fade.transform, false);
-		position = new Vector3(0f, (float)UI_layout.button_superlargeback_footer_y, 0f);
+		position = new Vector3(0f, UI_layout.button_superlargeback_footer_y, 0f);
 		quaternion = Quaternion.Euler(0f, 0f, 0f);
 		GameObject footer_button_close = UnityEngine.Object.Instantiate<GameObject>(this.button_close, position, quaternion);
 		footer_button_close.transform.SetParent(this.new_background_music.transform, false);
@@ -42,13 +42,13 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic>
 		this.newContent = UnityEngine.Object.Instantiate<GameObject>(this.content_music);
 		this.newContent.transform.SetParent(this.new_background_music.transform, false);
 		this.t_group = this.newContent.GetComponent<ToggleGroup>();
-		position = new Vector3(0f, (float)UI_layout.title_largeback_y, 0f);
+		position = new Vector3(0f, UI_layout.title_largeback_y, 0f);
 		quaternion = Quaternion.Euler(0f, 0f, 0f);
 		TextMeshProUGUI popup_title = UnityEngine.Object.Instantiate<TextMeshProUGUI>(this.GenericText, position, quaternion);
 		popup_title.transform.SetParent(this.new_background_music.transform, false);
 		popup_title.text = Text_Data.MUSIC_select_music;
-		popup_title.fontSize = (float)UI_layout.fontsize_large_canvas;
-		popup_title.characterSpacing = (float)UI_layout.main_font_kerning;
+		popup_title.fontSize = UI_layout.fontsize_large_canvas;
+		popup_title.characterSpacing = UI_layout.main_font_kerning;
 		this.create_audio_pack_buttons(this.newContent);
 	}
 
@@ -79,8 +79,8 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic>
 				}
 				newButton.GetComponent<Image>().color = Colours.GAME_back_[index];
 				newButton.transform.GetChild(1).GetComponent<TextMeshProUGUI>().text = Text_Data.MUSIC_genre_[i];
-				newButton.transform.GetChild(1).GetComponent<TextMeshProUGUI>().fontSize = (float)UI_layout.button_generic_name_font_size;
-				newButton.transform.GetChild(1).GetComponent<TextMeshProUGUI>().characterSpacing = (float)UI_layout.main_font_kerning;
+				newButton.transform.GetChild(1).GetComponent<TextMeshProUGUI>().fontSize = UI_layout.button_generic_name_font_size;
+				newButton.transform.GetChild(1).GetComponent<TextMeshProUGUI>().characterSpacing = UI_layout.main_font_kerning;
 				// currentValue is ignored, so a toggle that is switched off also writes its index.
 				// The pack kept is the one whose callback runs last.
 				newButton.GetComponentInChildren<Toggle>().onValueChanged.AddListener(delegate(bool currentValue)
@@ -97,14 +97,14 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic>
 				// captured value.
 				int cost_of_background = RemoteVariables.AUDIO_PACK_COST;
 				newButton2.transform.GetChild(1).GetComponent<TextMeshProUGUI>().text = Text_Data.MUSIC_genre_[i];
-				newButton2.transform.GetChild(1).GetComponent<TextMeshProUGUI>().fontSize = (float)UI_layout.button_generic_name_font_size;
-				newButton2.transform.GetChild(1).GetComponent<TextMeshProUGUI>().characterSpacing = (float)UI_layout.main_font_kerning;
+				newButton2.transform.GetChild(1).GetComponent<TextMeshProUGUI>().fontSize = UI_layout.button_generic_name_font_size;
+				newButton2.transform.GetChild(1).GetComponent<TextMeshProUGUI>().characterSpacing = UI_layout.main_font_kerning;
 				newButton2.transform.GetChild(2).GetComponent<TextMeshProUGUI>().text = cost_of_background.ToString();
 				newButton2.GetComponentInChildren<Button>().onClick.AddListener(delegate()
 				{
 					MonoBehaviour.print("doing this");
 					// The button position is read when it is clicked, not when it is built.
-					this.create_confirm_purchase_popup(4, index, 0, cost_of_background, 0, (float)newButton2.transform.position.x, (float)newButton2.transform.position.y);
+					this.create_confirm_purchase_popup(4, index, 0, cost_of_background, 0, newButton2.transform.position.x, newButton2.transform.position.y);
 					MonoBehaviour.print("newButton.transform.position.x =" + newButton2.transform.position.x);
 					MonoBehaviour.print("newButton.transform.position.y =" + newButton2.transform.position.y);
 				});

@@ -49,8 +49,8 @@ public class Quality_Controller : MonoBehaviour
 			Quaternion quaternion = Quaternion.Euler(0f, 0f, 0f);
 			this.text_optimising = UnityEngine.Object.Instantiate<TextMeshProUGUI>(this.text_generic, position, quaternion);
 			this.text_optimising.transform.SetParent(this.canvas.transform, false);
-			this.text_optimising.fontSize = (float)UI_layout.fontsize_medium_canvas;
-			this.text_optimising.characterSpacing = (float)UI_layout.main_font_kerning;
+			this.text_optimising.fontSize = UI_layout.fontsize_medium_canvas;
+			this.text_optimising.characterSpacing = UI_layout.main_font_kerning;
 			this.text_optimising.color = Colours.pure_white;
 			this.text_optimising.text = Text_Data.NOTIFICATIONS_optimising_video_settings;
 			this.text_optimising.enabled = false;

@@ -41,7 +41,7 @@ public class coin_bounce : MonoBehaviour
 
         if (this_scale > new_scale && scale_acc < 0)
         {
-            this_scale += (float)((new_scale - this_scale) / 3);
+            this_scale += (new_scale - this_scale) / 3;
         }
 
         transform.transform.localScale = new Vector3(this_scale, this_scale, this_scale);
