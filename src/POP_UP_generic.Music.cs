@@ -15,17 +15,11 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic>
 		this.open_pop_up();
 		// Pack 0 is unlocked on every open, before the pack buttons read the unlocked flags.
 		ResourcesSingleton<SaveDataManager>.Instance.unlock_audio_pack(0);
-		Vector3 position = new Vector3(0f, 0f, 0f);
-		Quaternion quaternion = Quaternion.Euler(0f, 0f, 0f);
-		this.new_back_fade = UnityEngine.Object.Instantiate<GameObject>(this.pop_up_back_fade, position, quaternion);
+		this.new_back_fade = UnityEngine.Object.Instantiate<GameObject>(this.pop_up_back_fade, new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
 		this.new_back_fade.transform.SetParent(this.parentCanvas.transform, false);
-		position = new Vector3(0f, this.pop_up_y_pos, 0f);
-		quaternion = Quaternion.Euler(0f, 0f, 0f);
-		this.new_background_music = UnityEngine.Object.Instantiate<GameObject>(this.popup_background_large, position, quaternion);
+		this.new_background_music = UnityEngine.Object.Instantiate<GameObject>(this.popup_background_large, new Vector3(0f, this.pop_up_y_pos, 0f), Quaternion.Euler(0f, 0f, 0f));
 		this.new_background_music.transform.SetParent(this.new_back_fade.transform, false);
-		position = new Vector3(0f, UI_layout.button_superlargeback_footer_y, 0f);
-		quaternion = Quaternion.Euler(0f, 0f, 0f);
-		GameObject footer_button_close = UnityEngine.Object.Instantiate<GameObject>(this.button_close, position, quaternion);
+		GameObject footer_button_close = UnityEngine.Object.Instantiate<GameObject>(this.button_close, new Vector3(0f, UI_layout.button_superlargeback_footer_y, 0f), Quaternion.Euler(0f, 0f, 0f));
 		footer_button_close.transform.SetParent(this.new_background_music.transform, false);
 		Scroll_pop_ups s_pop_up = this.new_background_music.GetComponent<Scroll_pop_ups>();
 		if (pop_up_layer == 1)
@@ -42,9 +36,7 @@ public partial class POP_UP_generic : SceneSingleton<POP_UP_generic>
 		this.newContent = UnityEngine.Object.Instantiate<GameObject>(this.content_music);
 		this.newContent.transform.SetParent(this.new_background_music.transform, false);
 		this.t_group = this.newContent.GetComponent<ToggleGroup>();
-		position = new Vector3(0f, UI_layout.title_largeback_y, 0f);
-		quaternion = Quaternion.Euler(0f, 0f, 0f);
-		TextMeshProUGUI popup_title = UnityEngine.Object.Instantiate<TextMeshProUGUI>(this.GenericText, position, quaternion);
+		TextMeshProUGUI popup_title = UnityEngine.Object.Instantiate<TextMeshProUGUI>(this.GenericText, new Vector3(0f, UI_layout.title_largeback_y, 0f), Quaternion.Euler(0f, 0f, 0f));
 		popup_title.transform.SetParent(this.new_background_music.transform, false);
 		popup_title.text = Text_Data.MUSIC_select_music;
 		popup_title.fontSize = UI_layout.fontsize_large_canvas;

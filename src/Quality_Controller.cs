@@ -45,9 +45,7 @@ public class Quality_Controller : MonoBehaviour
 		// use of text_optimising.
 		if (SaveDataManager.STATS_num_levels_completed < this.level_threshold && this.current_quality > 0)
 		{
-			Vector3 position = new Vector3(0f, 0f, 0f);
-			Quaternion quaternion = Quaternion.Euler(0f, 0f, 0f);
-			this.text_optimising = UnityEngine.Object.Instantiate<TextMeshProUGUI>(this.text_generic, position, quaternion);
+			this.text_optimising = UnityEngine.Object.Instantiate<TextMeshProUGUI>(this.text_generic, new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
 			this.text_optimising.transform.SetParent(this.canvas.transform, false);
 			this.text_optimising.fontSize = UI_layout.fontsize_medium_canvas;
 			this.text_optimising.characterSpacing = UI_layout.main_font_kerning;
@@ -65,7 +63,7 @@ public class Quality_Controller : MonoBehaviour
 			// a second.
 			float smoothing = Time.deltaTime / (Time.deltaTime + 0.5f);
 			float instant_fps = 1f / Time.deltaTime;
-			if ((double)smoothing <= 0.001)
+			if (smoothing <= 0.001)
 			{
 				smoothing = 0.01f;
 			}
