@@ -72,7 +72,7 @@ public class EndOfGameLevelEditor : SceneSingleton<EndOfGameLevelEditor> {
     
     public void OnUploadPressed() {
 	    UnityEvent successEvent = new UnityEvent();
-	    successEvent.AddListener(OnUploadCompleted);
+	    successEvent.AddListener(StartUpload);
 	    
 	    UnityEvent failEvent = new UnityEvent();
 
@@ -82,7 +82,7 @@ public class EndOfGameLevelEditor : SceneSingleton<EndOfGameLevelEditor> {
 
     }
 
-    private void OnUploadCompleted() {
+    private void StartUpload() {
 	    // Starts the upload once the network check succeeds; completion needs no further action.
 	    SceneSingleton<UploadManager>.Instance.AttemptUpload(() => { });
     }
