@@ -668,17 +668,14 @@ public class GameSparksManager : Singleton<GameSparksManager> {
         {
             Debug.Log("File Location: " + response.Url);
             StartCoroutine(UploadAFile(response.Url,dir,levelName));
-            return;
         }
         else
         {
             Debug.Log("Error!" + response.Errors.JSON);
-        }
-        // This fires here only when the upload URL request fails. UploadAFile reports the outcome
-        // of the file upload itself.
-        if (onUploadCompleteResponse != null) {
-            string error = response.HasErrors ? response.Errors.JSON : string.Empty;
-            onUploadCompleteResponse(!response.HasErrors,error,response.Errors);
+            // Only a failed upload URL request is reported here. UploadAFile reports the outcome of
+            // the file upload itself.
+            if (onUploadCompleteResponse != null)
+                onUploadCompleteResponse(false, response.Errors.JSON, response.Errors);
         }
     }
 
