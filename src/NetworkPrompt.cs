@@ -61,8 +61,9 @@ public class NetworkPrompt : SceneSingleton<NetworkPrompt>
         switch (type)
         {
             case NETWORK_OPERATIONS.LOGIN:
-                // This subscribes again on every LOGIN call; OnAuthenticationResponse removes only
-                // one subscription per response.
+                // Any earlier subscription is removed first, so repeated LOGIN calls hear each
+                // response once.
+                Singleton<GameSparksManager>.Instance.onAuthenticationResponse -= OnAuthenticationResponse;
                 Singleton<GameSparksManager>.Instance.onAuthenticationResponse += OnAuthenticationResponse;
                 if (Singleton<GameSparksManager>.Instance.DoesPlayerHavePlayerAccount())
                 {
@@ -95,6 +96,7 @@ public class NetworkPrompt : SceneSingleton<NetworkPrompt>
                 }
                 else
                 {
+                    Singleton<GameSparksManager>.Instance.onAuthenticationResponse -= OnAuthenticationResponse;
                     Singleton<GameSparksManager>.Instance.onAuthenticationResponse += OnAuthenticationResponse;
                     if (Singleton<GameSparksManager>.Instance.CheckLocalConnection())
                     {
@@ -109,18 +111,17 @@ public class NetworkPrompt : SceneSingleton<NetworkPrompt>
                 }
                 break;
             case NETWORK_OPERATIONS.UPLOAD:
+                // The casts throw if the caller passes the extra data in another order or with
+                // other types. They are stored before the connection check so that a retry through
+                // UploadData uses them.
+                uploadLevelArray = (int[])extraData[1];
+                uploadLevelName = (string)extraData[0];
                 if (Singleton<GameSparksManager>.Instance.DeviceAuthenticatedToOnlineServices && Singleton<GameSparksManager>.Instance.CheckLocalConnection())
                 {
-                    // The casts throw if the caller passes the extra data in another order or with
-                    // other types.
-                    uploadLevelArray = (int[])extraData[1];
-                    uploadLevelName = (string)extraData[0];
                     UploadData();
                 }
                 else
                 {
-                    // The name and level array are read only when the connection is fine, so a
-                    // retry uploads whatever values the previous UPLOAD stored.
                     retryAction = UploadData;
                     ShowNetworkIssueScreen();
                 }
@@ -305,11 +306,16 @@ public class NetworkPrompt : SceneSingleton<NetworkPrompt>
         }
         else
         {
-            retryAction = Singleton<GameSparksManager>.Instance.LogPlayerIn;
+            // The retry subscribes again, since the subscription is removed below.
+            retryAction = delegate
+            {
+                Singleton<GameSparksManager>.Instance.onAuthenticationResponse += OnAuthenticationResponse;
+                Singleton<GameSparksManager>.Instance.LogPlayerIn();
+            };
             ShowNetworkIssueScreen();
         }
 
-        // Unsubscribing after every response means a later LOGIN has to subscribe again.
+        // Unsubscribing after every response means a later LOGIN or retry has to subscribe again.
         Singleton<GameSparksManager>.Instance.onAuthenticationResponse -= OnAuthenticationResponse;
     }
 

@@ -130,7 +130,8 @@ public class OnlineTests : GameTest
         Assert.Contains("Text(Clone): Ann", Run("type NameInput(Clone) Ann", "click Button(Clone) 2", "frames 60", "show"));  // username_controller
         Assert.Contains(Text_Data.EDITOR_add_different_level_name, Run("type NameInput(Clone) Old", "click Button(Clone) 2", "show"));
         Assert.Contains(Text_Data.EDITOR_are_you_ready_to_upload, Run("type NameInput(Clone) MyRing", "click Button(Clone) 2", "frames 60", "show"));
-        Assert.Contains(Text_Data.EDITOR_level_uploaded, Run("click Button(Clone) 2", "frames 60", "show"));
+        Assert.Contains(Text_Data.POPUPS_no_internet, Run("network off", "click Button(Clone) 2", "frames 60", "show"));  // the upload waits
+        Assert.Contains(Text_Data.EDITOR_level_uploaded, Run("network on", "click Button(Clone) 2", "frames 60", "show"));  // its refresh
         Assert.Equal(new[] { "MyRing", "Ann", "0", "0", "0", "3" }, Listed(ONLINE_LEVEL_MODE.NEW));
         Assert.Equal("Ann", EncryptionHelper.Decrypt(File.ReadAllText(Path.Combine(dataPath, "playerName.txt"))));
 
@@ -194,6 +195,20 @@ public class OnlineTests : GameTest
         gs.start_GameSparks();
         Engine.Frames(3);
         return gs;
+    }
+
+    [Fact]
+    public void A_sign_in_the_server_refuses_shows_the_network_pop_up_and_its_refresh_signs_the_device_in_and_leaves_the_busy_screen()
+    {
+        SignedIn().RegisterNewPlayer("Ann", string.Empty);
+        Engine.Frames(3);
+        HostGame.Quit();
+        File.Delete(Path.Combine(dataPath, "GameSparksServer.json"));  // the server no longer knows Ann
+        Relaunch();
+        HostGame.Start(Scenes.FIRST_SCENE);
+        Assert.Contains(Text_Data.POPUPS_no_internet, Run(Explore.Take(5).Concat(new[] { "show" }).ToArray()));  // the explore press signs in
+        Run("click Button(Clone) 2", "frames 30");  // refresh
+        Assert.False(SceneSingleton<network_busy_popup>.Instance.show_popup);
     }
 
     [Fact]

@@ -186,6 +186,7 @@ public class ScreenStackTests : GameTest
         Assert.Contains("Player Name: alice", Run("click Profile", "frames 120", "show"));
         Assert.IsType<ProfileScreen>(Singleton<ScreenStackManager>.Instance.GetActiveScreen());
         Assert.Contains("Authorising Player", log.ToString());
+        Assert.Equal(2, log.ToString().Split("NETWORK STUFF COMPLETED").Length - 1);  // the registration, then one sign-in
     }
 
     [Fact]
