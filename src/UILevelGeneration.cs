@@ -42,10 +42,9 @@ public class UILevelGeneration : SceneSingleton<UILevelGeneration> {
             levelGenerator.GenerateLevelPlatformsFromData (worldLevelDefinition.levelDefinitions[levelIndex].levelAsset);
         }
 
-        SetTint();
-        // With the tint coroutine running, the colour is not final here, so this reads the start
-        // colour.
+        // The target starts as the colour shown; SetTint replaces it when the tag has a colour.
         targetColor = backgroundTint.color;
+        SetTint();
 
         if (IS_IN_ONLINE_MODE) {
             EnableOnlineMode();

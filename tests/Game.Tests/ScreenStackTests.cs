@@ -46,7 +46,12 @@ public class ScreenStackTests : GameTest
     [Fact]
     public void The_main_menu_opens_world_select_with_the_first_world_open_and_the_others_locked()
     {
-        string screen = ToWorldSelect();
+        HostGame.Start(Scenes.MAIN_MENU_SCREEN);
+        Run("frames 30");
+        Color tint = ResourcesSingleton<ColorManager>.Instance.GetColorFromTag("Background Tint Default");
+        tint.a = 0.6f;  // the scene's opacity level
+        Assert.Equal(tint.ToString(), Engine.Roots().Find(go => go.name == "UI Background").transform.GetChild(0).GetComponent<Image>().color.ToString());  // faded in as the background woke
+        string screen = Run("click Play", "frames 60", "show");
         Assert.Contains("[Open World]", screen);
         Assert.Contains("World Progress: 0/15", screen);
         Assert.Contains("Locked World Number: 2", screen);
