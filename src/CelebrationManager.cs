@@ -87,6 +87,9 @@ public class CelebrationManager : SceneSingleton<CelebrationManager> {
 		// Reset always restores the positive direction, whatever wall hits flipped it to.
 		currentDirection = Mathf.Abs(currentDirection);
 		StopCoroutine("EndOfGameMove");
+		endButton.SetActive(false);
+		start_timer = false;
+		timer1 = 0;
 	}
 
 	private void ReenableMusic() {
@@ -119,6 +122,7 @@ public class CelebrationManager : SceneSingleton<CelebrationManager> {
 		SceneSingleton<OneShotSoundEffectManager>.Instance.play_win_screen_pop_up();
 
 		endButton.SetActive(false);
+		StopCoroutine("EndOfGameMove");
 
 		// end of game timer
 		start_timer = false;
@@ -132,7 +136,7 @@ public class CelebrationManager : SceneSingleton<CelebrationManager> {
 		}
 		
 		// Runs even when start_timer is false; it only stays quiet because timer1 is reset to 0 in
-		// EndCelebration.
+		// EndCelebration and on a reset.
 		if (timer1 > win_screen_delay) {
 			EndCelebration();
 		}

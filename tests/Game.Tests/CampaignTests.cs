@@ -29,6 +29,9 @@ public class CampaignTests : GameTest
         Reach(1);
         string results = Run("frames 600", "show");
         Assert.Contains("Results Title(Clone): complete!", results);
+        float angle = LevelSchematicManager.Instance.RotationValue;
+        Run("frames 30");
+        Assert.Equal(angle, LevelSchematicManager.Instance.RotationValue);  // the celebration's spin ended with it
         Assert.Contains("Text(Clone): 1 tap", results);      // the taps target
         Assert.Contains("Text(Clone): 0 taps", results);     // the record: the level needs no jump
         IndividualSaveDataEntry entry = Save.GetDataForCurrentLevel();
