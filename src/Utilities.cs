@@ -37,7 +37,7 @@ public static class Utilities
     /// </summary>
     public static int GetNumberOfSegmentsFromIndex(int index)
     {
-        if (index <= GlobalSettings.LAYER_RESOLUTION_CUTOFF * GlobalSettings.SEGMENTS_IN_LOWER_LAYER)
+        if (index < GlobalSettings.LAYER_RESOLUTION_CUTOFF * GlobalSettings.SEGMENTS_IN_LOWER_LAYER)
         {
             return GlobalSettings.SEGMENTS_IN_LOWER_LAYER;
         }
@@ -69,7 +69,7 @@ public static class Utilities
     /// </summary>
     public static float GetRotationPerSegmentWithIndex(int index)
     {
-        if(index > GlobalSettings.SEGMENTS_IN_LOWER_LAYER * GlobalSettings.LAYER_RESOLUTION_CUTOFF)
+        if(index >= GlobalSettings.SEGMENTS_IN_LOWER_LAYER * GlobalSettings.LAYER_RESOLUTION_CUTOFF)
         {
             return GlobalSettings.rotation_per_segment;
         }

@@ -22,6 +22,7 @@ public class CoreRulesTests
     [Theory]
     [InlineData(0, 0, 0)]
     [InlineData(33, 1, 1)]
+    [InlineData(20 * 32, 20, 0)]
     [InlineData(20 * 32 + 64 + 5, 21, 5)]
     public void Cell_index_converts_to_layer_and_segment_across_the_resolution_cutoff(int index, int layer, int segment)
     {
@@ -29,5 +30,7 @@ public class CoreRulesTests
         Assert.Equal(layer, Utilities.ConvertIndexToLayer(index, out seg));
         Assert.Equal(segment, seg);
         Assert.Equal(index - segment, Utilities.GetTotalCellsTakenUpToLayer(layer));
+        Assert.Equal(Utilities.GetNumberOfSegmentsInLayer(layer), Utilities.GetNumberOfSegmentsFromIndex(index));
+        Assert.Equal(Utilities.GetRotationOfSegmentInLayer(layer), Utilities.GetRotationPerSegmentWithIndex(index));
     }
 }
