@@ -62,7 +62,7 @@ public class BaseXPhysicsHandler : MonoBehaviour
         {
             velocity.y = 0;
             int arrayIndex = LevelSchematicManager.Instance.GetArrayIndexForPlayer(transformToTrack.position.y, velocity);
-            int offsetNumber = Utilities.GetCellOffsetFromIndex(arrayIndex, 0, 0);
+            int offsetNumber = Utilities.GetCellOffsetFromIndex(arrayIndex, i * speedSign, 0);
 
             // The cell at the offset is the one tested as a wall; its two neighbours are read only
             // for the coin check.
@@ -104,7 +104,7 @@ public class BaseXPhysicsHandler : MonoBehaviour
             {
                 velocity.y = 0;
                 int arrayIndex = LevelSchematicManager.Instance.GetArrayIndexForPlayer(transformToTrack.position.y, velocity);
-                int offsetNumber = Utilities.GetCellOffsetFromIndex(arrayIndex, 0, 0);
+                int offsetNumber = Utilities.GetCellOffsetFromIndex(arrayIndex, i * speedSign, 0);
 
                 CELL_ID nextCellID = LevelSchematicManager.Instance.GetCellAtTargetIndex(offsetNumber);
                 if ((nextCellID != CELL_ID.NONE) && (nextCellID != CELL_ID.COIN))
