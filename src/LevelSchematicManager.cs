@@ -113,9 +113,8 @@ public class LevelSchematicManager : SceneSingleton<LevelSchematicManager>
 
     public float GetProjectedRotateValueWithNewRotation(float rotationRate)
     {
-        // The rotationRate argument is ignored. The projection scales the current value by (1 +
-        // fixedDeltaTime).
-        return Modulas(RotationValue + RotationValue * Time.fixedDeltaTime, 360.0f);
+        // The projection adds one fixed step at the given rate.
+        return Modulas(RotationValue + rotationRate * Time.fixedDeltaTime, 360.0f);
     }
 
     public void RotateTransformWithoutDeltaTime(float rotationRate)
