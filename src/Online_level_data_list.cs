@@ -14,6 +14,9 @@ public class Online_level_data_list : MonoBehaviour {
 
 		//*TEST * ONE OFF LIST ADD
 		List<Online_level_data_class> test_list = new List <Online_level_data_class>();//CREATE NEW LIST
+		test_list.Add(new Online_level_data_class("test_id_0", true, false, 5, 10f));
+		test_list.Add(new Online_level_data_class("test_id_1", false, true, 8, 6f));
+		test_list.Add(new Online_level_data_class("test_id_2", true, true, 3, 4f));
 
 
 
